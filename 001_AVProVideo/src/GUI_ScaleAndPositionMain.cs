@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GUI_ScaleAndPositionMain
+{
+	public static float widthPercentUsedInSafeFrame;
+
+	public GUI_ScaleAndPositionMain ()
+	{
+	}
+
+}

@@ -1,0 +1,4010 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using Array = UnityScript.Lang.Array;
+using static UnityScript.Lang.UnityBuiltins;
+
+
+using MMT;
+
+
+[System.Serializable]
+public partial class Interpreter : MonoBehaviour{
+    public Inventory PanelInventory;
+    public MainGameScript MGS;
+    
+    public GameObject go;
+    
+    public GameObject icon;
+    
+    public int index;
+    public int indUnder;
+    public int indKombi;
+    public Array aOrder;
+    
+    public bool orderActive;
+    
+    public Array help;
+    
+    public GameObject blackFadePlane;
+    public GameObject blendText;
+    
+    public AudioSource aSource;
+    public AudioClip aClip;
+    
+    public GameObject soundObject;
+    
+    public bool works;
+    public float timer1;
+    public float timer3;
+    public float timer2;
+    public float videoTimer;
+    public float waitTimer;
+    public float blendTimer;
+    
+    public GameObject goTextPanel;
+    public GameObject goText;
+    public Rect rect;
+    
+    public AudioSource music1;
+    public AudioSource music2;
+    public AudioSource atmo1;
+    public AudioSource atmo2;
+    public float musicVolume1;
+    public float musicVolume2;
+    public float atmoVolume1;
+    public float atmoVolume2;
+    
+    public AudioSource videoSound;
+    
+    public string lastAnimatedObj;
+    public GameObject lastAnimatedObjectInScene;
+    
+    public GameObject speakingCharacter;
+            
+    public string konsole;
+    public bool executeKonsole;
+    
+    public bool doubleClickAnimationBlock;
+
+    public bool ready;
+
+    public bool elseMerker;
+    
+    public string camMerker;
+
+    public string pinInput;
+    
+    public MenuDiaryPanel Diary;
+    
+    public bool cutscene;
+    public bool startNewCutscene;
+    
+    public bool inLoadScene;
+    public bool playerAnimation;
+    
+    public bool orderThatBlocksInv;
+    
+    public Interpreter(){
+        aOrder = new Array();
+        orderActive = true;
+        timer1 = -1;
+        timer3 = -1;
+        timer2 = -1;
+        videoTimer = -1;
+        waitTimer = -1;
+        blendTimer = -1;
+        camMerker = "CamFront";
+        pinInput = "";
+        startNewCutscene = true;
+        waitForSwipeLeft = -1;
+        waitForSwipeRight = -1;
+    }
+    
+    public bool centiSeconds;
+    
+    public bool waitForInput;
+    
+    public bool waitForSwipe;
+    [HideInInspector] public int waitForSwipeLeft;
+    [HideInInspector] public int waitForSwipeRight;
+    [HideInInspector] public Vector3 swipeStart;
+    public float swipeLength;
+    
+    public bool waitForMouseUp;
+    
+    public bool speechWasActive;
+
+    public void setCutscene(bool _cutscene){
+    	cutscene = _cutscene;
+        print("cutscene: " + cutscene);
+    }
+
+    public void Start ()
+    {
+    	PanelInventory = (Inventory)GameObject.Find("PanelInventory").GetComponent(typeof(Inventory));
+        MGS = (MainGameScript)GameObject.Find("Main").GetComponent(typeof(MainGameScript));
+        blackFadePlane = MGS.sceneFadePlane;
+        Diary = (MenuDiaryPanel)GameObject.Find("PanelDiary").GetComponent(typeof(MenuDiaryPanel));
+        
+        soundObject = MGS.audioSource.gameObject;
+        
+        aSource = (AudioSource)soundObject.AddComponent("AudioSource");
+        aSource.playOnAwake = false;
+        music1 = (AudioSource)soundObject.AddComponent("AudioSource");
+        music1.playOnAwake = false;
+        music2 = (AudioSource)soundObject.AddComponent("AudioSource");
+        music2.playOnAwake = false;
+        atmo1 = (AudioSource)soundObject.AddComponent("AudioSource");
+        atmo1.playOnAwake = false;
+        atmo2 = (AudioSource)soundObject.AddComponent("AudioSource");
+        atmo2.playOnAwake = false;
+
+        videoSound = (AudioSource)soundObject.AddComponent("AudioSource");
+        videoSound.playOnAwake = false;
+
+        ready = true;
+    }
+    
+    
+    public void 	ReportInput()
+    {
+    	if(waitForInput)
+    	{
+    		waitForInput = false;
+    		
+    		if(cutscene)
+    			MGS.BlockPlayerInput(true);
+    		else
+    			MGS.BlockPlayerInput(false);
+    		
+    		Data.interpreterWork = true;
+    	}
+    }
+    
+    
+    public void Update ()
+    {
+    
+    	if(waitForSwipe)
+    	{
+    		if(Input.GetMouseButtonDown(0))
+    		{
+    			swipeStart = Input.mousePosition;
+    		}
+    		else if(Input.GetMouseButton(0) && swipeStart != Vector3.zero)
+    		{
+    			Vector3 swipeEnd = Input.mousePosition;
+    			
+    			float length = Vector3.Distance(swipeStart, swipeEnd);
+    			
+    			if(waitForSwipeRight != -1 && length >= swipeLength && swipeEnd.x < swipeStart.x)
+    			{
+    					swipeStart = Vector3.zero;
+    					
+    					waitForSwipe = false;
+    					
+    					waitForMouseUp = true;
+						
+						waitForInput = true;
+						ReportInput();
+						
+						int tempTarget = waitForSwipeRight;
+						
+						waitForSwipeLeft = -1;
+						waitForSwipeRight = -1;
+			 			
+			 			SetAction(tempTarget, 13);
+				}
+				else if(waitForSwipeLeft != -1 && length >= swipeLength && swipeEnd.x > swipeStart.x)
+				{
+						swipeStart = Vector3.zero;
+						
+						waitForSwipe = false;
+						
+						waitForInput = true;
+						waitForMouseUp = true;
+						ReportInput();
+						
+						int tempTarget = waitForSwipeLeft;
+						
+						waitForSwipeLeft = -1;
+						waitForSwipeRight = -1;
+						
+						SetAction(tempTarget, 13);
+				}
+			}
+		}
+    
+    	works = Data.interpreterWork;
+		
+		if(executeKonsole)
+		{
+			executeKonsole = false;
+			
+			aOrder.Push("1#1#1#" + konsole);
+			
+			konsole = "";
+		}
+		
+		if(timer1 > 0)
+			timer1 -= Time.deltaTime;
+		else if(timer1 > -1)
+		{
+			timer1 = -1;
+			
+			TimerAction1();
+		}
+		
+		if(timer2 > 0)
+			timer2 -= Time.deltaTime;
+		else if(timer2 > -1)
+		{
+			timer2 = -1;
+			
+			TimerAction2();
+		}
+		
+		if(timer3 > 0)
+			timer3 -= Time.deltaTime;
+		else if(timer3 > -1)
+		{
+			timer3 = -1;
+			
+			TimerAction3();
+		}
+		
+		if(!MGS.videoIsPaused)
+		{
+			if(videoTimer > 0)
+			{
+				videoTimer -= Time.deltaTime;
+			}
+			else if(videoTimer > -1)
+			{
+			
+				videoTimer = -1;
+				VideoTimerAction();
+			}
+		}
+
+		if(waitTimer > 0)
+		{
+			if(Data.interpreterWork)
+				Data.interpreterWork = false;
+			
+			waitTimer -= Time.deltaTime;
+			
+			if(waitTimer < 0)
+			{
+				
+				waitTimer = -1;
+				WaitTimerAction();
+			}
+		}
+		
+		if(blendTimer > 0)
+			blendTimer -= Time.deltaTime;
+		else if(blendTimer > -1)
+		{
+			blendTimer = -1;
+			BlendAction();
+		}
+		if(Data.interpreterWork) 
+    		SetOrder();
+	}
+	
+	public void TimerAction1()
+	{
+	
+		print("TimerAction1");
+		
+		if(timer2 <= 0)
+			Data.interpreterWork = true;
+			
+		if(timer2 <= 0 && !cutscene)
+			MGS.BlockPlayerInput(false);
+		
+		
+		if(lastAnimatedObj == "player" && MGS.Player)
+		{
+				if(timer3 == -1)
+				{
+					print("Fade ohne 3 bei Player");
+					
+					StartCoroutine(((SetCharacterAnimations)MGS.Player.gameObject.GetComponent(typeof(SetCharacterAnimations))).Idle(true));
+				}
+		}
+		else
+		{
+			print("Fade bei " + lastAnimatedObj + "?");
+			lastAnimatedObjectInScene = GameObject.Find(lastAnimatedObj);
+			if(((SetCharacterAnimations)lastAnimatedObjectInScene.gameObject.GetComponent(typeof(SetCharacterAnimations))) && 
+				!System.String.IsNullOrEmpty(((SetCharacterAnimations)lastAnimatedObjectInScene.gameObject.GetComponent(typeof(SetCharacterAnimations))).idleAnimation)
+				&& 
+				timer3 == -1
+			)
+					{
+						print("Fade bei " + lastAnimatedObj);
+						((SetCharacterAnimations)lastAnimatedObjectInScene.gameObject.GetComponent(typeof(SetCharacterAnimations))).Idle();
+					}
+				
+		}
+	}
+	
+	public void TimerAction2()
+	{
+		print("TimerAction2");
+		
+		if(timer1 <= 0 && timer3 <= 0 && timer2 <= 0 && !cutscene && !playerAnimation)
+			MGS.BlockPlayerInput(false);
+		
+		MGS.autoSavePanel.SetActive(false);
+		
+		ResetPanelText();
+	}
+	
+	public void TimerAction3()
+	{
+		print("TimerAction3");
+		
+		if(lastAnimatedObj == "player" && MGS.Player)
+		{
+				print("PlayerFade");
+				StartCoroutine(((SetCharacterAnimations)MGS.Player.gameObject.GetComponent(typeof(SetCharacterAnimations))).Idle(true));
+		}
+		else
+		{
+			print("Fade bei " + lastAnimatedObj + "?");
+			lastAnimatedObjectInScene = GameObject.Find(lastAnimatedObj);
+			if(((SetCharacterAnimations)lastAnimatedObjectInScene.gameObject.GetComponent(typeof(SetCharacterAnimations))) && 
+				!System.String.IsNullOrEmpty(((SetCharacterAnimations)lastAnimatedObjectInScene.gameObject.GetComponent(typeof(SetCharacterAnimations))).idleAnimation)
+				&& 
+				timer3 == -1
+			)
+					{
+						print("Fade bei " + lastAnimatedObj);
+						((SetCharacterAnimations)lastAnimatedObjectInScene.gameObject.GetComponent(typeof(SetCharacterAnimations))).Idle();
+					}
+				
+		}
+		
+		
+		if(timer1 <= 0 && timer3 <= 0 && timer2 <= 0 && !cutscene && !playerAnimation)
+			MGS.BlockPlayerInput(false);
+	}
+	
+	 public void BlendAction()
+	{
+		((SceneFadeScript)blackFadePlane.GetComponent(typeof(SceneFadeScript))).hide();
+		blendText.guiText.text = "";
+		Data.interpreterWork = true;
+		if(!cutscene)
+			MGS.BlockPlayerInput(false);
+	}
+	 
+	 public void SetAction(int pIndex, int col)
+	 {
+     	MGS.hideTouchButtons();
+		print(pIndex + " -- " + col);
+		PushOrder(pIndex, pIndex, pIndex, Data.aObj[pIndex, col] as string);
+	 }
+	
+    public void SetAction(int pIndex, int pIndUnder, int pIndKombi, int col)
+	{
+        
+        MGS.hideTouchButtons();
+        
+		 
+		PushOrder(pIndex, pIndUnder, pIndKombi, Data.aObj[pIndKombi, col] as string);
+	}
+	 
+	public void PushOrder(int pIndex, int pIndUnder, int pIndKombi, string s){
+	
+	
+		ResetOrder();
+		
+		help = s.Split("\r"[0]);
+	    s = help.join("");
+		
+		if(s.Length > 0)
+			if(s.Substring(0, 1) == "\"")
+				s = s.Substring(1);
+		
+		Array array;
+		
+		array = s.Split("#"[0]);
+		
+		for(int i = 0; i < array.length; i++)
+		{
+			if(array[i] as string != "")
+				aOrder.Push(pIndex + "#" + pIndUnder + "#" + pIndKombi + "#" + (array[i] as string));
+		}
+		
+		SetOrder();
+	}
+	
+	public void CancelCharacterAction()
+	{
+		if(MGS != null)
+		if(MGS.Player){
+			((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement))).CancelAction();
+		}
+	}
+	
+	public virtual void SetOrder(){
+		string @ref;
+		
+		
+		while(aOrder.length > 0)
+		{
+			string ord = aOrder.Shift() as string;
+			
+			Array pre;
+			
+			pre = ord.Split("#"[0]);
+			
+			index =	parseInt(pre[0] as string);
+			indUnder=	parseInt(pre[1] as string);
+			indKombi= parseInt(pre[2] as string);
+			
+			@ref = pre[3] as string;
+		
+			if(startNewCutscene)
+			{
+				setCutscene(true);
+				
+				MGS.BlockPlayerInput(true);
+				
+				orderThatBlocksInv = false;
+			}
+			
+			if(@ref.Length == 4 && @ref.Substring(0, 4) == "else")
+			{
+				
+				if(!elseMerker)
+					SetElse();
+				else
+					orderActive = false;
+				
+				
+			}
+			else if(@ref.Length == 5 && @ref.Substring(0, 5) == "endif")
+			{
+		
+				SetEndif();
+			}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "elseif(")
+			{
+				print("!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
+				
+				print(@ref.Substring(7));
+				if(!elseMerker)
+					SetElseIf(@ref.Substring(7));
+				else
+					orderActive = false;
+			}
+			
+			
+			if(orderActive)
+			{
+				
+				
+				
+				if(@ref.Length == 4 && @ref.Substring(0, 4) == "else")
+				{
+				}else if(@ref.Length == 5 && @ref.Substring(0, 5) == "endif")
+				{
+			
+				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "text(")
+				{
+					 SetText(@ref.Substring(5));
+				}else if(@ref.Length > 3 && @ref.Substring(0, 3) == "if(")
+				{
+					SetIf(@ref.Substring(3));
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "elseif(")
+				{
+				
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "restart(")
+				{
+					StartCoroutine(SetRestart(@ref.Substring(8)));
+				}else if(@ref.Length > 6 && @ref.Substring(0, 6) == "break(")
+				{
+					Break();
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "editorBreak(")
+				{
+					EditorBreak();
+				}else if(@ref.Length > 3 && @ref.Substring(0, 3) == "fx(")
+				{
+					SetFx(@ref.Substring(3));
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "upsight(")
+				{
+					Upsight(@ref.Substring(8));
+				}
+				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "jump(")
+				{
+					SetJump(@ref.Substring(5));
+				}
+				else if(@ref.Length > 6 && @ref.Substring(0, 6) == "value(")
+				{
+					SetValue(@ref.Substring(6));
+				}
+				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "none(")
+				{
+				}else if(@ref.Length > 4 && @ref.Substring(0, 4) == "pin(")
+				{
+					Pin(@ref.Substring(4));
+				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "wait(")
+				{
+					Wait(@ref.Substring(5));
+				}else if(@ref.Length > 13 && @ref.Substring(0, 13) == "waitForInput(")
+				{
+					WaitForInput();
+				}
+				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "waitForSwipe(")
+				{
+					WaitForSwipe(@ref.Substring(13));
+				}
+				else if(@ref.Length > 11 && @ref.Substring(0, 11) == "startTimer(")
+				{
+					startTimer(@ref.Substring(11));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "stopTimer(")
+				{
+					StopTimer(@ref.Substring(10));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "lastScene(")
+				{
+					StartCoroutine(LastScene(@ref.Substring(10)));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "setPuzzle(")
+				{
+					SetPuzzle(@ref.Substring(10));
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "setLock(")
+				{
+					SetLock(@ref.Substring(8));
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "moveObj(")
+				{
+					SetMoveObj(@ref.Substring(8));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playSound(")
+				{
+					PlaySound(@ref.Substring(10));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "playMusic1(")
+				{
+					PlayMusic1(@ref.Substring(11));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "playMusic2(")
+				{
+					PlayMusic2(@ref.Substring(11));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playAtmo1(")
+				{
+					PlayAtmo1(@ref.Substring(10));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playAtmo2(")
+				{
+					PlayAtmo2(@ref.Substring(10));
+				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "stopAtmo(")
+				{
+					StopAtmo(@ref.Substring(9));
+				}
+				else if(@ref.Length > 10 && @ref.Substring(0, 10) == "stopMusic(")
+				{
+					StopMusic();
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "stopMusic1(")
+				{
+					StopMusic("1");
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "stopMusic2(")
+				{
+					StopMusic("2");
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "playAni(")
+				{
+					PlayAni(@ref.Substring(8));
+				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "playAniToIdle(")
+				{
+					PlayAniToIdle(@ref.Substring(14));
+				}else if(@ref.Length > 20 && @ref.Substring(0, 20) == "setToPlayerPosition(")
+				{
+					SetToPlayerPosition(@ref.Substring(20));
+				}
+				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "playTextureAni(")
+				{
+					PlayTextureAni(@ref.Substring(15));
+				}else if(@ref.Length > 16 && @ref.Substring(0, 16) == "playTextureAni2(")
+				{
+					PlayTextureAni2(@ref.Substring(16));
+				}else if(@ref.Length > 20 && @ref.Substring(0, 20) == "setTexturePageFrame(")
+				{
+					SetTexturePageFrame(@ref.Substring(20));
+				}else if(@ref.Length > 21 && @ref.Substring(0, 21) == "setTexturePageFrame2(")
+				{
+					SetTexturePageFrame2(@ref.Substring(21));
+				}else if(@ref.Length > 17 && @ref.Substring(0, 17) == "playVideoTexture(")
+				{
+					PlayVideoTexture(@ref.Substring(17));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "scrollInv(")
+				{
+					ScrollInv(@ref.Substring(10));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "InvVisible(")
+				{
+					InvVisible(@ref.Substring(11));
+				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "goTo(")
+				{
+					GoTo(@ref.Substring(5));
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "lookTo(")
+				{
+					LookTo(@ref.Substring(7));
+				}else if(@ref.Length > 13 && @ref.Substring(0, 13) == "getSubtitles(")
+				{
+					GetSubtitles(@ref.Substring(13));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playVideo(")
+				{
+					PlayVideo(@ref.Substring(10));
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setPosition(")
+				{
+					SetPosition(@ref.Substring(12));
+				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "setToWaypoint(")
+				{
+					SetToWaypoint(@ref.Substring(14));
+				}
+				
+				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "stop(")
+				{
+					Stop();
+				}
+				
+				else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setRotation(")
+				{
+					SetRotation(@ref.Substring(12));
+				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "setLight(")
+				{
+					SetLight(@ref.Substring(9));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "setPlayer(")
+				{
+					SetPlayer(@ref.Substring(10));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "switchInv(")
+				{
+					SwitchInv(@ref.Substring(10));
+				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "clearInv(")
+				{
+					ClearInv(@ref.Substring(9));
+				}else if(@ref.Length > 13 && @ref.Substring(0, 13) == "switchPlayer(")
+				{
+					SwitchPlayer(@ref.Substring(13));
+				}else if(@ref.Length > 16 && @ref.Substring(0, 16) == "setSwitchButton(")
+				{
+					SetSwitchButton(@ref.Substring(16));
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "playSideAni(")
+				{
+					PlaySideAni(@ref.Substring(12));
+				}
+				else if(@ref.Length > 17 && @ref.Substring(0, 17) == "activateWalkMesh(")
+				{
+					ActivateWalkMesh(@ref.Substring(17));
+				}else if(@ref.Length > 19 && @ref.Substring(0, 19) == "deactivateWalkMesh(")
+				{
+					DeactivateWalkMesh(@ref.Substring(19));
+				}else if(@ref.Length > 6 && @ref.Substring(0, 6) == "blend(")
+				{
+					Blend(@ref.Substring(6));
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "startDialog(")
+				{
+					StartDialog(@ref.Substring(12));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "endDialog(")
+				{
+					EndDialog();
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "playDialog(")
+				{
+					PlayDialog(@ref.Substring(11));
+				}else if(@ref.Length > 19 && @ref.Substring(0, 19) == "checkDialogOptions(")
+				{
+					CheckDialogOptions(@ref.Substring(19));
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setGameHelp(")
+				{
+					SetGameHelp(@ref.Substring(12));
+				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "clearGameHelp(")
+				{
+					ClearGameHelp();
+				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "initHelpPages(")
+				{
+					InitHelpPages(@ref.Substring(14));
+				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "addDiary(")
+				{
+					AddDiary(@ref.Substring(9));
+				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "insertInDiary(")
+				{
+					InsertInDiary(@ref.Substring(14));
+				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "openDiary(")
+				{
+					OpenDiary(@ref.Substring(10));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "clearDiary(")
+				{
+					ClearDiary(@ref.Substring(11));
+				}else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setWalkthrough(")
+				{
+					SetWalkthrough(@ref.Substring(15));
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setProgress(")
+				{
+					SetProgress(@ref.Substring(12));
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "objView(")
+				{
+					ObjView(@ref.Substring(8));
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "objViewBack(")
+				{
+					ObjViewBack();
+				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "closeupBack(")
+				{
+					CloseupBack();
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "setCam(")
+				{
+					SetCam(@ref.Substring(7));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "setCamMove(")
+				{
+					SetCamMove(@ref.Substring(11));
+				}
+				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "quit(")
+				{
+					SetQuit();
+				}
+				else if(@ref.Length > 10 && @ref.Substring(0, 10) == "loadScene(")
+				{
+					LoadScene(@ref.Substring(10));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "setTooltip(")
+				{
+					SetTooltip(@ref.Substring(11));
+				}
+				else if(@ref.Length > 4 && @ref.Substring(0, 4) == "set(")
+				{
+					Set(@ref.Substring(4));
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "newObj(")
+				{
+					NewObj(@ref.Substring(7));
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "addInv(")
+				{
+					AddInv(@ref.Substring(7));
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "subInv(")
+				{
+					SubInv(@ref.Substring(7));
+				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "setVar(")
+				{
+					SetVar(@ref.Substring(7));
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "killObj(")
+				{
+					KillObj(@ref.Substring(8));
+				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "setFlag(")
+				{
+					SetFlag(@ref.Substring(8));
+				}
+				else if(@ref.Length > 17 && @ref.Substring(0, 17) == "blockPlayerInput(")
+				{
+					BlockPlayerInput(@ref.Substring(17));
+				}else if(@ref.Length > 17 && @ref.Substring(0, 17) == "playTextureVideo(")
+				{
+					PlayTextureVideo(@ref.Substring(17));
+				}else if(@ref.Length > 17 && @ref.Substring(0, 17) == "stopTextureVideo(")
+				{
+					StopTextureVideo(@ref.Substring(17));
+				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "setPCInfos(")
+				{
+					SetPCInfos(@ref.Substring(11));
+				}else if(@ref.Length > 22 && @ref.Substring(0, 22) == "setCharacterTransform(")
+				{
+					SetCharacterTransform(@ref.Substring(22));
+				}else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setSafeMGArray(")
+				{
+					SetSafeMGArray(@ref.Substring(15));
+				}
+				else if(@ref.Length > 17 && @ref.Substring(0, 17) == "setSiriusMGArray(")
+				{
+					SetSiriusMGArray(@ref.Substring(17));
+				}
+				else if(@ref.Length > 20 && @ref.Substring(0, 20) == "siriusMGstartButton(")
+				{
+					SiriusMGstartButton();
+				}
+				else if(@ref.Length > 18 && @ref.Substring(0, 18) == "siriusMGendButton(")
+				{
+					SiriusMGendButton();
+				}
+				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "safeMGButton(")
+				{
+					SafeMGButton();
+				}
+				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setCoinMGArray(")
+				{
+					SetCoinMGArray(@ref.Substring(15));
+				}
+				else if(@ref.Length > 18 && @ref.Substring(0, 18) == "coinMGstartButton(")
+				{
+					CoinMGstartButton();
+				}
+				else if(@ref.Length > 16 && @ref.Substring(0, 16) == "coinMGendButton(")
+				{
+					CoinMGendButton();
+				}
+				else if(@ref.Length > 16 && @ref.Substring(0, 16) == "getCurrentScene(")
+				{
+					GetCurrentScene(@ref.Substring(16));
+				}
+				else if(@ref.Length > 14 && @ref.Substring(0, 14) == "blockMovement(")
+				{
+					BlockMovement(@ref.Substring(14));
+				}
+				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setMusic1Pitch(")
+				{
+					SetMusic1Pitch(@ref.Substring(15));
+				}
+				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "gameFinished(")
+				{
+					gameFinished();
+				}
+				else if(@ref.Length > 9 && @ref.Substring(0, 9) == "autoSave(")
+				{
+					AutoSave();
+				}
+				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "deleteAutoSave(")
+				{
+					DeleteAutoSave();
+				}
+				else if(@ref.Length > 7 && @ref.Substring(0, 7) == "rating(")
+				{
+					Rating();
+				}
+				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "showAppStore(")
+				{
+					ShowAppStore(@ref.Substring(13));
+				}
+				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "showGooglePlay(")
+				{
+					ShowGooglePlay(@ref.Substring(15));
+				}
+				else if(@ref.Length > 7 && @ref.Substring(0, 7) == "random(")
+				{
+					RandomFct(@ref.Substring(7));
+				}
+				else if(@ref != "")
+				{
+					Data.interpreterWork = false;
+					SetText(@ref);
+				}
+			
+				startNewCutscene = false;
+				
+				if(aOrder.length == 0 && !inLoadScene)
+				{
+					startNewCutscene = true;
+					
+					
+					setCutscene(false);
+					
+					if(timer1 <= 0 && timer2 <= 0 && timer3 <= 0 && !playerAnimation && !orderThatBlocksInv)
+						MGS.BlockPlayerInput(false);
+					
+					
+					
+					orderThatBlocksInv = false;
+					
+					doubleClickAnimationBlock = false;
+				}
+			}
+			
+			if(!Data.interpreterWork)
+				return;
+		}
+	}
+	
+	public void SetMusic1Pitch(string para)
+	{
+	
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		music1.pitch = parseFloat(para);
+	
+	}
+	
+	public void BlockMovement(string para)
+	{	
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		if(para as string == "true")
+			(((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement))).dontMove) = true;
+		else
+			(((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement))).dontMove) = false;
+	}
+    
+    public void SetMoveObj(string para)
+	{	
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		
+		MoveObj2 mover = (MoveObj2)GameObject.Find(p[0] as string).GetComponent(typeof(MoveObj2));
+		
+		if(p.length > 5)
+		if(p[5] as string == "false")
+			MGS.BlockPlayerInput(true);
+		
+		
+		mover.Action(para);
+		
+	
+	}
+	
+	public void SetPlayer(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		MGS.SetPlayer(para as string);
+	}
+	
+	public void Break()
+	{
+		aOrder.Clear();
+		SetEndif();
+	}
+	
+	public void EditorBreak()
+	{
+		if(CData.enableEditorBreak)
+		{
+			aOrder.Clear();
+			SetEndif();
+		}
+	}
+	
+	
+	public void Wait(string para)
+	{
+		if(!doubleClickAnimationBlock)
+		{
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Data.interpreterWork = false;
+		
+		if(centiSeconds)
+			waitTimer = 0.01f * parseFloat(para as string);
+		else
+			waitTimer = 0.001f * parseFloat(para as string);
+		
+			MGS.BlockPlayerInput(true);
+		}
+	}
+	
+	public void WaitForInput()
+	{
+		Data.interpreterWork = false;
+		
+		
+		MGS.BlockPlayerInput(true);
+		
+		MGS.HidePauseButtons();
+		
+		waitForInput = true;
+	}
+	
+	public void WaitForSwipe(string para)
+	{
+			
+		help = para.Split(")"[0]);
+		para = help.join("");
+
+		help = para.Split(" "[0]);
+		para = help.join("");
+
+		Array p = para.Split(","[0]);
+		
+		
+		if(p.length == 1 && p[0] as string == "false")
+		{
+			swipeStart = Vector3.zero;
+			waitForSwipe = false;
+			waitForSwipeLeft = -1;
+			waitForSwipeRight = -1;
+		}
+		else
+		{
+			if(p[0] as string != "false")
+			{
+				waitForSwipeLeft = int.Parse(p[0] as string);
+				waitForSwipe = true;
+			}
+			else
+				waitForSwipeLeft = -1;
+				
+				
+			if(p[1] as string != "false")
+			{
+				waitForSwipeRight = int.Parse(p[1] as string);
+				waitForSwipe = true;
+			}
+			else
+				waitForSwipeRight = -1;
+		}
+	
+	}
+	
+	public void GetCurrentScene(string para)
+	{	
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		
+		Set(para + "," + Data.currentSceneIndex);
+	
+	}
+	
+	public void SetPCInfos(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+		
+		MGS.PlayerScenes[parseInt(p[0] as string)] = parseInt(p[1] as string);
+	
+	}
+    
+	public void SetSafeMGArray(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+        
+        
+        MG_Safe safescript = (MG_Safe)GameObject.Find("CloseUp").GetComponent(typeof(MG_Safe));
+        safescript.Load(para);
+	
+    }
+    
+    public void SafeMGButton()
+    {
+        MG_Safe_Button x = (MG_Safe_Button)MGS.interactableObject.GetComponent(typeof(MG_Safe_Button));
+        
+        x.ReportClick();
+    }
+    
+    
+    
+    
+    public void SetSiriusMGArray(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+
+		help = para.Split(" "[0]);
+		para = help.join("");
+        
+        
+        MG_Sirius safescript = (MG_Sirius)GameObject.Find("CloseUp").GetComponent(typeof(MG_Sirius));
+        safescript.Load(para);
+	
+    }
+    
+    public void SiriusMGstartButton()
+    {
+        MG_Sirius_Button x = (MG_Sirius_Button)MGS.interactableObject.GetComponent(typeof(MG_Sirius_Button));
+        
+        x.ReportStartClick();
+    }
+    
+    public void SiriusMGendButton()
+    {
+        MG_Sirius_Button x = (MG_Sirius_Button)MGS.interactableObject.GetComponent(typeof(MG_Sirius_Button));
+        
+        x.ReportEndClick();
+    }
+    
+    
+    public void SetCoinMGArray(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+
+		help = para.Split(" "[0]);
+		para = help.join("");
+        
+        
+        MG_Coin safescript = (MG_Coin)GameObject.Find("CloseUp").GetComponent(typeof(MG_Coin));
+        safescript.Load(para);
+	
+    }
+    
+    public void CoinMGstartButton()
+    {
+        MG_Coin_Button x = (MG_Coin_Button)MGS.interactableObject.GetComponent(typeof(MG_Coin_Button));
+        
+        x.ReportStartClick();
+    }
+    
+    public void CoinMGendButton()
+    {
+        MG_Coin_Button x = (MG_Coin_Button)MGS.interactableObject.GetComponent(typeof(MG_Coin_Button));
+        
+        x.ReportEndClick();
+    }
+	
+	
+    
+    
+ 	public void ActivateWalkMesh(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		
+		
+		NavMeshAgent a = (NavMeshAgent)MGS.Player.GetComponent(typeof(NavMeshAgent));
+		a.walkableMask = a.walkableMask | (1 << parseInt(para));
+	}
+	
+	public void DeactivateWalkMesh(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		
+		NavMeshAgent a = (NavMeshAgent)MGS.Player.GetComponent(typeof(NavMeshAgent));
+		a.walkableMask = a.walkableMask & ~(1 << parseInt(para));
+	}
+	
+	public void SwitchPlayer(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		string set = p[1] as string;
+		
+		
+		if(set == "true")
+		{
+			MGS.SavePlayerInfos();
+			
+			MGS.currentPlayerIndex = parseInt(p[0] as string);
+			
+			LoadScene(MGS.PlayerScenes[MGS.currentPlayerIndex] + ",false");
+		}
+		else if( set == "change")
+		{
+			
+			
+			PanelInventory.SwitchAll(MGS.currentPlayerIndex, parseInt(p[0] as string));
+			
+			MGS.currentPlayerIndex = parseInt(p[0] as string);
+			
+		}else if( set == "changeNow")
+		{
+			
+			
+			PanelInventory.SwitchAll(MGS.currentPlayerIndex, parseInt(p[0] as string));
+			MGS.SetPlayer(p[0] as string);
+			
+			
+			PanelInventory.SetInv();
+			
+		}
+		else if( set == "false")
+			MGS.currentPlayerIndex = parseInt(p[0] as string);
+			
+		else
+			print("Fehlerhafter SwitchPlayerBefehl!! Mögliche Parameter: 'true' - Wechsel in andere Scene, 'false' Wechsel bei nächstem Szenen Laden, 'change' - Umziehen");
+	}
+	
+	public void SetLight(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+	
+		if(p.length > 1)
+		{
+			go = GameObject.Find(p[0] as string);
+		
+			if(go != null)
+				if(p[1] as string == "true")
+					(go.gameObject.light).enabled = true;
+				else
+					(go.gameObject.light).enabled = false;
+			else
+				throw new System.Exception("Licht " + p[0] + " in Szene " + Data.aObj[Data.currentSceneIndex, 1] + " !");
+		}
+		else
+			throw new System.Exception("setLight() braucht 2 Parameter!");
+		
+	}
+	
+	public void SetFlag(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+	
+		if(p.length == 4)
+		{
+			int x = 0; int i = 0;
+			bool found = false;
+			
+			for(i = 1; i > 0; i ++)
+			{
+				
+				x = parseInt(p[0] as string) + i;
+				
+				if(parseInt(Data.aObj[x, 0]) != 20 && parseInt(Data.aObj[x, 0]) != 21)
+					i = -1;
+				else
+					if(Data.aObj[x, 12] == (p[2] as string))
+					{
+						if(p[3] as string == "true")
+							Data.aObj[x, 3] = "";
+						else
+							Data.aObj[x, 3] = (p[3] as string);
+						i = -1;
+						found = true;
+					}
+			}
+			
+			if(!found)
+				throw new System.Exception(" Kombinationsflag in " + (p[0] as string) + " sollte gesetzt werden.. keine Kombination mit " + (p[2] as string) + " angegeben!");
+		}
+		else if(p[1] as string == "Interact")
+		{
+			if(p[2] as string == "Everything")
+				Data.aObj[parseInt(p[0] as string), 8] = "0";
+			else if(p[2] as string == "NoInteract")
+				Data.aObj[parseInt(p[0] as string), 8] = "1";
+			else if(p[2] as string == "NoLook")
+				Data.aObj[parseInt(p[0] as string), 8] = "2";
+			else if(p[2] as string == "Nothing")
+				Data.aObj[parseInt(p[0] as string), 8] = "3";
+			else
+				print("Fehler in 'SetFlag' bei ObjektIndex :" + p[0]);
+		}
+		else if(p[1] as string == "Walk")
+		{
+			if(p[2] as string == "NoLook")
+				Data.aObj[parseInt(p[0] as string), 9] = "0";
+			else if(p[2] as string == "WalkAlways")
+				Data.aObj[parseInt(p[0] as string), 9] = "1";
+			else if(p[2] as string == "WalkNever")
+				Data.aObj[parseInt(p[0] as string), 9] = "3";
+			else if(p[2] as string == "NoInteract")
+				Data.aObj[parseInt(p[0] as string), 9] = "2";
+			else
+				print("Fehler in 'SetFlag' bei ObjektIndex :" + p[0]);
+		}
+		else if(p[1] as string == "Special")
+		{
+			if(p[2] as string == "OnMouseCombi")
+				Data.aObj[parseInt(p[0] as string), 10] = "1";
+			else if(p[2] as string == "Normal")
+				Data.aObj[parseInt(p[0] as string), 10] = "0";
+			else if(p[2] as string == "NoDoubleClick")
+				Data.aObj[parseInt(p[0] as string), 10] = "3";
+			else
+				print("Fehler in 'SetFlag' bei ObjektIndex :" + p[0]);
+		}
+		else
+			print("Falsches Flag angesprochen mit " + "\"" + p[0] + "\"");
+	
+	}
+	
+	public void SetSwitchButton(string para)
+	{
+
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		help = para.Split(","[0]);
+		
+		
+		if(help[0] as string == "none")
+			Data.activeSwitchButton = -1;
+		else
+			Data.activeSwitchButton = parseInt(help[0] as string);
+		
+				
+		if(help.length == 1 || help[1] as string == "now")
+			PanelInventory.SetSwitchButton();
+		
+	}
+	
+	public void BlockPlayerInput(string para)
+	{
+			
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		if(para == "true")
+			MGS.BlockPlayerInput(true);
+		else
+			MGS.BlockPlayerInput(false);
+	
+	}
+	
+	public void SetPosition(string para)
+	{
+		GameObject go = null;
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+		
+		if(p[0] as string == "player")
+		{
+			go = MGS.Player;
+			(((PlayerMovement)go.GetComponent(typeof(PlayerMovement)))).StopAction();
+		}else
+			go = GameObject.Find(p[0] as string);
+		
+		
+			go.transform.localPosition = new Vector3(parseFloat(p[1] as string), go.transform.localPosition.y, go.transform.localPosition.z);
+			
+			
+			go.transform.localPosition = new Vector3(go.transform.localPosition.x, go.transform.localPosition.y, parseFloat(p[2] as string));
+			
+			
+	}
+	
+	public void SetToWaypoint(string para)
+	{
+		GameObject go = null;
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+		
+		if(p[0] as string == "player")
+		{
+			go = MGS.Player;
+			(((PlayerMovement)go.GetComponent(typeof(PlayerMovement)))).StopAction();
+		}else
+			go = GameObject.Find(p[0] as string);
+		
+		GameObject target = GameObject.Find(p[1] as string);
+		
+			go.transform.position = new Vector3(target.transform.position.x, go.transform.position.y, target.transform.position.z);
+		
+			if(p.length > 2)
+			if(p[2] as string == "rotate")
+				go.transform.rotation = target.transform.rotation;
+			
+			
+	}
+	
+	public void Stop()
+	{
+		GameObject go = null;
+		
+		go = MGS.Player;
+		(((PlayerMovement)go.GetComponent(typeof(PlayerMovement)))).StopAction();
+				
+			
+			
+	}
+	
+	public void SetPositionToObject(string para)
+	{
+		GameObject go = null;
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+		
+		if(p[0] as string == "player")
+			go = MGS.Player;
+		else
+			go = GameObject.Find(p[0] as string);
+		
+			
+			go.transform.localPosition = go.transform.position;
+			
+	}
+	
+	public void SetRotation(string para)
+	{
+		GameObject go = null;
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	
+		Array p = para.Split(","[0]);
+		
+		if(p[0] as string == "player")
+			go = MGS.Player;
+		else
+			go = GameObject.Find(p[0] as string);
+		
+		if(p.length > 4 && p[4] as string == "next")
+			((SetCharacterAnimations)go.GetComponent(typeof(SetCharacterAnimations))).nextRotation = new Vector3(parseFloat(p[1] as string), parseFloat(p[2] as string), parseFloat(p[3] as string));
+		else
+		{
+			go.transform.localRotation = Quaternion.identity;
+		
+			go.transform.localEulerAngles = new Vector3(parseFloat(p[1] as string), go.transform.localEulerAngles.y, go.transform.localEulerAngles.z);
+			
+			go.transform.localEulerAngles = new Vector3(go.transform.localEulerAngles.x, parseFloat(p[2] as string), go.transform.localEulerAngles.z);
+			
+			go.transform.localEulerAngles = new Vector3(go.transform.localEulerAngles.x, go.transform.localEulerAngles.y, parseFloat(p[3] as string));
+		}
+				
+	}
+	
+	public void GetSubtitles(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		print("Parameter: " + para);
+		
+ 		string subs = Data.aObj[parseInt(para), 13];
+		
+		print("Subtitles: " + subs);
+		
+		Array subsArray = subs.Split("#"[0]);
+		
+		for(int i = 0; i < subsArray.length; i++)
+		{
+			print("Index: " + i + "  " + "TextIndex: " + subsArray[i]);
+			subsArray[i] = Data.aText[int.Parse((subsArray[i] as string))];
+			print(subsArray[i]);
+		}
+		Data.subtitlesTimes = new string[subsArray.length, 2];
+		
+		string thisTime;
+		string[] splitTime;
+		
+		if(subsArray[0].ToString().Split("|"[0]).Length > 1)
+		{
+			
+			for(int i = 0; i < subsArray.length; i++)
+			{
+				print("Sub: " + i);
+				Data.subtitlesTexts = Data.subtitlesTexts + subsArray[i].ToString().Split("|"[0])[0] + "$";
+				Data.subtitlesNames = Data.subtitlesNames + subsArray[i].ToString().Split("|"[0])[1] + "$";
+				thisTime = subsArray[i].ToString().Split("|"[0])[3];
+				splitTime = thisTime.Split("-"[0]);
+				print("TH2: " + splitTime[0]);
+				Data.subtitlesTimes[i,0] = splitTime[0];
+				Data.subtitlesTimes[i,1] = splitTime[1];
+				print("DST:" + Data.subtitlesTimes[0,1]);
+			}
+			
+			Data.subtitlesNames = Data.subtitlesNames.Substring(0, Data.subtitlesNames.Length - 1);
+			Data.subtitlesTexts = Data.subtitlesTexts.Substring(0, Data.subtitlesTexts.Length - 1);
+			
+			Data.videoSubtitlesShowing = true;
+		}
+	}
+	
+	public void PlayVideo(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	 
+		Array p = para.Split(","[0]);
+		
+		MGS.DeactivateTimeout();
+		
+		TestMobileTexture test = (TestMobileTexture)GameObject.Find("Video").GetComponent(typeof(TestMobileTexture));
+		
+		test.Play(p[0] as string, Data.isIPhone);
+		
+		
+		if(GameObject.Find("PauseMenu"))
+		{
+			MGS.videoPauseMenu = GameObject.Find("PauseMenu");
+			MGS.videoPauseMenu.SetActive(false);
+		}
+		
+		
+		MGS.videoIsPaused = false;
+		MGS.playMode = false;
+		
+		print("PlayMode = false");
+		
+		MGS.videoPlaying = true;
+		
+		if(p.length > 2)
+			if (p[2] as string == "true")
+				aClip = Resources.Load("Localization/" + LocalizationManager.locaManager.GetContentPath("speech") + "/videoAudio/" + p[1]) as AudioClip;
+			else
+				aClip = Resources.Load("VideoAudio/" + p[1]) as AudioClip;
+		else
+			aClip = Resources.Load("VideoAudio/" + p[1]) as AudioClip;
+		
+		
+		if(aClip != null)
+		{
+			videoSound.clip = aClip;
+			videoSound.Play();
+			videoTimer = aClip.length - 0.055f;
+		}else
+		{
+			float result;
+			
+			if(float.TryParse(p[1] as string, out result))
+				videoTimer = result;
+			else
+				print("Keine Zeit gegeben");
+		}
+		
+		Data.interpreterWork = false;
+	}
+	
+	public void PlayTextureVideo(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	 
+		((MobileMovieTexture)GameObject.Find(para).GetComponent(typeof(MobileMovieTexture))).Play();
+	}
+	
+	public void StopTextureVideo(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	 
+		((MobileMovieTexture)GameObject.Find(para).GetComponent(typeof(MobileMovieTexture))).SetToSecond(2);
+	}
+	
+	public void VideoTimerAction()
+	{
+		Data.interpreterWork = true;
+		MGS.StopVideo();
+	}
+	
+	public void EndDialog()
+	{
+		orderThatBlocksInv = false;
+		MGS.EndDialog();
+	}
+	
+	public void StartDialog(string para)
+	{
+		
+
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	 
+		
+		if(para == "quick")
+			para = "-1";
+			
+		orderThatBlocksInv = true;	
+		
+		PanelInventory.hideInventory();
+		
+		MGS.StartDialog(parseInt(para));
+		
+		
+		
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Level4);
+	}
+	
+	
+	
+	public void PlayDialog(string para)
+	{
+		orderThatBlocksInv = true;
+		MGS.ResetDialog();
+	}
+	
+	public void CheckDialogOptions(string para)
+	{
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+	 
+		Array p = para.Split(","[0]);
+		int i;
+		int count = 0;
+		
+		for(i = parseInt(p[0] as string); i > -1; i ++)
+		{
+			if(parseInt(Data.aObj[i, 0]) == 7)
+			{
+				if(Data.aObj[i, 3] == "true")
+				{
+					
+					
+					break;
+				}
+				
+				i = -2;
+			}else if(parseInt(Data.aObj[i, 0]) == 6)
+			{
+				if(Data.aObj[i, 3] == "true")
+					count ++;
+				
+			}else
+				i = -2;
+		}
+		
+		Data.aObj[parseInt(p[1] as string), 3] = count + "";
+		
+	}
+	
+	
+			public void SetGameHelp(string para)
+			{
+				
+				help = para.Split(")"[0]);
+		para = help.join("");
+				
+			}
+			
+			public void ClearGameHelp()
+			{
+				Diary.NoHelp();
+			}
+			
+			public void InitHelpPages(string para)
+			{
+				help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	 
+		Array p = para.Split(","[0]);
+		
+		Diary.InitHelpPages(parseInt(p[0] as string), parseInt(p[1] as string));
+			}
+			
+			public void AddDiary(string para)
+			{
+				help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	 
+		Array p = para.Split(","[0]);
+		
+		
+		if(p.length > 1)
+		{
+			
+			if(p[1] as string == "false")
+			{	
+					Diary.Add(parseInt(p[0] as string), 0, true);
+					PlaySound("Sounds/effects/tagebucheintrag");
+					
+					PanelInventory.showDiaryEntry();
+				
+			}
+			else
+			{
+				if(p.length > 2)
+				{
+					if(p[2] as string == "false")
+						Diary.Add(parseInt(p[0] as string), parseInt(p[1] as string));
+					else
+					{
+						Diary.Add(parseInt(p[0] as string), parseInt(p[1] as string), true);
+					
+						PlaySound("Sounds/effects/tagebucheintrag");
+						PanelInventory.showDiaryEntry();
+						
+					}
+				}
+			}
+		}
+		else
+		{
+			
+			Diary.Add(parseInt(p[0] as string), 0, true);
+			PlaySound("Sounds/effects/tagebucheintrag");
+			
+			PanelInventory.showDiaryEntry();
+		}
+		
+			}
+			
+			public void InsertInDiary(string para)
+			{
+				print("Interpreter Insert");
+				help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+				
+		Array p = para.Split(","[0]);
+		
+		if(p[3] as string == "false")
+			Diary.Insert(parseInt(p[0] as string), parseInt(p[1] as string), parseInt(p[2] as string), false);
+		else
+			Diary.Insert(parseInt(p[0] as string), parseInt(p[1] as string), parseInt(p[2] as string), true);
+				
+			}
+			
+			public void SetWalkthrough(string para)
+			{
+				print("Interpreter Insert");
+				help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+				
+		Array p = para.Split(","[0]);
+		
+		int[] chaps = new int[p.length];
+		
+		for(int i = 0; i < p.length; i ++)
+			chaps[i] = parseInt(p[i] as string);
+		
+		Diary.SetWalkthrough(chaps);
+				
+			}
+			
+			public void OpenDiary(string para)
+			{
+				help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+				
+                orderThatBlocksInv = true;
+                
+				Array p = para.Split(","[0]);
+				
+				Diary.Show(parseInt(p[0] as string));
+				
+				if(p.length == 0)
+					Diary.Jump();
+				else if(p.length > 1)
+					if(p[1] as string == "true")
+						Diary.JumpToFirstPage();
+					else if(p[1] as string == "false")
+						Diary.JumpToLastPage();
+					else
+						Diary.Jump(parseInt(p[1] as string));
+						
+				Data.highlightManager.HideHighlights();
+				Data.menu = true;
+				
+				
+				MGS.TooltipTopAlwaysVisible = false;
+				
+				MGS.hideTooltip();
+				
+				((MenuOptionsPanel)GameObject.Find("PanelOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
+				
+				
+				MGS.BlockPlayerInput(true);
+				
+				
+				
+				MGS.playMode = false;
+				print("PlayMode = false");
+				
+				if(MGS.Player)
+				(((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement)))).StopAction();
+				
+				Data.MGS.interpreter.CancelCharacterAction();
+				
+				
+				
+				PanelInventory.hideInventory();
+				
+				CData.interfaceManager.Hide(InterfaceManager.HideStage.Level4);
+				
+			}
+			
+			public void ClearDiary(string para)
+			{
+				help = para.Split(")"[0]);
+		para = help.join("");
+		
+		print("Interpreter: CleanDiary - " + para);
+
+        	Array p = para.Trim().Split(","[0]);
+        	
+        	if(para.Trim() != "")
+        	{
+        		if(p[0] as string == "pointer")
+        		{
+		    		Diary.CleanPointer(int.Parse(p[1] as string));
+        			print("Interpreter: PointerClean");
+        		}
+        		else
+        		{
+		    		Diary.CleanDiary(int.Parse(para));
+        			print("Interpreter: SelectiveClean");
+        		}
+	    	}
+        	else
+        	{
+        		print("Interpreter: FullClean");
+        		Diary.CleanDiary();
+        	}
+		
+        }
+        
+		public void GoTo(string para)
+		{
+			GameObject go = null;
+		
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			print("GoTo");
+			
+			if(p[0] as string == "player")
+				go = MGS.Player;
+			else
+				go = GameObject.Find(p[0] as string);
+		
+			if(go != null)
+				if(p[1] as string == "stop")
+				{
+					
+					print("STOP CHARACTER");
+					
+					
+					CancelCharacterAction();
+					
+				}
+				else if(p[2] as string != "false" && p[1] as string != p[2] as string)
+				{
+					((PlayerMovement)go.GetComponent(typeof(PlayerMovement))).GoAndTurn(GameObject.Find(p[1] as string), GameObject.Find(p[2] as string), false);
+				}
+				else
+				{
+					((PlayerMovement)go.GetComponent(typeof(PlayerMovement))).ActionBG(GameObject.Find(p[1] as string).transform.position, false);
+				}
+			
+			if(p.length > 3)
+				if(p[3] as string == "false")
+				{
+					MGS.BlockPlayerInput(true);
+					Data.interpreterWork = false;
+					
+					((PlayerMovement)go.GetComponent(typeof(PlayerMovement))).startInterpreterWork = true;
+				}
+           }
+		
+		public void LookTo(string para)
+		{
+			
+			print("LOOKTO");
+			
+			GameObject go = null;
+		
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			if(p[0] as string == "player")
+			{
+				print("Player");
+				
+				go = MGS.Player;
+			}
+			else
+				go = GameObject.Find(p[0] as string);
+		
+			GameObject target = GameObject.Find(p[1] as string);
+		
+			
+			if(go != null && target != null)
+			{
+				print("Action");
+			
+				((PlayerMovement)go.GetComponent(typeof(PlayerMovement))).LookObj(go, target, false);
+			}
+		}
+		
+		public void InvVisible(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+		
+			if(para == "true")
+				MGS.showInventory();
+			else
+				MGS.hideInventory();
+				
+            
+		}
+		
+		public void ScrollInv(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+		
+			
+			PanelInventory.scrollIndex = PanelInventory.scrollIndex + parseInt(para);
+			
+			PanelInventory.SetInv();
+		}
+		
+		
+		public void PlayAniToIdle(string para)
+		{
+			if(!doubleClickAnimationBlock)
+			{
+			GameObject go = null;
+		
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			if(p[0] as string == "player")
+				go = MGS.Player;
+			else
+				go = GameObject.Find(p[0] as string);
+				
+				
+			((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations))).SetIdle(p[2] as string);
+			
+			
+			if((p[1] as string).Trim() == (p[2] as string).Trim())
+				PlayAni(p[0] + "," + p[1] + ",loop");
+				
+				
+			else if(p.length > 3)
+				
+				PlayAni(p[0] + "," + p[1] + "," + p[3]);
+			
+			
+				
+			else
+				PlayAni(p[0] + "," + p[1]);
+			
+			}
+		}
+		
+		public void PlayAni(string para)
+		{
+			if(!doubleClickAnimationBlock)
+			{
+				GameObject go = null;
+		
+				help = para.Split(")"[0]);
+				para = help.join("");
+		
+				help = para.Split(" "[0]);
+				para = help.join("");
+	 
+			
+				Array p = para.Split(","[0]);
+			
+				if(p[0] as string == "player")
+					go = MGS.Player;
+				else
+					go = GameObject.Find(p[0] as string);
+			
+			
+				if(go != null)
+				{
+					SetCharacterAnimations aniscript = ((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations)));
+					
+					lastAnimatedObj = p[0] as string;
+					
+					AnimationClip a = go.gameObject.animation.GetClip(p[1] as string);
+					
+					if(a == null)
+					{
+						print("CharacterAnimations/" + aniscript.aniDirectory + "/" + (p[1] as string));
+						GameObject animation = (GameObject)Resources.Load("CharacterAnimations/" + aniscript.aniDirectory + "/" + aniscript.aniDirectory + "@" + (p[1] as string));
+						
+						a = animation.animation.GetClip(p[1] as string);
+						
+						go.animation.AddClip(a, p[1] as string);
+					}
+					
+					if(go.gameObject.animation.isPlaying)
+					{
+						go.gameObject.animation.CrossFade(p[1] as string, 0.2f);
+						aniscript.SetPlayingAnimation(p[1] as string);
+					}
+					else
+					{
+						go.gameObject.animation.Play(p[1] as string);
+						
+						aniscript.SetPlayingAnimation(p[1] as string);
+					}
+					
+					
+					
+					
+				}
+			
+				if(p.length == 3)
+				{
+					
+					
+					if(p[2] as string == "false")
+					{
+						((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations))).stopped = false;
+						
+						MGS.BlockPlayerInput(true);
+						
+						Data.interpreterWork = false;
+						timer1 = go.gameObject.animation[p[1] as string].clip.length - 0.2f;
+						
+						
+					}
+					else if (p[2] as string == "loop")
+					{
+						((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations))).stopped = false;
+						
+						go.gameObject.animation[p[1] as string].wrapMode = WrapMode.Loop;
+					}
+					else if (p[2] as string == "stop")
+					{
+						((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations))).stopped = true;
+					}
+					else if (p[2] as string == "false-stop")
+					{
+						MGS.BlockPlayerInput(true);
+						
+						Data.interpreterWork = false;
+						timer1 = go.gameObject.animation[p[1] as string].clip.length - 0.2f;
+						
+						((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations))).stopped = true;
+					}
+					else if(p[2] as string != "goOn")
+					{
+						((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations))).stopped = false;
+						
+						Data.interpreterWork = false;
+						MGS.BlockPlayerInput(true);
+						
+						timer1 = go.gameObject.animation[p[1] as string].clip.length * parseFloat(p[2] as string);
+					
+						timer3 = go.gameObject.animation[p[1] as string].clip.length - 0.2f;
+					}
+				
+					
+				}else
+				{
+					
+					
+					timer1 = go.gameObject.animation[p[1] as string].clip.length - 0.2f;
+					
+				}
+			}
+		}
+		
+		public void SetToPlayerPosition(string para)
+		{
+			GameObject p = null;
+			
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array pra = para.Split(","[0]);
+			
+			p = GameObject.Find(pra[0] as string);
+	 
+			p.transform.localPosition = new Vector3(
+														MGS.Player.transform.localPosition.x,
+														MGS.Player.transform.localPosition.y,
+														MGS.Player.transform.localPosition.z
+														);
+															
+			p.transform.localEulerAngles = new Vector3(
+														MGS.Player.transform.localEulerAngles.x,
+														 MGS.Player.transform.localEulerAngles.y,
+														  MGS.Player.transform.localEulerAngles.z
+														);
+				
+		}
+		
+		public void PlaySideAni(string para)
+		{
+			GameObject go = null;
+		
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			if(p[0] as string == "player")
+				go = MGS.Player;
+			else
+				go = GameObject.Find(p[0] as string);
+			
+			
+			if(go != null)
+			{
+				SetCharacterAnimations aniscript = ((SetCharacterAnimations)go.gameObject.GetComponent(typeof(SetCharacterAnimations)));
+				
+				lastAnimatedObj = p[0] as string;
+				
+				AnimationClip a = go.gameObject.animation.GetClip(p[1] as string);
+				
+				if(a == null)
+				{
+					print("CharacterAnimations/" + aniscript.aniDirectory + "/" + (p[1] as string));
+					GameObject animation = (GameObject)Resources.Load("CharacterAnimations/" + aniscript.aniDirectory + "/" + aniscript.aniDirectory + "@" + (p[1] as string));
+					
+					a = animation.animation.GetClip(p[1] as string);
+					
+					go.animation.AddClip(a, p[1] as string);
+				}
+				
+					go.gameObject.animation.Play(p[1] as string);
+				
+				
+				
+				
+			}
+			
+		}
+		public void Blend(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		 
+			Array p = para.Split(","[0]);
+			
+			((SceneFadeScript)blackFadePlane.GetComponent(typeof(SceneFadeScript))).show();
+			
+			Data.interpreterWork = false;
+			
+			MGS.BlockPlayerInput(true);
+			
+			blendTimer = parseFloat(p[0] as string);
+			
+			if(p.length > 1 && p[1] as string != "")
+			{
+				print("Blend: " + p[1]);
+				int textIndex = 0;
+				string blendString = p[1] as string;
+				
+				if(Int32.TryParse((p[1] as string).Trim(), out textIndex))
+				{
+					print(textIndex);
+					blendString = Data.aText[textIndex];
+					print(blendString);
+				}
+				
+				blendText.guiText.text = blendString;
+			}
+			
+			
+		}
+		
+		public void PlayTextureAni(string para)
+		{
+			GameObject go = null;
+			
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			go = GameObject.Find(p[0] as string);
+	 
+			if(go != null)
+			
+			{
+			if(p.length > 1)
+			if(p[1] as string == "false")
+			{
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).startInterpreterOnEnd = true;
+				Data.interpreterWork = false;
+			}
+			else if(p[1]as string == "backwards")
+			{
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).backwards = true;
+			
+			}
+			else if(p[1]as string == "forward")
+			{
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).backwards = false;
+			
+			}
+			else if(p[1]as string == "backwards-false")
+			{
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).backwards = true;
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).startInterpreterOnEnd = true;
+				Data.interpreterWork = false;
+			
+			}
+			else if(p[1]as string == "forward-false")
+			{
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).backwards = false;
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).startInterpreterOnEnd = true;
+				Data.interpreterWork = false;
+				
+			}
+			
+			
+			((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).startAnimation = true;
+			
+			int i = 1;
+			
+			print("parameter = " + p[2]);
+			
+			if(p.length > 2)
+			{
+				
+				
+				float targetFrame = parseFloat(p[2] as string);
+				int frameCount = ((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).frameCount;
+				int activeFrame = ((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).activeFrame;
+				
+				float endFrame = Mathf.Round(frameCount * targetFrame);
+				
+				if(endFrame > activeFrame)
+					i = 1;
+				else if(endFrame < activeFrame)
+					i = -1;
+				
+				
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).endFrame = (int)endFrame;
+			
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).StartAni(i);
+			}
+			
+			
+			
+			};
+		}
+		
+	public void PlayTextureAni2(string para)
+		{
+			GameObject go = null;
+			
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			go = GameObject.Find(p[0] as string);
+	 
+			if(go != null)
+			
+			{
+			if(p.length > 1)
+			if(p[1] as string == "false")
+			{
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).startInterpreterOnEnd = true;
+				Data.SetInterpreterWork(false);
+				
+				
+			}
+			
+			int i = 1;
+			
+			print("parameter = " + p[2]);
+			
+			if(p.length > 2)
+			{
+				
+				
+				float targetFrame = parseFloat(p[2] as string);
+				int frameCount = ((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).frameCount;
+				int activeFrame = ((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).activeFrame;
+				
+				float endFrame = Mathf.Round(frameCount * targetFrame);
+				
+				if(endFrame > activeFrame)
+					i = 1;
+				else if(endFrame < activeFrame)
+					i = -1;
+				
+				
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).endFrame = (int)endFrame;
+			}
+			
+
+			
+			
+			((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).StartAni(i);
+			
+			
+			
+			};
+		}
+		
+		public void SetTexturePageFrame(string para)
+		{
+			GameObject go = null;
+			Array p = null;
+			
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			p = para.Split(","[0]);
+			
+			go = GameObject.Find(p[0] as string);
+	 
+			if(go != null)
+			if(p[1] as string == "last")
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).SetToLastFrame();
+			else if(p[1] as string == "first")
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).SetToFirstFrame();
+			else
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).SetFrame(parseInt(p[1] as string));
+		}
+		
+	public void SetTexturePageFrame2(string para)
+		{
+			GameObject go = null;
+			Array p = null;
+			
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			p = para.Split(","[0]);
+			
+			go = GameObject.Find(p[0] as string);
+	 
+			if(go != null)
+			if(p[1] as string == "last")
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).SetToLastFrame();
+			else
+				((TexturePageAnimation)go.GetComponent(typeof(TexturePageAnimation))).SetFrame(parseInt(p[1] as string));
+		}
+		
+		public void PlayVideoTexture(string para)
+		{
+			GameObject go = null;
+			
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+			
+			go = GameObject.Find(p[0] as string);
+	 
+			if(go != null)
+				((VideoTexture_Material)go.GetComponent(typeof(VideoTexture_Material))).Play();
+		}
+		
+		public void SetCharacterTransform(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			help = para.Split(" "[0]);
+			para = help.join("");
+	 
+			Array p = para.Split(","[0]);
+	 
+			MGS.PlayerScenes[parseInt(p[0] as string)] = parseInt(p[1] as string);
+			
+			(MGS.PlayerPositions[parseInt(p[0] as string)] as Transform).localPosition = new Vector3(parseFloat(p[2] as string), parseFloat(p[3] as string), parseFloat(p[4] as string));
+			(MGS.PlayerPositions[parseInt(p[0] as string)] as Transform).localEulerAngles = new Vector3(parseFloat(p[5] as string), parseFloat(p[6] as string), parseFloat(p[7] as string));
+		}
+		
+		public void PlaySound(AudioClip clip, float volume)
+		{
+			GameObject tempSound = new GameObject("Audio: " + clip.name);
+			tempSound.transform.parent = soundObject.transform;
+        	
+        	AudioSource ausource = (AudioSource)tempSound.AddComponent("AudioSource");
+    		
+    		ausource.volume = Data.musicStrength/15 * volume;
+    		
+    		
+    		ausource.clip = clip;
+			
+			tempSound.transform.position = soundObject.transform.position;
+			
+			ausource.Play();
+			
+			Destroy(tempSound, clip.length);
+		}
+		
+		public void PlaySound(AudioClip clip)
+		{
+			GameObject tempSound = new GameObject("Audio: " + clip.name);
+			tempSound.transform.parent = soundObject.transform;
+        	
+        	AudioSource ausource = (AudioSource)tempSound.AddComponent("AudioSource");
+    		
+    		ausource.volume = Data.musicStrength/15;
+    		
+    		
+    		ausource.clip = clip;
+			
+			tempSound.transform.position = soundObject.transform.position;
+			
+			ausource.Play();
+			
+			Destroy(tempSound, clip.length);
+		}
+		
+		
+		
+		public void PlaySound(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			Array p = para.Split(","[0]);
+			
+			aClip = Resources.Load(p[0] as string) as AudioClip;
+			
+			GameObject tempSound = new GameObject("Audio: " + aClip.name);
+			tempSound.transform.parent = soundObject.transform;
+        	
+        	AudioSource ausource = (AudioSource)tempSound.AddComponent("AudioSource");
+    		
+    		ausource.volume = Data.musicStrength/15;
+    		
+    		
+    		ausource.clip = aClip;
+			
+			tempSound.transform.position = soundObject.transform.position;
+			
+			ausource.Play();
+			
+			Destroy(tempSound, aClip.length);
+			
+			if(p.length > 1)
+				if(p[1] as string == "false")
+				{
+					
+					waitTimer = aClip.length;
+					
+					Data.interpreterWork = false;
+				}
+		}
+		
+		public void PlayMusic1(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			Array p = para.Split(","[0]);
+			
+			aClip = Resources.Load(p[0] as string) as AudioClip;
+			
+			if(music1.clip != aClip || !music1.isPlaying)
+			{
+				music1.clip = aClip;
+				
+				
+				music1.volume = Data.musicStrength/15;
+			
+				
+				if(p.length == 1)
+					music1.loop = true;
+				else
+				{
+					print("Parameter 1: " + p[1]);
+					if(p[1] as string == "loop")
+						music1.loop = true;
+					else if(p[1] as string == "false")
+						music1.loop = false;
+				
+					
+					
+					if(p.length > 2)
+					{
+						musicVolume1 = float.Parse((string)p[2]);
+						music1.volume = musicVolume1 * (Data.musicStrength/15);
+					}
+					else
+					{
+						musicVolume1 = 1;
+						music1.volume = musicVolume1 * (Data.musicStrength/15);
+					}
+				}
+				
+				music1.Play();
+			}
+			else
+			{
+				
+				if(p.length == 1)
+					music1.loop = true;
+				else
+				{
+					print("Parameter 1: " + p[1]);
+					if(p[1] as string == "loop")
+						music1.loop = true;
+					else if(p[1] as string == "false")
+						music1.loop = false;
+				
+					
+					
+					if(p.length > 2)
+					{
+						musicVolume1 = float.Parse((string)p[2]);
+						music1.volume = musicVolume1 * (Data.musicStrength/15);
+					}
+					else
+					{
+						musicVolume1 = 1;
+						music1.volume = musicVolume1 * (Data.musicStrength/15);
+					}
+				}
+			
+			}
+			
+		}
+		
+		public void PlayMusic2(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			Array p = para.Split(","[0]);
+			
+			aClip = Resources.Load(p[0] as string) as AudioClip;
+			
+			if(music2.clip != aClip || !music2.isPlaying)
+			{
+				music2.clip = aClip;
+				
+				
+				music2.volume = Data.musicStrength/15;
+			
+				
+				if(p.length == 1)
+					music2.loop = true;
+				else
+				{
+					print("Parameter 1: " + p[1]);
+					if(p[1] as string == "loop")
+						music2.loop = true;
+					else if(p[1] as string == "false")
+						music2.loop = false;
+				
+					
+					
+					if(p.length > 2)
+					{
+						musicVolume2 = float.Parse((string)p[2]);
+						music2.volume = musicVolume2 * (Data.musicStrength/15);
+					}
+					else
+					{
+						musicVolume2 = 1;
+						music2.volume = musicVolume2 * (Data.musicStrength/15);
+					}
+				}
+				
+				music2.Play();
+			}
+			else
+			{
+				
+				if(p.length == 1)
+					music2.loop = true;
+				else
+				{
+					print("Parameter 1: " + p[1]);
+					if(p[1] as string == "loop")
+						music2.loop = true;
+					else if(p[1] as string == "false")
+						music2.loop = false;
+				
+					
+					
+					if(p.length > 2)
+					{
+						musicVolume2 = float.Parse((string)p[2]);
+						music2.volume = musicVolume2 * (Data.musicStrength/15);
+					}
+					else
+					{
+						musicVolume2 = 1;
+						music2.volume = musicVolume2 * (Data.musicStrength/15);
+					}
+				}
+			
+			}
+			
+		}
+		
+		public void PlayAtmo1(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			string[] p = para.Split(","[0]);
+			
+			aClip = Resources.Load(p[0]) as AudioClip;
+			
+			if(p.Length > 1)
+				atmoVolume1 = float.Parse((string)p[1]);
+			else
+				atmoVolume1 = 1;
+			
+			atmo1.clip = aClip;
+			atmo1.volume = (atmoVolume1 * (Data.musicStrength/15));
+			atmo1.Play();
+			atmo1.loop = true;
+			
+			
+		}
+		
+		public void PlayAtmo2(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			string[] p = para.Split(","[0]);
+			
+			aClip = Resources.Load(p[0]) as AudioClip;
+			
+			if(p.Length > 1)
+				atmoVolume2 = float.Parse((string)p[1]);
+			else
+				atmoVolume2 = 1;
+			
+			atmo2.volume = (atmoVolume2 * (Data.musicStrength/15));
+			atmo2.clip = aClip;
+			atmo2.Play();
+			atmo2.loop = true;
+			
+			
+		}
+		
+		public void StopAtmo(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			
+			if((para as string).Trim() == "1")
+				atmo1.Stop();
+			else if((para as string).Trim() == "2")
+				atmo2.Stop();
+			else
+			{
+				atmo1.Stop();
+				atmo2.Stop();
+			}
+		}
+		
+		public void StopMusic()
+		{
+			music1.Stop();
+			music2.Stop();
+		}
+		
+		public void StopMusic(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+		
+			if(para == "1")
+				music1.Stop();
+			else
+				music2.Stop();
+			
+		}
+		
+		public void SetProgress(string para)
+		{
+			help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		
+		if(p.length > 1)
+		{
+			if(p[1] as string == "false")
+			{
+				Data.GameProgressArray[parseInt(p[0] as string)] = false;
+			}
+			else
+			{
+				Data.GameProgressArray[parseInt(p[0] as string)] = true;
+			
+			}
+			
+		}else
+		{
+				Data.GameProgressArray[parseInt(p[0] as string)] = true;
+		
+		}
+		
+		Data.SaveGameProperties();
+		
+		}
+		
+		public void AutoSave()
+		{
+			MGS.autoSavePanel.SetActive(true);
+			MGS.autoSaveState = 1;
+			
+			Data.interpreterWork = false;
+		}
+		
+		public void DeleteAutoSave()
+		{
+			PlayerPrefs.DeleteKey("autoSave");
+        	PlayerPrefs.Save();
+        	
+        	Data.autoSave = "";
+		}
+		
+		public void Rating()
+		{
+			print("Rating");
+			
+			if(Data.askRating)
+				MGS.RatingRequest();
+		}
+		
+		public void ShowAppStore(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+			
+			if(para != "")
+				CData.ShowAppStore(para);
+		}
+		
+		public void ShowGooglePlay(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+			
+			if(para != "")
+				CData.ShowGooglePlay(para);
+		}
+		
+		public void RandomFct(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+			
+			Array p = para.Split(","[0]);
+			
+			int randomInt = UnityEngine.Random.Range(int.Parse((p[1] as string)), int.Parse((p[2] as string)) + 1);
+			
+			print(randomInt);
+			
+			
+			Data.aObj[int.Parse((p[0] as string)), 3] = randomInt + "";
+			
+		}
+		
+		public void ObjView(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+			
+			go = GameObject.Find("PanelObjView");
+			
+			if(para == "right")
+				go.transform.Find("steinkopf").transform.localEulerAngles = new Vector3(go.transform.Find("steinkopf").transform.localEulerAngles.x, go.transform.Find("steinkopf").transform.localEulerAngles.y + 10, go.transform.Find("steinkopf").transform.localEulerAngles.z);
+			else
+				go.transform.Find("steinkopf").transform.localEulerAngles = new Vector3(go.transform.Find("steinkopf").transform.localEulerAngles.x, go.transform.Find("steinkopf").transform.localEulerAngles.y - 10, go.transform.Find("steinkopf").transform.localEulerAngles.z);
+		}
+		
+		public void ObjViewBack()
+		{
+			
+			
+		}
+		
+		public void CloseupBack()
+		{
+			Data.aCams[Data.curCam].enabled = false;
+			
+			Data.curCam = Data.curCamSave;
+			Data.camMove = Data.camMoveSave;
+			
+			Data.aCams[Data.curCam].enabled = true;
+		}
+		
+		public void SetCam(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+			
+			Data.curCamSave = Data.curCam;
+			Data.camMoveSave = Data.camMove;
+			
+			Data.aCams[Data.curCam].enabled = false;
+							
+			Data.curCam = parseInt(para);
+			
+			Data.aCams[Data.curCam].enabled = true;
+
+			Data.camRot.x = Data.aCams[Data.curCam].transform.localEulerAngles.x;
+			Data.camRot.y = Data.aCams[Data.curCam].transform.localEulerAngles.y;
+
+			Data.MGS.Cam2D = Data.aCams[Data.curCam];
+		}
+		
+		public void SetCamMove(string para)
+		{
+			help = para.Split(")"[0]);
+			para = help.join("");
+			
+			if(para == "scenerot")
+			{
+				Data.camMoveSave = Data.camMove;
+				Data.camMove = 1;
+			}
+			else if(para == "closeup")
+			{
+				Data.camMoveSave = Data.camMove;
+				Data.camMove = 2;
+			}
+			else
+				print("SetCamMove = " + para + " nicht erkannt!");
+		
+		}
+		
+		public IEnumerator SetRestart(string para)
+		{
+			
+			para = para.Substring(0, para.Length - 1);
+	        
+			
+			
+			yield return ((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading))).StartCoroutine("LoadData");
+			StartCoroutine(((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading))).loadStart(para));
+			PanelInventory.DeleteInv();
+		
+		}
+		
+	public void SetIf(string para)
+	{
+		para = para.Substring(0, para.Length - 1);
+		
+		if(auswert(para))
+		{
+		
+			orderActive = true;
+			elseMerker = true;
+		}
+		else
+		{
+			orderActive = false;
+			elseMerker = false;
+		}
+		
+		
+	}
+	
+	
+	public void SetElseIf(string para)
+	{
+		para = para.Substring(0, para.Length - 1);
+		
+		if(auswert(para))
+		{
+			orderActive = true;
+			elseMerker = true;
+		}
+		else
+		{
+			orderActive = false;
+		}
+		
+		
+	}
+	
+	public void SetElse()
+	{
+		if(orderActive)
+			orderActive = false;
+		else
+			orderActive = true;
+		
+	}
+	
+	public void SetEndif()
+	{
+		orderActive = true;
+		elseMerker = false;
+		
+	}
+	
+	public void SetQuit()
+	{
+		Application.Quit();
+		
+	}
+	
+	public void SetText(string para)
+	{
+		SetPanelText(para);
+	}
+	
+	public void SetText2(string para)
+	{
+		Data.orderTemp = para;
+	}
+	
+	
+	public void Set(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		print(p[0]);
+		
+		go = GameObject.Find(p[0] as string);
+		
+		string modus = p[1] as string;
+		
+		if(go != null)
+		if(modus == "guiShow")
+		{
+			
+			go.guiTexture.enabled = true;
+		}
+		else if(modus == "guiHide")
+		{
+			go.guiTexture.enabled = false;
+			
+		}
+		else if(modus == "deactivate")
+			go.SetActive(false);
+		else if(modus == "true")
+		{
+			go.SetActive(true);
+			go.gameObject.renderer.enabled = true;
+			go.gameObject.collider.enabled = true;
+		}
+		else if(modus == "false")
+		{
+			go.SetActive(true);
+			go.gameObject.renderer.enabled = false;
+			go.gameObject.collider.enabled = false;
+		}
+		else if(modus == "show")
+		{
+			go.SetActive(true);
+			go.gameObject.renderer.enabled = true;
+			go.gameObject.collider.enabled = false;
+		}
+		else if(modus == "hide")
+		{
+			go.SetActive(true);
+			go.gameObject.renderer.enabled = false;
+			go.gameObject.collider.enabled = true;
+		}
+		
+		int field = 3;
+		
+		if(p.length > 2)
+			field = parseInt(p[2] as string);
+		
+		
+		int objIndex = parseInt(p[0] as string);
+		
+		
+		if(objIndex > -1)
+		{
+			int i = 0;
+			
+			if(modus.Substring(0, 1) == "+")
+			{
+				modus = modus.Substring(1, modus.Length - 1);
+				i = parseInt(Data.aObj[objIndex, field]) + parseInt(modus);
+				Data.aObj[objIndex, 3] = i.ToString();
+				
+				
+			}
+			else if(modus.Substring(0, 1) == "-")
+			{
+				
+				print(objIndex + " -- " + modus);
+				
+				
+				
+				modus = modus.Substring(1, modus.Length - 1);
+				i = parseInt(Data.aObj[objIndex, field]) - parseInt(modus);
+				Data.aObj[objIndex, 3] = i.ToString();
+			}
+			else
+				Data.aObj[objIndex, field] = modus;
+		}
+	}
+	
+	
+	public void LoadScene(string para)
+	{
+		LoadScene(para, false);
+	}
+	
+	public void LoadScene(string para, bool fromLoad)
+	{
+		Loading load = (Loading)GameObject.Find("Loading").GetComponent(typeof(Loading));
+		
+		
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		help = para.Split(","[0]);
+		
+        inLoadScene = true;
+        orderThatBlocksInv = true;
+        
+        if(MGS.touchButtonsSet)
+                MGS.hideTouchButtons();
+        
+		aOrder.Clear();
+		
+		orderActive = false;
+		
+		
+		if(!MGS.sceneIsCloseUp && !fromLoad)
+		{
+			
+			
+			Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + "#" + Data.currentSceneIndex + "" + MGS.GetPlayerPosition2();
+			
+			
+			
+		}
+		else if(!fromLoad)
+		{
+			Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + "#" + Data.currentSceneIndex;
+			
+			
+		}
+		print("stack = " + Data.aObj[Data.stackIndex, 3]);
+		
+		
+		if(help.length > 1)
+			if(help[1] as string == "false")
+				Data.setPlayerPosition = true;
+
+
+		timer1 = -1;
+		timer2 = -1;
+		timer3 = -1;
+
+		MGS.BlockPlayerInput(true);
+
+		MGS.pauseButton.SetActive(false);
+
+		MGS.playButton.SetActive(false);
+
+		MGS.SceneFadeOut();
+
+		doubleClickAnimationBlock = false;
+
+		load.SetLoadTimer(para);
+		
+		Data.highlightManager.HideHighlights();
+
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Level4, false);
+	}
+	
+	public IEnumerator LastScene(string para)
+	{
+		float waitTime = 1.5f;
+		
+		Loading loadingScript = (Loading)GameObject.Find("Loading").GetComponent(typeof(Loading));
+		
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		help = para.Split(","[0]);
+		
+		aOrder.Clear();
+		
+		orderActive = false;
+		
+		Data.interpreterWork = false;
+		
+		string[] stackArray = Data.aObj[Data.stackIndex, 3].Split("#"[0]);
+		
+		
+		
+		Data.aObj[Data.stackIndex, 3] = "";
+		
+		for(int i = 0; i < stackArray.Length - 1; i ++)
+		{
+			if(i == 0)
+				Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + stackArray[i];
+			else
+				Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + "#" + stackArray[i];
+		}print("stackLast = " + Data.aObj[Data.stackIndex, 3]);
+		para = stackArray[stackArray.Length - 1];
+		
+		print("para = " + para);
+		
+		
+		
+		MGS.blockInput = true;
+		
+		PanelInventory.ClearInv();
+		
+		MGS.SceneFadeOut();
+
+		doubleClickAnimationBlock = false;
+
+		yield return StartCoroutine(MGS.WaitSomeTime((int)waitTime));
+		
+		aOrder.Clear();
+		
+		orderActive = false;
+		
+		StartCoroutine(loadingScript.loadStart(para));
+		
+		
+		
+	}
+	
+	public void NewObj(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		PanelInventory.SubObj(index);
+		PanelInventory.SubObj(indUnder);
+		
+		int subVar = parseInt(para as string);
+		
+		if(subVar > -1)
+		{
+			PanelInventory.AddObj(subVar);
+		
+		PanelInventory.SetInv();
+		}
+	}
+	
+	public void SubInv(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		int subVar = parseInt(para);
+		
+		
+		
+		if(subVar > -1)
+		PanelInventory.SubObj(subVar);
+		
+		
+	}
+	
+	
+	public void AddInv(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		help = para.Split(","[0]);
+		
+		if(help.length == 1)
+		{
+			int addVar = parseInt(help[0] as string);
+			
+			PanelInventory.AddObj(addVar);
+		}
+		else
+		{
+			int subVar = parseInt(help[0] as string);
+			
+		
+			if((help[1] as string) == "false")
+			{
+				if(subVar > -1)
+					PanelInventory.AddObj(subVar, false);
+			}
+			else
+			{
+				if(subVar > -1)
+					PanelInventory.AddObj(subVar, parseInt(help[1] as string));
+			}
+		}
+	}
+	
+	
+	public void SwitchInv(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		help = para.Split(","[0]);
+		
+		
+		PanelInventory.SubObj(parseInt(help[0] as string));
+		PanelInventory.AddObj(parseInt(help[0] as string), parseInt(help[1] as string),  false);
+		
+	
+	}
+	
+	public void ClearInv(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		if(para == "")
+			PanelInventory.ClearInvReal();
+		else
+			PanelInventory.ClearInvReal(parseInt(para as string));
+		
+		
+		
+	}
+	
+	public void SetVar(string para)
+	{
+	}
+	
+	public void KillObj(string para)
+	{
+	}
+	
+	
+	
+	public void SetTooltip(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		Data.aObj[parseInt(p[0] as string), 6] = Data.aObj[parseInt(p[1] as string), 3];
+	}
+	
+	public virtual bool undOder(string s){
+		bool @out;
+		@out = false;
+		Array k;
+		int x;
+		x = 0;
+		k = s.Split(new String []{"&&"}, StringSplitOptions.None);
+		
+		if(k.length > 1) {
+			for(int i = 0; i < k.length; i ++) {
+				if(varWertBool(((string)(k[i])))) {
+					x ++;
+				}
+			}
+			
+			if(k.length == x) {
+				@out = true;
+			}
+			else {
+				@out = false;
+			}
+		}
+		
+		else {
+			k = s.Split(new String []{"||"}, StringSplitOptions.None);
+			
+			if(k.length > 1) {
+				for(int i = 0; i < k.length; i ++) {
+					if(varWertBool(((string)(k[i])))) {
+						x ++;
+					}
+				}
+				
+				if(x > 0) {
+					@out = true;
+				}
+				else {
+					@out = false;
+				}
+			}
+			
+			else {
+				k = s.Split(new String []{"=="}, StringSplitOptions.None);
+				
+				if(k.length == 2) {
+					if(varWertString(((string)(k[0]))) == ((string)(k[1]))) {
+						@out = true;
+					}
+				}
+				
+				else {
+					k = s.Split(new String []{"!="}, StringSplitOptions.None);
+					
+					if(k.length == 2) {
+						if(varWertString(((string)(k[0]))) != ((string)(k[1]))) {
+							@out = true;
+						}
+					}
+					
+					else {
+						k = s.Split(new char []{'>'});
+						
+						if(k.length == 2) {
+							if(varWertInt(((string)(k[0]))) > parseInt(((string)(k[1])))) {
+								@out = true;
+							}
+						}
+						
+						else {
+							k = s.Split(new char []{'<'});
+							
+							if(k.length == 2) {
+								if(varWertInt(((string)(k[0]))) < parseInt(((string)(k[1])))) {
+									@out = true;
+								}
+							}
+							
+							else {
+								if(varWertBool(((string)(k[0])))) {
+									@out = true;
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+		
+		return @out;
+	}
+	
+	public virtual string varWertString(string s){
+		string e;
+		e = "";
+		int iObj;
+		iObj = parseInt(s);
+		
+		if(iObj > -1) {
+			e = (string)Data.aObj[iObj, 3];
+		}
+		
+		return e;
+	}
+	
+	public virtual int varWertInt(string s){
+		int i;
+		i = 0;
+		int iObj;
+		iObj = parseInt(s);
+		
+		if(iObj > -1) {
+			i = parseInt((string)Data.aObj[iObj, 3]);
+		}
+		
+		return i;
+	}
+	
+	public virtual bool varWertBool(string s){
+		bool @out;
+		@out = false;
+		bool bNot;
+		bNot = false;
+		
+		if(s.Substring(0, 1) == "!") {
+			s = s.Substring(1, s.Length - 1);
+			bNot = true;
+		}
+		
+		if(s == "true") {
+			return true;
+		}
+		
+		else {
+			if(s == "false") {
+				return false;
+			}
+			
+			else {
+				if(s == "!true") {
+					return false;
+				}
+				
+				else {
+					if(s == "!false") {
+						return true;
+					}
+					
+					else {
+						int iObj;
+						iObj = parseInt(s);
+						
+						if(iObj > -1) {
+							if(((string)(Data.aObj[iObj, 3])) == "true") {
+								if(!bNot) {
+									@out = true;
+								}
+								
+								else {
+									@out = false;
+								}
+							}
+							
+							else {
+								if(!bNot) {
+									@out = false;
+								}
+								
+								else {
+									@out = true;
+								}
+							}
+						}
+						
+						return @out;
+					}
+				}
+			}
+		}
+	}
+	
+	
+	public void SetPanelText(string para)
+	{
+		Data.interpreterWork = false;
+		
+		help = para.Split(new char[]{'|'});
+		
+		string[] cSpeak;
+		
+		int textIndex = 0;
+		
+		if(Int32.TryParse(para, out textIndex))
+		{
+			para = Data.aText[textIndex];
+			help = para.Split(new char[]{'|'});
+		}
+		
+		
+		
+
+		cSpeak = (help[0] as string).Split(" "[0]);
+
+		string strMerker = "";
+		string txtDisplay = "";
+		string txtDisplayEnd = "";
+
+		if(Data.subtitles)
+		{
+			for(int i = 0; i < cSpeak.Length; i ++)
+			{
+				strMerker = strMerker + "" + cSpeak[i] + " ";
+
+				goText.guiText.text  = strMerker;
+
+				rect = goText.guiText.GetScreenRect();
+
+				if(rect.width > (Screen.height * 4f/3))
+				{
+					
+					
+					txtDisplayEnd = txtDisplayEnd + "" + txtDisplay + "\n";
+
+					strMerker = cSpeak[(i)] + " ";
+				}
+				
+				txtDisplay = strMerker;
+			}
+
+			txtDisplayEnd = txtDisplayEnd + "" + txtDisplay;
+
+		}else
+		{
+			goText.guiText.text = "";
+			MGS.SetPanelText("");
+		}
+
+
+
+
+		if(PanelInventory.largeInventory != null)
+		{
+			if(!PanelInventory.largeInventory.state)
+			{
+				PanelInventory.largeInventory.Hide(true, true);
+			}
+		}else
+		{
+			PanelInventory.hideInventory();
+		}
+
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Level3);
+		
+
+		MGS.dialogSystem.GetComponent<DialogSystem>().Hide();
+		
+		Debug.Log("Versuch zu sprechen");
+		
+		if(help.length > 1)
+		{
+			Debug.Log("Temp > 1");
+			string temp2 = (help[1] as string).Split("/"[0])[0];
+
+			Hashtable speakers = ((SpeakerColors)GameObject.Find("Main").GetComponent(typeof(SpeakerColors))).tempSpeakerTable;
+			
+			if(help.length > 2)
+			{
+				Debug.Log("Temp > 2");
+				if(Data.subtitles)
+				if(((string)help[3]).Contains("~"))
+					MGS.SetPanelText(txtDisplayEnd, "");
+				else
+					MGS.SetPanelText(txtDisplayEnd, ((Character)speakers[temp2]).displayName);
+				
+				MGS.dialogSystem.GetComponent<DialogSystem>().Hide();
+				
+				
+				Debug.Log(help[2]);
+				if(help[2] as string == "s")
+				{
+					Debug.Log("Temp2 == s");
+					Debug.Log(temp2 + " spricht!");
+					goText.guiText.fontStyle = FontStyle.Normal;
+					
+					if(speakers.ContainsKey(temp2))
+					{
+						
+						Debug.Log("Speaker: " + temp2 + " vorhanden.");
+					
+						print(temp2);
+						speakingCharacter = null;
+ 
+						if(((Character)speakers[temp2]).unityName.Substring(0,1) != "!")
+						{
+							
+							
+							
+							
+							Debug.Log("kein ! --> Tatsächlicher Sprecher");
+							Debug.Log(((Character)speakers[temp2]).unityName);
+
+							speakingCharacter = GameObject.Find(((Character)speakers[temp2]).unityName);
+
+							if(speakingCharacter != null)
+							{
+								Debug.Log("Charakter gefunden");
+								
+								if(((SetCharacterAnimations)speakingCharacter.GetComponent(typeof(SetCharacterAnimations))).speakingAnimation != "")
+									Debug.Log(speakingCharacter.animation[((SetCharacterAnimations)speakingCharacter.GetComponent(typeof(SetCharacterAnimations))).speakingAnimation].layer);
+								
+								
+								Debug.Log("gefunden");
+								if(((SetCharacterAnimations)speakingCharacter.GetComponent(typeof(SetCharacterAnimations))).speakingAnimation.Trim() != "")
+								{
+									Debug.Log(((Character)speakers[temp2]).unityName);
+									speakingCharacter.animation.Play(((SetCharacterAnimations)speakingCharacter.GetComponent(typeof(SetCharacterAnimations))).speakingAnimation);
+								}
+							}else
+								Debug.Log("Character: " + ((Character)speakers[temp2]).unityName + " nicht gefunden.");
+
+						
+						}
+					}
+				}
+			}
+			
+			if(!LocalizationManager.locaManager.GetContentViaBundle("speech"))
+			{
+				aClip = Resources.Load("Localization/" + LocalizationManager.locaManager.GetContentPath("speech") + "/speech/" + help[1] as string) as AudioClip;
+			}
+			else
+			{
+				aClip = LocalizationManager.locaManager.GetAssetBundle("speech").Load(help[1] as string) as AudioClip;
+			}
+			
+			if(aClip != null)
+			{
+				aSource.clip = aClip;
+				aSource.Play();
+				timer2 = aClip.length;
+
+				Debug.Log("timer2: " + aClip.length);
+			}else
+			{
+				
+				
+				Debug.Log(help[1] + " nicht gefunden!");
+				
+				
+				timer2 = TextTime(help[0] as string);
+
+				Debug.Log("timer2: " + TextTime(help[0] as string));
+			}
+		}else
+		{
+			timer2 = TextTime(help[0] as string);
+
+			Debug.Log("timer2: " + TextTime(help[0] as string));
+		}
+	}
+	
+
+	public void Pause(bool power)
+	{
+		
+		if(power)
+			if(aSource.isPlaying)
+			{
+				aSource.Pause();
+				speechWasActive = true;
+			}
+			else
+				speechWasActive = false;
+		else if(speechWasActive)
+			aSource.Play();
+	}
+
+	public float TextTime(string para)
+	{
+		return para.Length * 0.05f;
+	}
+
+	public void ResetOrder()
+	{
+		Data.interpreterWork = true;
+		timer2 = -1;
+		
+		SetOrder();
+	}
+		
+	public void ResetPanelText()
+	{
+		MGS.ResetPanelText();
+		
+		Data.interpreterWork = true;
+		timer2 = -1;
+		
+		SetOrder();
+	}
+
+	public void WaitTimerAction()
+	{
+		Data.interpreterWork = true;
+
+		if(!cutscene)
+			MGS.BlockPlayerInput(false);
+	}
+
+	public void loadSoundOptions(){
+		aSource.volume = ((float)((float)(Data.soundStrength) / (float)(15)));
+		music1.volume = ((float)(((float)((float)(Data.musicStrength) * musicVolume1) / (float)(15))));
+		music2.volume = ((float)(((float)((float)(Data.musicStrength) * musicVolume2) / (float)(15))));
+		atmo1.volume = ((float)(((float)((float)(Data.musicStrength) * atmoVolume1) / (float)(15))));
+		atmo2.volume = ((float)(((float)((float)(Data.musicStrength) * atmoVolume2) / (float)(15))));
+		videoSound.volume = ((float)((float)(Data.musicStrength) / (float)(15)));
+	}
+
+
+	public void AfterAutoSave()
+	{
+		timer2 = 0.3f;
+		
+	}
+	
+	public void ResetInterpreterWork()
+	{
+		if(timer2 <= 0)
+			Data.interpreterWork = true;
+	}
+	
+	public void ResetInterpreterWork(bool force)
+	{
+		Data.interpreterWork = true;
+		
+		print("lol2");
+		
+	}
+	
+	
+	
+	
+	public void startTimer(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		Array h = para.Split(","[0]);
+		
+		if(h.length > 2)
+		{
+			h[1] = UnityEngine.Random.Range(  int.Parse(h[1] as string),  int.Parse(h[2] as string)   ).ToString();
+		}
+		
+		bool finded = false;
+		
+        for(int i = 0; i < Data.timer.length; i ++)
+        	if(((string)Data.timerName[i]) == ((string)h[0]))
+        		finded = true;
+        
+        if(!finded)
+        {
+        	print("Push Timer");
+        
+			Data.timersActive = true;
+		
+        	Data.timerName.Push(h[0]);
+        	Data.timer.Push(h[1]);
+        	
+        	Data.timersActive = true;
+        }
+	}
+	
+	public void StopTimer(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		
+		Array h = para.Split(","[0]);
+		
+		for(int i = 0; i < Data.timer.length; i ++)
+		{
+			print(((string)Data.timerName[i]) + "  -  " + (string)h[0]);
+			if(((string)Data.timerName[i]) == ((string)h[0]))
+			{
+				string tempStr = ((string)Data.timerName[i]);
+				
+				
+				
+				Data.timer.RemoveAt(i);
+				Data.timerName.RemoveAt(i);
+				
+				
+				if(h.length > 1)
+				if(((string)h[1]) == "true")
+					Data.MGS.runTimerFunction(tempStr);
+				
+					
+			}
+		}
+	}
+	
+	public void gameFinished()
+	{
+		Data.wantsToMenu = true;
+	}
+	
+	public void SetFx(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+	}
+	
+	public void SetJump(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		aOrder.Clear();
+		SetEndif();
+		
+		int jumpIndex = parseInt(para);
+		
+		SetAction(jumpIndex, 13);
+	}
+	
+	public void SetValue(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		int valueObjIndex = parseInt(para as string);
+		
+		
+		print("ValueObjIndex = " + valueObjIndex);
+		print("ValueObjName = " + Data.aObj[valueObjIndex, 1] as string);
+		print("ValueObjValue = " + Data.aObj[valueObjIndex, 3] as string);
+		
+		SetPanelText((Data.aObj[valueObjIndex, 6] as string)  + " = " + (Data.aObj[valueObjIndex, 3] as string));
+	
+	}
+	
+	public void Upsight(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		if (CData.upsightManager != null) 
+		{
+            CData.upsightManager.SendContentRequest(p[0] as string);
+        }
+		
+	}
+	
+	public void Pin(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		Array p = para.Split(","[0]);
+		
+		if(p[1] as string == "del")
+			pinInput = "";
+		else if(pinInput.Length < 10)
+			pinInput = pinInput + "" + p[1] as string;
+			
+		
+		go = GameObject.Find("pinInput");
+		
+		go.guiText.text = pinInput;
+		
+		int objIndex = parseInt(p[0] as string);
+		
+		Data.aObj[objIndex, 3] = pinInput;
+		   
+	}
+	
+	public void SetPuzzle(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Puzzle p = (Puzzle)GameObject.Find("SceneInfos").GetComponent(typeof(Puzzle));
+		
+		p.SetPuzzle(para);
+		
+	}
+	
+	public void SetLock(string para)
+	{
+		help = para.Split(")"[0]);
+		para = help.join("");
+		
+		help = para.Split(" "[0]);
+		para = help.join("");
+		
+		Lock l = (Lock)GameObject.Find("SceneInfos").GetComponent(typeof(Lock));
+		
+		
+			l.SetLock(para);
+		
+	}
+	
+	
+    
+	public void Main () {
+	}
+}

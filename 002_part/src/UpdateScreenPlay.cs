@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class UpdateScreenPlay : MonoBehaviour {
+	
+	public UpdateScreenPlay() 
+	{
+		
+	}
+
+	public virtual void Start() 
+	{	
+		
+	}
+
+	public virtual void Update() 
+	{
+	}
+	
+	public virtual void OnMouseUp() 
+	{
+		Loading _loading = ((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading)));
+		
+		_loading.LoadData();	
+	}
+}
