@@ -25,7 +25,7 @@ public class InterfaceManager : MonoBehaviour {
 	void Start () {
 		Hide(HideStage.Everything, true);
 		
-		if(CData.usedAspectRatioMode == CData.AspectRatioMode.InterfaceOnSide){
+		if(Data.usedAspectRatioMode == AspectRatioMode.InterfaceOnSide){
 			interfaceType = InterfaceType.Side;
 		}
 		else{

@@ -12,7 +12,7 @@ public class GUI_Scroll_Load_Button : MonoBehaviour
 
     public int direction;
 
-    public LoadSavePanel loadSavePanel;
+    public MenuLoadSavePanel loadSavePanel;
 
     public void Start()
     {
@@ -85,7 +85,7 @@ public class GUI_Scroll_Load_Button : MonoBehaviour
 
     public void setPanel(GameObject obj)
     {
-        loadSavePanel = (LoadSavePanel)obj.GetComponent(typeof(LoadSavePanel));
+        loadSavePanel = (MenuLoadSavePanel)obj.GetComponent(typeof(MenuLoadSavePanel));
     }
 
     public void Main()

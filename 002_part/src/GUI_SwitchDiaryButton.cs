@@ -109,7 +109,7 @@ public class GUI_SwitchDiaryButton : MonoBehaviour
             ((MenuOptionsPanel)GameObject.Find("PanelOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
             MGS.BlockPlayerInput(true);
 
-            CData.interfaceManager.Hide(InterfaceManager.HideStage.Stage3, true);
+            CData.interfaceManager.Hide(InterfaceManager.HideStage.Main, true);
 
             MGS.playMode = false;
             Time.timeScale = 0.00000000001f;

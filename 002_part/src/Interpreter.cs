@@ -1655,7 +1655,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		
 		
-		CData.interfaceManager.Hide(InterfaceManager.HideStage.Level4);
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Main);
 	}
 	
 	
@@ -1867,7 +1867,7 @@ public partial class Interpreter : MonoBehaviour{
 				
 				PanelInventory.hideInventory();
 				
-				CData.interfaceManager.Hide(InterfaceManager.HideStage.Level4);
+				CData.interfaceManager.Hide(InterfaceManager.HideStage.Main);
 				
 			}
 			
@@ -3200,7 +3200,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		Data.highlightManager.HideHighlights();
 
-		CData.interfaceManager.Hide(InterfaceManager.HideStage.Level4, false);
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Main, false);
 	}
 	
 	public IEnumerator LastScene(string para)
@@ -3635,7 +3635,7 @@ public partial class Interpreter : MonoBehaviour{
 			PanelInventory.hideInventory();
 		}
 
-		CData.interfaceManager.Hide(InterfaceManager.HideStage.Level3);
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Buttons);
 		
 
 		MGS.dialogSystem.GetComponent<DialogSystem>().Hide();

@@ -638,7 +638,7 @@ public class Inventory : MonoBehaviour
 		
 		invPanel.transform.position = new Vector3(0, 0,1);
 
-		invWidth = Data.widthPercentUsedInSafeFrame*UnityEngine.Screen.width ;
+		invWidth = GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame*UnityEngine.Screen.width ;
 		
 		float slotInvHeight = UnityEngine.Screen.height * 0.12f;
 		Rect slotRect = preSlotInv.guiTexture.pixelInset;

@@ -67,7 +67,7 @@ public class LargeInventory : MonoBehaviour
 		panelScript.over = false;
 		panel.SetActive(true);
 		closePanel.SetActive(true);
-		CData.interfaceManager.Hide(InterfaceManager.HideStage.Top, true);
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Inv, true);
 		inventoryData.ClearOrderIcons();
 		Data.MGS.interpreter.CancelCharacterAction();
 		Data.highlightManager.HideHighlights();
@@ -169,7 +169,7 @@ public class LargeInventory : MonoBehaviour
 		{
 			panel.SetActive(true);
 			closePanel.SetActive(true);
-			CData.interfaceManager.Hide(InterfaceManager.HideStage.Top, true);
+			CData.interfaceManager.Hide(InterfaceManager.HideStage.Inv, true);
 		}
 		else
 		{

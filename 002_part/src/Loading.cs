@@ -231,7 +231,7 @@ public class Loading: MonoBehaviour {
 			this.MGS.ResetPanelText();
 			this.MGS.playMode = true;
 		}
-		if (!Data.menu) CData.interfaceManager.Show(); else CData.interfaceManager.Hide(InterfaceManager.HideStage.before_exam);
+		if (!Data.menu) CData.interfaceManager.Show(); else CData.interfaceManager.Hide(InterfaceManager.HideStage.Everything);
 		
 		newInterpreter.inLoadScene = false;
 		newInterpreter.setCutscene(false);
@@ -241,7 +241,7 @@ public class Loading: MonoBehaviour {
 		newInterpreter.SetAction(System.Convert.ToInt32(_splitArray[0]), 13);
 		if (Data.menu) {
 			this.inventory.hideInventory();
-			CData.interfaceManager.Hide(InterfaceManager.HideStage.before_exam, true);
+			CData.interfaceManager.Hide(InterfaceManager.HideStage.Everything, true);
 		}
 		/*load screenplay back up */
 		if (Data.firstMenuLoad) {

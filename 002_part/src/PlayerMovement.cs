@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [System.Serializable]
-public class PlayerMovementNordabex : MonoBehaviour {
+public class PlayerMovement : MonoBehaviour {
 	
 	//additional navMesh components
 	public NavMeshAgent navAgent;
@@ -553,6 +553,11 @@ public class PlayerMovementNordabex : MonoBehaviour {
 	}
 	
 	
+	public virtual void ActionBG(Vector3 pTarget, bool byPlayer)
+	{
+		ActionBG(pTarget);
+	}
+	
 	public virtual void ActionObj(GameObject pObj, GameObject pClickObj, int index)
 	{	
 		interactObjectIndex = index;
@@ -683,6 +688,19 @@ public class PlayerMovementNordabex : MonoBehaviour {
 	}
 	
 	
+	//vom Skript (lookTo): am Ende keine Look-Aktion, nur weiter im Skript
+	public virtual void LookObj(GameObject pObj, GameObject pClickObj, bool byPlayer)
+	{
+		LookObj(pObj, pClickObj);
+		if(!byPlayer)
+			startInterpreterWork = true;
+	}
+	
+	public virtual void GoAndTurn(GameObject pObj, GameObject pClickObj, bool byPlayer)
+	{
+		GoAndTurn(pObj, pClickObj);
+	}
+	
 	public virtual void GoAndTurn(GameObject pObj,GameObject pClickObj)
 	{
 		if(!dontMove)		
@@ -782,6 +800,14 @@ public class PlayerMovementNordabex : MonoBehaviour {
 				navAgent.animation.CrossFade("Turn_S2");
 	}
 	
+	//Aktion abbrechen (goTo(...,stop)): stehen bleiben, kein Skript am Ziel
+	public virtual void CancelAction()
+	{
+		startInterpreterWork = false;
+		Data.walk = false;
+		StopAction();
+	}
+	
 	public virtual void StopAction()
 	{
 		//run animation to Idle00
@@ -804,7 +830,7 @@ public class PlayerMovementNordabex : MonoBehaviour {
 		Vector3 dir = target - navAgent.transform.position;
 				
 		float dist = Vector3.Distance(target, navAgent.transform.position);
-		dist = Mathf.FloorToInt(dist / 10);
+		dist = Mathf.Max(1, Mathf.FloorToInt(dist / 10));
 		Vector3 vec3 = new Vector3();
 
 		for(int j = 0; j <  (dist); j++)

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityScript.Lang;
 
 [System.Serializable]
-public class LoadSavePanel : MonoBehaviour
+public class MenuLoadSavePanel : MonoBehaviour
 {
 	public float scrollIndex = 0;
 	public MainGameScript MGS;

@@ -1,0 +1,319 @@
+using UnityEngine;
+using System.Collections;
+
+// Hauptskript auf "Main" (Ebene "Game"): haelt den Spielzustand der Szene, startet das Hauptmenue
+// und steuert Text, Tooltip, Interface, Video-Pause und die benannten Timer.
+public class MainGameScript : MonoBehaviour {
+
+	public Interpreter interpreter;
+	public Inventory inventory;
+
+	public GameObject Player;
+	public Transform[] PlayerPositions = new Transform[4];
+	public int[] PlayerScenes = new int[4];
+	public int currentPlayerIndex;
+
+	public Camera Cam2D;
+	public Camera Cam3D;
+	public GameObject defaultWayPoint;
+	public bool sceneIsCloseUp;
+
+	public bool blockInput;
+	public bool playMode;
+	public bool click;
+	public bool interact;
+	public GameObject interactableObject;
+	public int cur2DObj = -1;
+	public bool inDialogState;
+	public bool inInventory;
+	public bool invVisible;
+	public bool InvAlwaysVisible;
+	public int InventoryActionHeight;
+	public bool TooltipTopAlwaysVisible;
+	public bool touchButtonsSet;
+	public bool TabletTouchControl;
+	public int touchFeedbackState;
+	public int autoSaveState;
+
+	public GameObject interfacePanel;
+	public GameObject sceneFadePlane;
+	public AudioSource audioSource;
+	public GameObject autoSavePanel;
+	public GameObject dialogSystem;
+	public GameObject pauseButton;
+	public GameObject playButton;
+	public GameObject videoPauseMenu;
+	public GameObject GuiCursor;
+	public GameObject tooltip;
+	public GameObject textPanel;
+	public GameObject speakerText;
+	public GameObject touchButtons;
+	public GameObject video;
+
+	public bool videoPlaying;
+	public bool videoIsPaused;
+
+	public virtual void Awake() {
+		Data.MGS = this;
+		// Die Ebene "Game" bleibt ueber alle Szenen bestehen
+		DontDestroyOnLoad(this.transform.root.gameObject);
+		for (int i = 0; i < PlayerPositions.Length; i++) {
+			if (PlayerPositions[i] == null) {
+				PlayerPositions[i] = new GameObject("PlayerPosition" + i).transform;
+				PlayerPositions[i].parent = this.transform;
+			}
+		}
+	}
+
+	public virtual void Start() {
+		interpreter = (Interpreter)GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter));
+		inventory = (Inventory)GameObject.Find("PanelInventory").GetComponent(typeof(Inventory));
+		// erste Szene des Drehbuchs: das Hauptmenue
+		((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading))).SetLoadTimer(Data.menuScene.ToString());
+	}
+
+	public virtual void Update() {
+		if (Data.timersActive) UpdateTimers();
+	}
+
+	// benannte Timer aus startTimer: herunterzaehlen, bei Ablauf das Skript des Timers ausfuehren
+	public virtual void UpdateTimers() {
+		for (int i = Data.timer.length - 1; i >= 0; i--) {
+			float rest = float.Parse(Data.timer[i].ToString(), System.Globalization.CultureInfo.InvariantCulture) - Time.deltaTime;
+			if (rest > 0) {
+				Data.timer[i] = rest.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				continue;
+			}
+			string name = (string)Data.timerName[i];
+			Data.timer.RemoveAt(i);
+			Data.timerName.RemoveAt(i);
+			runTimerFunction(name);
+		}
+		if (Data.timer.length == 0) Data.timersActive = false;
+	}
+
+	public virtual void runTimerFunction(string name) {
+		int objLength = UnityScript.Lang.Extensions.get_length(Data.aObj) / 16;
+		for (int i = Data.timersArray + 1; i < objLength; i++) {
+			if (Data.aObj[i, 1] == name) {
+				interpreter.SetAction(i, 13);
+				return;
+			}
+		}
+		print("Timer ohne Skript: " + name);
+	}
+
+	// Spieler, Kameras, Defaultpunkt der geladenen Szene
+	public virtual void GetSceneComponents(int scene) {
+		PlayerMovement pm = (PlayerMovement)FindObjectOfType(typeof(PlayerMovement));
+		Player = pm != null ? pm.gameObject : null;
+		sceneIsCloseUp = Player == null;
+		Cam2D = Data.aCams[0];
+		Cam3D = Data.aCams[0];
+		defaultWayPoint = null;
+		GameObject infos = GameObject.Find("SceneInfos");
+		if (infos != null) {
+			foreach (Transform child in infos.transform) {
+				if (child.name.StartsWith("p")) {
+					defaultWayPoint = child.gameObject;
+					break;
+				}
+			}
+		}
+	}
+
+	public virtual void SetPlayerPosition(string wayPoint) {
+		SetPlayerPosition(wayPoint, false);
+	}
+
+	public virtual void SetPlayerPosition(string wayPoint, bool fromLoad) {
+		GameObject point = GameObject.Find("p" + wayPoint);
+		if (Player == null || point == null) return;
+		Player.transform.position = point.transform.position;
+		Player.transform.rotation = point.transform.rotation;
+		ResetWalkMeshes();
+	}
+
+	public virtual void SetPlayerPosition2(float x, float y, float z) {
+		if (Player == null) return;
+		Player.transform.position = new Vector3(x, y, z);
+		ResetWalkMeshes();
+	}
+
+	// ",x,y,z,drehung" - haengt an den Szenenindex im Stack
+	public virtual string GetPlayerPosition2() {
+		if (Player == null) return "";
+		Vector3 p = Player.transform.position;
+		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+		return "," + p.x.ToString(c) + "," + p.y.ToString(c) + "," + p.z.ToString(c) + "," + Player.transform.eulerAngles.y.ToString(c);
+	}
+
+	public virtual void SetPlayer(string index) {
+		currentPlayerIndex = int.Parse(index);
+	}
+
+	public virtual void SavePlayerInfos() {
+		PlayerScenes[currentPlayerIndex] = Data.currentSceneIndex;
+		if (Player != null) {
+			PlayerPositions[currentPlayerIndex].localPosition = Player.transform.localPosition;
+			PlayerPositions[currentPlayerIndex].localEulerAngles = Player.transform.localEulerAngles;
+		}
+	}
+
+	public virtual void ScrollJumpToPlayer() {
+		ScrollCamera scroll = Cam2D != null ? (ScrollCamera)Cam2D.GetComponent(typeof(ScrollCamera)) : null;
+		if (scroll != null && Player != null) {
+			Vector3 pos = Cam2D.transform.position;
+			pos.x = Player.transform.position.x;
+			Cam2D.transform.position = pos;
+		}
+	}
+
+	public virtual void ResetWalkMeshes() {
+		if (Player == null) return;
+		PlayerMovement pm = (PlayerMovement)Player.GetComponent(typeof(PlayerMovement));
+		if (pm != null && pm.navAgent != null) pm.navAgent.ResetPath();
+	}
+
+	public virtual void SceneFadeIn() {
+		if (sceneFadePlane != null) ((SceneFadeScript)sceneFadePlane.GetComponent(typeof(SceneFadeScript))).hide();
+	}
+
+	public virtual void SceneFadeOut() {
+		if (sceneFadePlane != null) ((SceneFadeScript)sceneFadePlane.GetComponent(typeof(SceneFadeScript))).show();
+	}
+
+	public virtual IEnumerator WaitSomeTime(int seconds) {
+		yield return new WaitForSeconds(seconds);
+	}
+
+	public virtual void BlockPlayerInput(bool block) {
+		blockInput = block;
+		playMode = !block;
+	}
+
+	public virtual void hideTouchButtons() {
+		if (touchButtons != null) touchButtons.SetActive(false);
+		touchButtonsSet = false;
+	}
+
+	public virtual void showTooltip() {
+		if (tooltip != null) tooltip.SetActive(true);
+	}
+
+	public virtual void hideTooltip() {
+		if (tooltip != null) tooltip.SetActive(false);
+	}
+
+	public virtual void SetPanelText(string text) {
+		SetPanelText(text, "");
+	}
+
+	public virtual void SetPanelText(string text, string speaker) {
+		if (textPanel != null) textPanel.guiText.text = text;
+		if (speakerText != null) speakerText.guiText.text = speaker;
+	}
+
+	public virtual void ResetPanelText() {
+		SetPanelText("", "");
+		if (interpreter != null && interpreter.goText != null) interpreter.goText.guiText.text = "";
+	}
+
+	public virtual void InterfaceShow(bool show) {
+		if (interfacePanel != null) interfacePanel.SetActive(show);
+	}
+
+	public virtual void HideInterface() {
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Buttons);
+	}
+
+	public virtual void HideInterfaceFull() {
+		CData.interfaceManager.Hide(InterfaceManager.HideStage.Everything, true);
+	}
+
+	public virtual void showInventory() {
+		inventory.showInventory();
+		invVisible = true;
+	}
+
+	public virtual void hideInventory() {
+		inventory.hideInventory();
+		invVisible = false;
+		inInventory = false;
+	}
+
+	public virtual void LoadOptions() {
+		interpreter.loadSoundOptions();
+	}
+
+	public virtual void StartDialog(int row) {
+		inDialogState = true;
+	}
+
+	public virtual void ResetDialog() {
+	}
+
+	public virtual void EndDialog() {
+		inDialogState = false;
+		if (dialogSystem != null) dialogSystem.GetComponent<DialogSystem>().Hide();
+		BlockPlayerInput(false);
+	}
+
+	public virtual void StopVideo() {
+		videoPlaying = false;
+		videoIsPaused = false;
+		if (video != null) video.SetActive(false);
+	}
+
+	public virtual void Pause() {
+		videoIsPaused = true;
+		Time.timeScale = 0;
+		interpreter.Pause(true);
+		if (videoPauseMenu != null) videoPauseMenu.SetActive(true);
+	}
+
+	public virtual void DePause() {
+		videoIsPaused = false;
+		Time.timeScale = 1;
+		interpreter.Pause(false);
+		if (videoPauseMenu != null) videoPauseMenu.SetActive(false);
+	}
+
+	public virtual void continueVideo() {
+		DePause();
+	}
+
+	public virtual void HidePauseButtons() {
+		if (pauseButton != null) pauseButton.SetActive(false);
+		if (playButton != null) playButton.SetActive(false);
+	}
+
+	public virtual void DeactivateTimeout() {
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+	}
+
+	public virtual void ResetGUIMouseOver() {
+		touchFeedbackState = 0;
+	}
+
+	public virtual void setNewGuiMouseOver(int index) {
+		touchFeedbackState = index;
+	}
+
+	// Beruehrungs-Rueckmeldung (Tooltip und Touch-Buttons) ausblenden
+	public virtual void HideFeedback() {
+		hideTooltip();
+		hideTouchButtons();
+	}
+
+	public virtual void RatingRequest() {
+	}
+
+	public virtual void GoToMainMenu() {
+		Data.wantsToMenu = false;
+		interpreter.LoadScene(Data.menuScene + ",false", true);
+	}
+
+	public virtual void LoadAutoSave() {
+	}
+}

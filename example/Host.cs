@@ -1,0 +1,126 @@
+// The start's host: does Unity's part for the game library. It sets the platform, screen and paths,
+// registers the level builders (Levels.cs), steps frames and turns typed commands into input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Host
+{
+	public const float FrameTime = 0.017f;
+	public static TextWriter Out = Console.Out;
+
+	public static string RepoRoot()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (dir != null && !Directory.Exists(Path.Combine(dir, "002_part"))) dir = Path.GetDirectoryName(dir);
+		return dir ?? Directory.GetCurrentDirectory();
+	}
+
+	public static void Boot(RuntimePlatform platform, int width, int height, string dataPath)
+	{
+		string root = RepoRoot();
+		Application.platform = platform;
+		Screen.width = width;
+		Screen.height = height;
+		Application.persistentDataPath = dataPath;
+		Application.dataPath = Path.Combine(root, "002_part");
+		Application.streamingAssetsPath = Path.Combine(root, "002_part", "StreamingAssets");
+		Application.temporaryCachePath = Path.Combine(dataPath, "cache");
+		Directory.CreateDirectory(dataPath);
+		UnityHost.ResourceFolders.Clear();
+		foreach (string part in new[] { "001_AVProVideo", "002_part", "003_part" })
+			UnityHost.ResourceFolders.Add(Path.Combine(root, part, "Resources"));
+		Levels.Register();
+		UnityHost.LoadLevelNow(Levels.First);
+		Run(3);
+	}
+
+	public static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds && !UnityHost.QuitRequested; t += FrameTime) UnityHost.Step(FrameTime);
+	}
+
+	static GameObject Named(string name)
+	{
+		return GameObject.Find(name) ?? UnityHost.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+	}
+
+	// Where on the screen the player would touch an object: a GUI element's centre, or a collider seen by a camera.
+	public static Vector3? ScreenPoint(GameObject g)
+	{
+		GUIElement gui = g.GetComponent<GUITexture>() as GUIElement ?? g.GetComponent<GUIText>();
+		if (gui && gui.enabled && gui.GetScreenRect().width > 0) return gui.GetScreenRect().center;
+		Collider c = g.GetComponent<Collider>();
+		if (!c || !c.enabled) return null;
+		foreach (Camera cam in Camera.allCameras.OrderByDescending(k => k.depth))
+		{
+			Vector3 p = cam.WorldToScreenPoint(c.bounds.center);
+			if (p.z > 0 && cam.pixelRect.Contains(p)) return p;
+		}
+		return null;
+	}
+
+	// Runs one typed command; false once the start should end.
+	public static bool Command(string line)
+	{
+		string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (a.Length == 0) return true;
+		switch (a[0])
+		{
+			case "quit": return false;
+			case "wait": Run(F(a[1])); break;
+			case "screen": Out.Write(Describe()); break;
+			case "key":
+				KeyCode k = Enum.Parse<KeyCode>(a[1], true);
+				Input.KeyDown(k); UnityHost.Step(FrameTime); Input.KeyUp(k); Run(0.5f);
+				break;
+			case "click": case "hold": case "drag":
+				GameObject g = Named(a[1]);
+				Vector3? p = g ? ScreenPoint(g) : null;
+				if (p == null) { Out.WriteLine("no visible object " + a[1]); break; }
+				Input.SetPointer(p.Value); UnityHost.Step(FrameTime);
+				Input.Press(); UnityHost.Step(FrameTime);
+				if (a[0] == "hold") Run(F(a[2]));
+				if (a[0] == "drag")
+					for (int i = 1; i <= 10; i++) { Input.SetPointer(p.Value + new Vector3(F(a[2]) * i / 10, F(a[3]) * i / 10, 0)); UnityHost.Step(FrameTime); }
+				Input.Release(); UnityHost.Step(FrameTime);
+				Run(0.5f);
+				break;
+			case "send":
+				GameObject s = Named(a[1]);
+				if (!s) { Out.WriteLine("no object " + a[1]); break; }
+				if (a.Length > 3) s.SendMessage(a[2], string.Join(" ", a.Skip(3))); else s.SendMessage(a[2]);
+				Run(0.5f);
+				break;
+			default: Out.WriteLine("unknown command " + a[0]); break;
+		}
+		return !UnityHost.QuitRequested;
+	}
+
+	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	static bool OnScreen(Rect r) { return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height; }
+
+	// What a player sees: visible GUI texts and textures, panels in front of the camera, sounds and videos.
+	public static string Describe()
+	{
+		var sb = new System.Text.StringBuilder();
+		sb.AppendLine("level " + Application.loadedLevelName);
+		foreach (GameObject g in UnityHost.Objects.Where(o => o.activeInHierarchy))
+		{
+			GUIText t = g.GetComponent<GUIText>();
+			if (t && t.enabled && !string.IsNullOrEmpty(t.text) && OnScreen(t.GetScreenRect())) sb.AppendLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
+			GUITexture x = g.GetComponent<GUITexture>();
+			if (x && x.enabled && x.texture && x.GetScreenRect().width > 0 && OnScreen(x.GetScreenRect())) sb.AppendLine("texture " + g.name + ": " + x.texture.name);
+			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying)) sb.AppendLine("sound " + a.clip.name);
+			foreach (MMT.MobileMovieTexture m in g.GetComponents<MMT.MobileMovieTexture>().Where(m => m.IsPlaying)) sb.AppendLine("video " + m.Path);
+			Camera cam = Data.MGS ? Data.MGS.Cam2D : null;
+			if (cam && g.name.StartsWith("Panel") && g.GetComponent<MonoBehaviour>() && Mathf.Abs(g.transform.position.x - cam.transform.position.x) < 1 && Mathf.Abs(g.transform.position.y - cam.transform.position.y) < 1)
+				sb.AppendLine("panel " + g.name);
+		}
+		return sb.ToString();
+	}
+}

@@ -1,0 +1,190 @@
+// The Unity levels the screenplay names, as builders: each makes the GameObjects the code finds by name or
+// that Unity would have wired into the components' public fields, adds the project's components and sets
+// those fields, and nothing else.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Levels
+{
+	public const string First = "Start";
+
+	public static void Register()
+	{
+		UnityHost.Levels[First] = StartLevel;
+		UnityHost.Levels["Game"] = GameLevel;
+		UnityHost.Levels["Menu"] = MenuLevel;
+		UnityHost.Levels["Room1"] = () => Room(false);
+		UnityHost.Levels["CloseUp1"] = () => Room(true);
+	}
+
+	// A GameObject with the parts any wired field may be used as: GUI texture and text, renderer, collider.
+	public static GameObject Obj(string name, Transform parent = null, params Type[] components)
+	{
+		GameObject g = new GameObject(name);
+		if (parent) g.transform.parent = parent;
+		foreach (Type t in components) g.AddComponent(t);
+		return g;
+	}
+
+	public static GameObject Gui(string name, Transform parent, float x, float y, float w, float h, string texture = null, params Type[] components)
+	{
+		GameObject g = Obj(name, parent, components);
+		g.transform.localPosition = new Vector3(x, y, 1);
+		g.transform.localScale = Vector3.zero;
+		GUITexture t = g.GetComponent<GUITexture>() ?? g.AddComponent<GUITexture>();
+		t.pixelInset = new Rect(-w / 2, -h / 2, w, h);
+		t.texture = new Texture2D((int)w, (int)h) { name = texture ?? name };
+		if (!g.GetComponent<GUIText>()) g.AddComponent<GUIText>();
+		return g;
+	}
+
+	public static GameObject Label(string name, Transform parent, float x, float y)
+	{
+		GameObject g = Obj(name, parent, typeof(GUIText));
+		g.transform.position = new Vector3(x, y, 2);
+		return g;
+	}
+
+	// Unity's Inspector wiring of what the builder did not set: every GameObject field gets an object of its name.
+	public static void Wire(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			if (f.FieldType == typeof(GameObject) && !(f.GetValue(c) as GameObject))
+			{
+				GameObject g = Gui(f.Name, c.transform, 0.5f, 0.5f, 0, 0);
+				g.AddComponent<MeshRenderer>();
+				g.AddComponent<BoxCollider>().enabled = false;
+				f.SetValue(c, g);
+			}
+			else if ((f.FieldType == typeof(Texture) || f.FieldType == typeof(Texture2D)) && f.GetValue(c) == null)
+				f.SetValue(c, new Texture2D(1, 1) { name = f.Name });
+			else if (f.FieldType == typeof(AudioClip) && f.GetValue(c) == null)
+				f.SetValue(c, Resources.Load("Sounds/click") as AudioClip);
+		}
+	}
+
+	static T Add<T>(GameObject g) where T : Component { T c = g.AddComponent<T>(); return c; }
+
+	static void StartLevel()
+	{
+		GameObject loading = Obj("Loading", null, typeof(MeshRenderer), typeof(myiCloudManager), typeof(Loading));
+		Obj("PlaneIntro", null, typeof(MeshRenderer));
+	}
+
+	static void GameLevel()
+	{
+		Transform root = Obj("GameRoot").transform;
+		GameObject main = Obj("Main", root, typeof(AudioSource));
+		MainGameScript mgs = Add<MainGameScript>(main);
+		Add<SpeakerColors>(main);
+		Add<HighlightManager>(main);
+		mgs.audioSource = main.GetComponent<AudioSource>();
+		mgs.textPanel = Label("TextPanel", root, 0.5f, 0.15f);
+		mgs.speakerText = Label("SpeakerText", root, 0.5f, 0.2f);
+		mgs.tooltip = Label("TooltipPanel", root, 0.5f, 0.95f);
+		mgs.sceneFadePlane = Gui("SceneFade", root, 0.5f, 0.5f, 0, 0, null, typeof(SceneFadeScript));
+		mgs.dialogSystem = Gui("DlgPanel", root, 0.5f, 0.1f, 0, 0, null, typeof(DialogSystem));
+		mgs.videoPauseMenu = Gui("PauseMenu", root, 0.5f, 0.5f, 300, 200);
+		mgs.pauseButton = Gui("PauseButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PauseButton));
+		mgs.playButton = Gui("PlayButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PlayButton));
+		mgs.video = Obj("Video", root, typeof(MeshRenderer), typeof(MMT.TestMobileTexture));
+		Wire(mgs);
+		mgs.videoPauseMenu.SetActive(false);
+		mgs.pauseButton.SetActive(false);
+		mgs.playButton.SetActive(false);
+
+		GameObject panelInv = Obj("PanelInventory", root);
+		Interpreter interpreter = Add<Interpreter>(panelInv);
+		interpreter.goText = Label("Text", root, 0.5f, 0.1f);
+		interpreter.blendText = Label("BlendText", root, 0.5f, 0.5f);
+		Wire(interpreter);
+		Inventory inv = Add<Inventory>(panelInv);
+		inv.preIconInv = UnityHost.Asset("IconInv");
+		inv.preIconInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 100, 100);
+		inv.preIconInv.AddComponent<GUI_Inventar_Functions>();
+		inv.preSlotInv = UnityHost.Asset("SlotInv");
+		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
+		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
+		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		inv.btnScrollRightTwo = Gui("ScrollRightTwo", panelInv.transform, 0.98f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		Wire(inv);
+
+		GameObject diary = Obj("PanelDiary", root);
+		diary.transform.position = new Vector3(12000, 0, 300);
+		MenuDiaryPanel diaryPanel = Add<MenuDiaryPanel>(diary);
+		Wire(diaryPanel);
+
+		GameObject im = Obj("InterfaceManager", root);
+		InterfaceManager manager = im.AddComponent<InterfaceManager>();
+		manager.interfaces = Enumerable.Range(0, 3).Select(i =>
+		{
+			var d = new InterfaceManager.InterfaceData();
+			GameObject parent = Obj("Interface" + i, im.transform);
+			d.parentObject = parent;
+			d.menuButton = Gui("MenuButton" + i, parent.transform, 0.05f, 0.95f, 60, 60, null, typeof(GUI_MenuButton));
+			d.diaryButton = Gui("DiaryButton" + i, parent.transform, 0.15f, 0.95f, 60, 60);
+			d.highlightButton = Gui("HighlightButton" + i, parent.transform, 0.25f, 0.95f, 60, 60);
+			d.showInvButton = Gui("ShowInvButton" + i, parent.transform, 0.05f, 0.05f, 60, 60);
+			d.closeInvButton = Gui("CloseInvButton" + i, parent.transform, 0.95f, 0.05f, 60, 60);
+			d.playerButtons = new GameObject[0];
+			d.other = new GameObject[0];
+			return d;
+		}).ToArray();
+		Wire(manager);
+
+		foreach (string panel in new[] { "PanelOptions", "PanelOptionsGUI" })
+			Obj(panel, root, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
+		foreach (string panel in new[] { "PanelCredits", "PanelObjView", "ScrollPanel" })
+			Obj(panel, root).transform.position = new Vector3(12000, 0, 300);
+		GameObject loadSave = Obj("PanelInGameLoadSave", root);
+		loadSave.transform.position = new Vector3(12000, 0, 300);
+		MenuLoadSavePanel lsp = Add<MenuLoadSavePanel>(loadSave);
+		lsp.saveSlotPrefab = UnityHost.Asset("SaveSlot");
+		lsp.saveSlotPrefab.AddComponent<SaveSlotFunctions>();
+		lsp.newSaveGameSlotPrefab = UnityHost.Asset("NewSaveSlot");
+		lsp.newSaveGameSlotPrefab.AddComponent<GUI_NewSlotButton>();
+		lsp.btn_scroll_up = Gui("ScrollUp", loadSave.transform, 0.9f, 0.7f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
+		lsp.btn_scroll_down = Gui("ScrollDown", loadSave.transform, 0.9f, 0.3f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
+		Wire(lsp);
+		Gui("OptionsButton", loadSave.transform, 0.3f, 0.9f, 120, 40, null, typeof(GUI_OptionsButton));
+	}
+
+	static void MenuLevel()
+	{
+		Camera cam = Obj("cam0", null, typeof(Camera)).GetComponent<Camera>();
+		cam.orthographic = true;
+		GameObject menu = Obj("MainMenu");
+		LoadMainMenu lmm = Add<LoadMainMenu>(menu);
+		GameObject buttons = Obj("Buttons", menu.transform);
+		lmm.buttons = buttons;
+		lmm.ButtonsArray = Enumerable.Range(1, 3).Select(i => Gui("Chapter" + i, buttons.transform, 0.8f, 0.7f - 0.1f * i, 200, 50)).ToArray();
+		lmm.cinemaButton = Gui("CinemaButton", buttons.transform, 0.2f, 0.1f, 200, 50, null, typeof(GUI_ScaleAndPosition_Advanced), typeof(GUI_M_CinemaButton));
+		Gui("NewGameButton", buttons.transform, 0.5f, 0.6f, 200, 50, null, typeof(GUI_M_Button));
+		Gui("LoadButton", buttons.transform, 0.5f, 0.5f, 200, 50, null, typeof(GUI_M_LoadButton));
+		Gui("ContinueButton", buttons.transform, 0.5f, 0.7f, 200, 50, null, typeof(GUI_M_AutoSaveButton));
+		Gui("CreditsButton", buttons.transform, 0.5f, 0.3f, 200, 50, null, typeof(GUI_M_CreditsButton));
+		GameObject cinema = Obj("PanelCinema", null, typeof(CinemaPanel));
+		cinema.transform.position = new Vector3(12000, 0, 300);
+		lmm.cinemaPanel = cinema;
+		lmm.backButton = Gui("BackButton", null, 0.1f, 0.1f, 100, 50, null, typeof(GUI_M_BackButton));
+		lmm.backButton.SetActive(false);
+		Obj("PanelMOptions", null, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
+		foreach (string panel in new[] { "PanelMLoadSave", "PanelCredits" })
+			Obj(panel).transform.position = new Vector3(12000, 0, 300);
+		Wire(lmm);
+	}
+
+	static void Room(bool closeUp)
+	{
+		Camera cam = Obj("cam0", null, typeof(Camera)).GetComponent<Camera>();
+		cam.transform.position = new Vector3(0, 10, -20);
+		GameObject infos = Obj("SceneInfos");
+		Obj("p1", infos.transform).transform.position = new Vector3(0, 0, 0);
+		Obj("p2", infos.transform).transform.position = new Vector3(5, 0, 0);
+	}
+}
