@@ -43,9 +43,13 @@ public static class Host
 		for (float t = 0; t < seconds && !UnityHost.QuitRequested; t += FrameTime) UnityHost.Step(FrameTime);
 	}
 
+	// An object by its name, or by its screenplay row's name once Loading has renamed it to the row number.
 	static GameObject Named(string name)
 	{
-		return GameObject.Find(name) ?? UnityHost.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+		GameObject g = GameObject.Find(name) ?? UnityHost.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		for (int i = 0; !g && Data.aObj != null && i < Data.aObj.GetLength(0); i++)
+			if (Data.aObj[i, 1] == name && GameObject.Find(i.ToString())) g = GameObject.Find(i.ToString());
+		return g;
 	}
 
 	// Where on the screen the player would touch an object: a GUI element's centre, or a collider seen by a camera.

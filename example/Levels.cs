@@ -10,13 +10,12 @@ public static class Levels
 {
 	public const string First = "Start";
 
+	// Every static method marked [Level("name")] in this assembly builds the Unity level of that name.
 	public static void Register()
 	{
-		UnityHost.Levels[First] = StartLevel;
-		UnityHost.Levels["Game"] = GameLevel;
-		UnityHost.Levels["Menu"] = MenuLevel;
-		UnityHost.Levels["Room1"] = () => Room(false);
-		UnityHost.Levels["CloseUp1"] = () => Room(true);
+		foreach (MethodInfo m in typeof(Levels).Assembly.GetTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)))
+			foreach (LevelAttribute a in m.GetCustomAttributes<LevelAttribute>())
+				UnityHost.Levels[a.Name] = (Action)Delegate.CreateDelegate(typeof(Action), m);
 	}
 
 	// A GameObject with the parts any wired field may be used as: GUI texture and text, renderer, collider.
@@ -68,12 +67,14 @@ public static class Levels
 
 	static T Add<T>(GameObject g) where T : Component { T c = g.AddComponent<T>(); return c; }
 
+	[Level(First)]
 	static void StartLevel()
 	{
 		GameObject loading = Obj("Loading", null, typeof(MeshRenderer), typeof(myiCloudManager), typeof(Loading));
 		Obj("PlaneIntro", null, typeof(MeshRenderer));
 	}
 
+	[Level("Game")]
 	static void GameLevel()
 	{
 		Transform root = Obj("GameRoot").transform;
@@ -91,7 +92,11 @@ public static class Levels
 		mgs.pauseButton = Gui("PauseButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PauseButton));
 		mgs.playButton = Gui("PlayButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PlayButton));
 		mgs.video = Obj("Video", root, typeof(MeshRenderer), typeof(MMT.TestMobileTexture));
-		Wire(mgs);
+		mgs.interfacePanel = Obj("InterfacePanel", root);
+		mgs.autoSavePanel = Gui("AutoSavePanel", root, 0.9f, 0.9f, 80, 80);
+		mgs.autoSavePanel.SetActive(false);
+		mgs.GuiCursor = Gui("GuiCursor", root, 0, 0, 0, 0);
+		mgs.touchButtons = Obj("TouchButtons", root);
 		mgs.videoPauseMenu.SetActive(false);
 		mgs.pauseButton.SetActive(false);
 		mgs.playButton.SetActive(false);
@@ -154,6 +159,7 @@ public static class Levels
 		Gui("OptionsButton", loadSave.transform, 0.3f, 0.9f, 120, 40, null, typeof(GUI_OptionsButton));
 	}
 
+	[Level("Menu")]
 	static void MenuLevel()
 	{
 		Camera cam = Obj("cam0", null, typeof(Camera)).GetComponent<Camera>();
@@ -164,7 +170,7 @@ public static class Levels
 		lmm.buttons = buttons;
 		lmm.ButtonsArray = Enumerable.Range(1, 3).Select(i => Gui("Chapter" + i, buttons.transform, 0.8f, 0.7f - 0.1f * i, 200, 50)).ToArray();
 		lmm.cinemaButton = Gui("CinemaButton", buttons.transform, 0.2f, 0.1f, 200, 50, null, typeof(GUI_ScaleAndPosition_Advanced), typeof(GUI_M_CinemaButton));
-		Gui("NewGameButton", buttons.transform, 0.5f, 0.6f, 200, 50, null, typeof(GUI_M_Button));
+		Gui("NewGame", buttons.transform, 0.5f, 0.6f, 200, 50);
 		Gui("LoadButton", buttons.transform, 0.5f, 0.5f, 200, 50, null, typeof(GUI_M_LoadButton));
 		Gui("ContinueButton", buttons.transform, 0.5f, 0.7f, 200, 50, null, typeof(GUI_M_AutoSaveButton));
 		Gui("CreditsButton", buttons.transform, 0.5f, 0.3f, 200, 50, null, typeof(GUI_M_CreditsButton));
@@ -179,12 +185,58 @@ public static class Levels
 		Wire(lmm);
 	}
 
-	static void Room(bool closeUp)
+	// A room's camera, its SceneInfos with the waypoints p1, p2, ... and the player.
+	public static Camera RoomCamera()
 	{
 		Camera cam = Obj("cam0", null, typeof(Camera)).GetComponent<Camera>();
 		cam.transform.position = new Vector3(0, 10, -20);
-		GameObject infos = Obj("SceneInfos");
-		Obj("p1", infos.transform).transform.position = new Vector3(0, 0, 0);
-		Obj("p2", infos.transform).transform.position = new Vector3(5, 0, 0);
+		cam.transform.LookAt(Vector3.zero);
+		return cam;
 	}
+
+	public static void WayPoints(params Vector3[] points)
+	{
+		GameObject infos = Obj("SceneInfos");
+		for (int i = 0; i < points.Length; i++) Obj("p" + (i + 1), infos.transform).transform.position = points[i];
+	}
+
+	public static GameObject Player(string name)
+	{
+		GameObject player = Obj(name, null, typeof(MeshRenderer), typeof(BoxCollider), typeof(Animation), typeof(NavMeshAgent));
+		Animation anim = player.GetComponent<Animation>();
+		foreach (string clip in new[] { "Walk", "Idle00", "Turn_NW", "Turn_NO", "Turn_W", "Turn_O", "Turn_SW", "Turn_SO", "Turn_S1", "Turn_S2", "Interact" })
+			anim.AddClip(Resources.Load("CharacterAnimations/Player/Player@" + clip) as AnimationClip, clip);
+		SetCharacterAnimations ani = player.AddComponent<SetCharacterAnimations>();
+		ani.aniDirectory = "Player";
+		ani.idleAnimation = "Idle00";
+		ani.loopingAnimations = new[] { "Walk", "Idle00" };
+		player.AddComponent<PlayerMovement>().navAgent = player.GetComponent<NavMeshAgent>();
+		player.GetComponent<NavMeshAgent>().speed = 5;
+		return player;
+	}
+
+	// A screenplay object of a room: a collider the player can click.
+	public static GameObject Thing(string name, Vector3 position, Vector3 size)
+	{
+		GameObject g = Obj(name, null, typeof(MeshRenderer));
+		g.transform.position = position;
+		g.AddComponent<BoxCollider>().size = size;
+		return g;
+	}
+
+	[Level("Hall")]
+	static void Hall()
+	{
+		RoomCamera();
+		WayPoints(new Vector3(0, 0, 0), new Vector3(3, 0, -2));
+		Player("Player");
+		Thing("Door", new Vector3(3, 1, 2), new Vector3(1, 2, 0.2f));
+	}
+}
+
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public class LevelAttribute : Attribute
+{
+	public readonly string Name;
+	public LevelAttribute(string name) { Name = name; }
 }

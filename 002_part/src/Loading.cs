@@ -96,7 +96,7 @@ public class Loading: MonoBehaviour {
 		
 		Data.sync = false;
 		
-		if (Data.currentSceneIndex == Data.menuScene) Data.menu = true;
+		if (Data.currentSceneIndex == Data.menuScene) Data.menu = true; else Data.menu = false;
         string _levelName = null;
         _levelName = Data.aObj[System.Convert.ToInt32(_splitArray[0]), 2];
         

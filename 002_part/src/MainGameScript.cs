@@ -72,8 +72,88 @@ public class MainGameScript : MonoBehaviour {
 		((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading))).SetLoadTimer(Data.menuScene.ToString());
 	}
 
+	// Ab dieser Druckdauer (Sekunden) ist ein Klick "Ansehen" statt "Benutzen"
+	public float lookHoldTime = 0.5f;
+	public float pressTime = -1;
+	public cursorStates cursorState = cursorStates.normal;
+
 	public virtual void Update() {
 		if (Data.timersActive) UpdateTimers();
+		if (Input.GetMouseButtonDown(0)) pressTime = 0;
+		else if (pressTime >= 0) pressTime += Time.deltaTime;
+		if (Input.GetMouseButtonUp(0)) {
+			bool look = pressTime >= lookHoldTime;
+			pressTime = -1;
+			if (interpreter.waitForInput) interpreter.ReportInput();
+			else if (!Data.clickRecognized && InputFree()) Click(Input.mousePosition, look);
+		}
+	}
+
+	public virtual void LateUpdate() {
+		Data.clickRecognized = false;
+	}
+
+	public virtual bool InputFree() {
+		return Data.menu && !Data.blockMenuInput || (!blockInput && playMode && !inDialogState && Data.interpreterWork || inDialogState);
+	}
+
+	// Szenenobjekt unter dem Zeiger: zuerst GUI-Objekte, dann Collider durch die aktuelle Kamera
+	public virtual int ObjectAt(Vector3 pos, out GameObject hit) {
+		for (int i = Data.aSceneObj.length - 1; i >= 0; i--) {
+			GameObject go = Data.aSceneObj[i] as GameObject;
+			if (go != null && go.activeInHierarchy && go.guiTexture != null && go.guiTexture.enabled && go.guiTexture.HitTest(pos)) {
+				hit = go;
+				return (int)Data.aSceneIndex[i];
+			}
+		}
+		hit = null;
+		Camera cam = Data.aCams[Data.curCam];
+		RaycastHit rayHit;
+		if (cam != null && Physics.Raycast(cam.ScreenPointToRay(pos), out rayHit)) {
+			int row = Data.aSceneIndex.IndexOf(int.TryParse(rayHit.collider.gameObject.name, out row) ? row : -1);
+			if (row >= 0) {
+				hit = rayHit.collider.gameObject;
+				return (int)Data.aSceneIndex[row];
+			}
+		}
+		return -1;
+	}
+
+	public virtual void Click(Vector3 pos, bool look) {
+		GameObject go;
+		int row = ObjectAt(pos, out go);
+		if (row < 0) return;
+		Flags flag = Data.aObj[row, 8] == null || Data.aObj[row, 8].Trim() == "" ? Flags.Everything : (Flags)int.Parse(Data.aObj[row, 8]);
+		if (flag == Flags.Nothing || flag == Flags.OnlyTooltip) return;
+		if (look && flag == Flags.NoLookat || !look && flag == Flags.NoInteraction) return;
+		Interact(row, go, look);
+	}
+
+	// Benutzen (Spalte 13) oder Ansehen (Spalte 11): der Spieler geht hin (Spalte 4), schaut (Spalte 5), Animation (Spalte 7)
+	public virtual void Interact(int row, GameObject go, bool look) {
+		interactableObject = go;
+		Data.actionSave = row;
+		cursorState = look ? cursorStates.look : cursorStates.interact;
+		int col = look ? 11 : 13;
+		WalkFlags walk = Data.aObj[row, 9] == null || Data.aObj[row, 9].Trim() == "" ? WalkFlags.Walk : (WalkFlags)int.Parse(Data.aObj[row, 9]);
+		bool walks = walk == WalkFlags.Walk || walk == WalkFlags.NoLook && !look || walk == WalkFlags.NoInteract && look;
+		if (Player == null || sceneIsCloseUp || Data.menu || inDialogState) {
+			interpreter.SetAction(row, col);
+			return;
+		}
+		PlayerMovement pm = (PlayerMovement)Player.GetComponent(typeof(PlayerMovement));
+		GameObject walkTo = GameObject.Find(Data.aObj[row, 4] ?? "") ?? go;
+		GameObject lookAt = GameObject.Find(Data.aObj[row, 5] ?? "") ?? go;
+		BlockPlayerInput(true);
+		if (look) {
+			if (walks) pm.LookObj(walkTo, lookAt); else pm.LookTurn(lookAt, true);
+		} else if (!walks) {
+			pm.ActionObjWithoutWalk(lookAt);
+		} else if (Data.aObj[row, 7] != null && Data.aObj[row, 7].Trim() != "") {
+			pm.ActionObj(walkTo, lookAt, row);
+		} else {
+			pm.ActionObjWithoutAni(walkTo, lookAt);
+		}
 	}
 
 	// benannte Timer aus startTimer: herunterzaehlen, bei Ablauf das Skript des Timers ausfuehren
