@@ -231,6 +231,8 @@ public static class Levels
 		WayPoints(new Vector3(0, 0, 0), new Vector3(3, 0, -2));
 		Player("Player");
 		Thing("Door", new Vector3(3, 1, 2), new Vector3(1, 2, 0.2f));
+		string[] doors = { "DoorCommands", "DoorDiary", "DoorCinema", "DoorDevices", "DoorLayout", "DoorSaving" };
+		for (int i = 0; i < doors.Length; i++) Thing(doors[i], new Vector3(-6 + 2 * i, 1, 4), new Vector3(1, 2, 0.2f));
 	}
 }
 
