@@ -93,6 +93,7 @@ public static class Host
 				Input.Release(); UnityHost.Step(FrameTime);
 				Run(0.5f);
 				break;
+			case "answer": AndroidBridge.Answer(int.Parse(a[1])); Run(0.5f); break;
 			case "send":
 				GameObject s = Named(a[1]);
 				if (!s) { Out.WriteLine("no object " + a[1]); break; }
@@ -125,6 +126,7 @@ public static class Host
 			if (cam && g.name.StartsWith("Panel") && g.GetComponent<MonoBehaviour>() && Mathf.Abs(g.transform.position.x - cam.transform.position.x) < 1 && Mathf.Abs(g.transform.position.y - cam.transform.position.y) < 1)
 				sb.AppendLine("panel " + g.name);
 		}
+		foreach (AndroidBridge.Alert al in AndroidBridge.PendingAlerts) sb.AppendLine("alert " + al.Title + ": " + al.Message + " [" + string.Join(" | ", al.Buttons) + "]");
 		return sb.ToString();
 	}
 }

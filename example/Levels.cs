@@ -88,7 +88,9 @@ public static class Levels
 		mgs.tooltip = Label("TooltipPanel", root, 0.5f, 0.95f);
 		mgs.sceneFadePlane = Gui("SceneFade", root, 0.5f, 0.5f, 0, 0, null, typeof(SceneFadeScript));
 		mgs.dialogSystem = Gui("DlgPanel", root, 0.5f, 0.1f, 0, 0, null, typeof(DialogSystem));
-		mgs.videoPauseMenu = Gui("PauseMenu", root, 0.5f, 0.5f, 300, 200);
+		mgs.videoPauseMenu = Obj("PauseMenu", root);
+		Gui("VideoContinueButton", mgs.videoPauseMenu.transform, 0.5f, 0.55f, 200, 50, null, typeof(GUI_VideoContinueButton));
+		Gui("VideoSkipButton", mgs.videoPauseMenu.transform, 0.5f, 0.45f, 200, 50, null, typeof(GUI_VideoSkipButton));
 		mgs.pauseButton = Gui("PauseButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PauseButton));
 		mgs.playButton = Gui("PlayButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PlayButton));
 		mgs.video = Obj("Video", root, typeof(MeshRenderer), typeof(MMT.TestMobileTexture));
@@ -97,6 +99,15 @@ public static class Levels
 		mgs.autoSavePanel.SetActive(false);
 		mgs.GuiCursor = Gui("GuiCursor", root, 0, 0, 0, 0);
 		mgs.touchButtons = Obj("TouchButtons", root);
+		Obj("NativeFunctions", root, typeof(NativeFunctions));
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			AndroidBackButton back = Add<AndroidBackButton>(Obj("AndroidBackButton", root));
+			back.requester = Gui("QuitRequester", root, 0.5f, 0.5f, 300, 150);
+			back.plane = Gui("QuitPlane", root, 0.5f, 0.5f, 0, 0);
+			back.requester.SetActive(false);
+			back.plane.SetActive(false);
+		}
 		mgs.videoPauseMenu.SetActive(false);
 		mgs.pauseButton.SetActive(false);
 		mgs.playButton.SetActive(false);
@@ -113,6 +124,7 @@ public static class Levels
 		inv.preSlotInv = UnityHost.Asset("SlotInv");
 		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
 		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
+		inv.iconOnMouse.layer = 2;
 		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
@@ -144,6 +156,7 @@ public static class Levels
 
 		foreach (string panel in new[] { "PanelOptions", "PanelOptionsGUI" })
 			Obj(panel, root, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
+		Gui("OptionsBackButton", GameObject.Find("PanelOptions").transform, 0.1f, 0.9f, 120, 40, null, typeof(GUI_M_Button));
 		foreach (string panel in new[] { "PanelCredits", "PanelObjView", "ScrollPanel" })
 			Obj(panel, root).transform.position = new Vector3(12000, 0, 300);
 		GameObject loadSave = Obj("PanelInGameLoadSave", root);
@@ -157,6 +170,7 @@ public static class Levels
 		lsp.btn_scroll_down = Gui("ScrollDown", loadSave.transform, 0.9f, 0.3f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
 		Wire(lsp);
 		Gui("OptionsButton", loadSave.transform, 0.3f, 0.9f, 120, 40, null, typeof(GUI_OptionsButton));
+		Gui("LoadSaveBackButton", loadSave.transform, 0.1f, 0.9f, 120, 40, null, typeof(GUI_M_Button));
 	}
 
 	[Level("Menu")]

@@ -17,7 +17,10 @@ public class CData {
 	}
 
 	public static void ShowGooglePlay(string id) {
-		Application.OpenURL("https://play.google.com/store/apps/details?id=" + id);
+		if (Application.platform == RuntimePlatform.Android)
+			NativeFunctionsManager.OpenShopShowApp(id);
+		else
+			Application.OpenURL("https://play.google.com/store/apps/details?id=" + id);
 	}
 }
 

@@ -79,6 +79,7 @@ public class Data {
 	// Beim Start nach dem Laden des Screenplays (Loading.Start)
 	public static void Load() {
 		isIPhone = Application.platform == RuntimePlatform.IPhonePlayer;
+		askRating = PlayerPrefs.GetInt("askRating", 1) == 1;	// bis der Spieler die Bewertungsanfrage beantwortet hat
 		LoadGameProperties(true);
 		UpdateLocaData();
 		aSaveGames = new Array();

@@ -85,6 +85,7 @@ public class GUI_VideoContinueButton : MonoBehaviour
             if (highlighting.clickSound) MGS.interpreter.PlaySound(highlighting.clickSound);
         }
 
+        over = false;
         Data.clickRecognized = true;
         MGS.continueVideo();
     }

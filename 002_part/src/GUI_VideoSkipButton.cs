@@ -93,6 +93,7 @@ public class GUI_VideoSkipButton : MonoBehaviour
                 MGS.interpreter.PlaySound(highlighting.clickSound);
         }
 
+        over = false;
         MGS.ResetPanelText();
         MGS.StopVideo();
         interpreter.ResetInterpreterWork();

@@ -1553,7 +1553,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		MGS.DeactivateTimeout();
 		
-		TestMobileTexture test = (TestMobileTexture)GameObject.Find("Video").GetComponent(typeof(TestMobileTexture));
+		MGS.ShowVideo();
+		TestMobileTexture test = (TestMobileTexture)MGS.video.GetComponent(typeof(TestMobileTexture));
 		
 		test.Play(p[0] as string, Data.isIPhone);
 		

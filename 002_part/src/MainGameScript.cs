@@ -79,6 +79,7 @@ public class MainGameScript : MonoBehaviour {
 
 	public virtual void Update() {
 		if (Data.timersActive) UpdateTimers();
+		if (videoPlaying && !videoIsPaused) UpdateSubtitles();
 		if (Input.GetMouseButtonDown(0)) pressTime = 0;
 		else if (pressTime >= 0) pressTime += Time.deltaTime;
 		if (Input.GetMouseButtonUp(0)) {
@@ -339,16 +340,56 @@ public class MainGameScript : MonoBehaviour {
 		BlockPlayerInput(false);
 	}
 
+	// playVideo: Videoebene zeigen, Interface weg, Pause-Knopf an; die Laufzeit der Untertitel beginnt
+	public float videoTime;
+
+	public virtual void ShowVideo() {
+		video.SetActive(true);
+		videoTime = 0;
+		HideInterfaceFull();
+		if (pauseButton != null) pauseButton.SetActive(true);
+	}
+
+	// Untertitel (getSubtitles) zur Laufzeit des Videos: Zeiten "von-bis" in Sekunden
+	public virtual void UpdateSubtitles() {
+		videoTime += Time.deltaTime;
+		if (!Data.videoSubtitlesShowing || !Data.subtitles) return;
+		string[] texts = Data.subtitlesTexts.Split('$');
+		string[] names = Data.subtitlesNames.Split('$');
+		string text = "";
+		string speaker = "";
+		System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+		for (int i = 0; i < texts.Length; i++) {
+			if (videoTime >= float.Parse(Data.subtitlesTimes[i, 0], c) && videoTime < float.Parse(Data.subtitlesTimes[i, 1], c)) {
+				text = texts[i];
+				Character ch = (Character)GetComponent<SpeakerColors>().tempSpeakerTable[names[i].Split('/')[0]];
+				speaker = ch != null ? ch.displayName : names[i];
+			}
+		}
+		SetPanelText(text, speaker);
+	}
+
 	public virtual void StopVideo() {
 		videoPlaying = false;
-		videoIsPaused = false;
+		if (videoIsPaused) DePause();
 		if (video != null) video.SetActive(false);
+		interpreter.videoSound.Stop();
+		interpreter.videoTimer = -1;
+		Data.videoSubtitlesShowing = false;
+		Data.subtitlesTexts = "";
+		Data.subtitlesNames = "";
+		SetPanelText("", "");
+		HidePauseButtons();
+		if (!Data.menu) CData.interfaceManager.Show();
 	}
 
 	public virtual void Pause() {
 		videoIsPaused = true;
 		Time.timeScale = 0;
 		interpreter.Pause(true);
+		interpreter.videoSound.Pause();
+		if (pauseButton != null) pauseButton.SetActive(false);
+		if (playButton != null) playButton.SetActive(true);
 		if (videoPauseMenu != null) videoPauseMenu.SetActive(true);
 	}
 
@@ -356,6 +397,9 @@ public class MainGameScript : MonoBehaviour {
 		videoIsPaused = false;
 		Time.timeScale = 1;
 		interpreter.Pause(false);
+		interpreter.videoSound.UnPause();
+		if (playButton != null) playButton.SetActive(false);
+		if (pauseButton != null) pauseButton.SetActive(videoPlaying);
 		if (videoPauseMenu != null) videoPauseMenu.SetActive(false);
 	}
 
@@ -386,7 +430,20 @@ public class MainGameScript : MonoBehaviour {
 		hideTouchButtons();
 	}
 
+	// rating(): nativer Dialog mit Titel|Text der Zeile "rating"; jede Antwort beendet das Fragen, "Ja" oeffnet die Store-Seite
 	public virtual void RatingRequest() {
+		if (NativeFunctionsManager.activeNative == null) return;
+		string[] t = { "", "" };
+		for (int i = 0; i < Data.aObj.GetLength(0); i++)
+			if (Data.aObj[i, 1] == "rating") t = (Data.aText[i] + "|").Split('|');
+		NativeFunctionsManager.ShowAlert(t[0], t[1], RatingResponse);
+	}
+
+	public virtual void RatingResponse(string id) {
+		Data.askRating = false;
+		PlayerPrefs.SetInt("askRating", 0);
+		PlayerPrefs.Save();
+		if (id == "1") CData.ShowGooglePlay(Application.identifier);
 	}
 
 	public virtual void GoToMainMenu() {

@@ -29,15 +29,18 @@ namespace UnityEngine
 		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
+		// As in Unity, the object goes once the frame's updates are done (here: as the next frame starts).
 		public static void Destroy(Object o, float t)
 		{
+			if (o) UnityHost.Later(t, () => DestroyImmediate(o));
+		}
+		public static void DestroyImmediate(Object o)
+		{
 			if (!o) return;
-			if (t > 0) { UnityHost.Later(t, () => Destroy(o)); return; }
 			if (o is GameObject go) go.DestroyTree();
 			else if (o is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.OnRemoved(); }
 			else o.destroyed = true;
 		}
-		public static void DestroyImmediate(Object o) { Destroy(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component c ? c.gameObject : o as GameObject;
