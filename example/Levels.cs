@@ -113,6 +113,7 @@ public static class Levels
 		inv.preSlotInv = UnityHost.Asset("SlotInv");
 		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
 		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
+		inv.iconOnMouse.layer = 2;
 		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
@@ -144,7 +145,9 @@ public static class Levels
 
 		foreach (string panel in new[] { "PanelOptions", "PanelOptionsGUI" })
 			Obj(panel, root, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
-		foreach (string panel in new[] { "PanelCredits", "PanelObjView", "ScrollPanel" })
+		LevelsMenu.Options("Game", GameObject.Find("PanelOptions").transform, GameObject.Find("PanelOptionsGUI").transform);
+		Wire(Gui("ToLoadButton", GameObject.Find("PanelOptionsGUI").transform, 0.5f, 0.9f, 120, 40, null, typeof(GUI_ToLoadButton)).GetComponent<GUI_ToLoadButton>());
+		foreach (string panel in new[] { "PanelObjView", "ScrollPanel" })
 			Obj(panel, root).transform.position = new Vector3(12000, 0, 300);
 		GameObject loadSave = Obj("PanelInGameLoadSave", root);
 		loadSave.transform.position = new Vector3(12000, 0, 300);
@@ -179,9 +182,7 @@ public static class Levels
 		lmm.cinemaPanel = cinema;
 		lmm.backButton = Gui("BackButton", null, 0.1f, 0.1f, 100, 50, null, typeof(GUI_M_BackButton));
 		lmm.backButton.SetActive(false);
-		Obj("PanelMOptions", null, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
-		foreach (string panel in new[] { "PanelMLoadSave", "PanelCredits" })
-			Obj(panel).transform.position = new Vector3(12000, 0, 300);
+		LevelsMenu.Menu(lmm, cam);
 		Wire(lmm);
 	}
 

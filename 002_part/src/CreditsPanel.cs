@@ -19,7 +19,13 @@ public class CreditsPanel : MonoBehaviour
 	public virtual void Update()
 	{
 		if (checkEnd && !plane.animation.isPlaying)
-			((GUI_M_BackButton)backButton.GetComponent(typeof(GUI_M_BackButton))).OnMouseUp();
+		{
+			// wie ein Klick auf Zurück (OnMouseUp prüft, ob der Zeiger darauf liegt)
+			GUI_M_BackButton _back = (GUI_M_BackButton)backButton.GetComponent(typeof(GUI_M_BackButton));
+			_back.over = true;
+			_back.OnMouseUp();
+			_back.over = false;
+		}
 	}
 
 	public virtual void Show()

@@ -21,7 +21,7 @@ public class GUI_BarMask : MonoBehaviour
 				break;
 
 			case 1: // Som
-				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x+(5-Data.soundStrength)*step, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+				gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x-(5-Data.soundStrength)*step, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
 				break;
 		}
 	}

@@ -53,6 +53,28 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 
 	public virtual void Update()
 	{
+		if (!downloadActive || activeDownload == null)
+			return;
+		SKDownload _download = activeDownload[0];
+		downloadProgress = _download.progress;
+		textPanel.text = (int)(downloadProgress * 100) + "%";
+		if (_download.downloadState == SKDownloadState.Finished)
+		{
+			// Paket aus dem Download-Ordner nach persistentDataPath/loca_<Kürzel>.unity3d
+			MoveFile(_download.contentURL + "/Contents", str2);
+			activeDownload = null;
+			DownloadComplete();
+		}
+		else if (_download.downloadState == SKDownloadState.Failed || _download.downloadState == SKDownloadState.Cancelled)
+		{
+			print("Download fehlgeschlagen: " + _download.error);
+			activeDownload = null;
+			downloadActive = false;
+			textPanel.gameObject.SetActive(false);
+			plane.SetActive(false);
+			errorRequester.SetActive(true);
+			Data.blockMenuInput = false;
+		}
 	}
 
 	public virtual void Init()
@@ -66,7 +88,7 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 	{
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			if(initializationComplete)
+			if(initializeComplete)
 			{
 				activeDownload = null;
 				requester.SetActive(false);
@@ -75,6 +97,12 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 				
 				PlayerPrefs.SetInt("ActiveDownload", (int)language);
 				PlayerPrefs.Save();
+				
+				// Sprachpaket kaufen und laden (gehosteter Inhalt des Produkts); Update wartet auf das Ende
+				productID = productID_base + LocalizationManager.locaManager.GetPathOfLanguage(language);
+				activeDownload = new SKDownload[] { new SKDownload(productID) };
+				SKPaymentQueue.DefaultQueue().StartDownloads(activeDownload);
+				StartDownload2();
 			}
 			else
 			{
@@ -153,14 +181,26 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 
 	public virtual void OnMouseUp()
 	{
-		if(!Data.blockMenuInput && !initializeComplete)
+		if(!Data.blockMenuInput)
 		{
-			initializeComplete = true;
+			if (highlighting)
+			{
+				highlighting.Click();
+				if (highlighting.clickSound)
+					Data.MGS.interpreter.PlaySound(highlighting.clickSound);
+			}
+			if (!initializeComplete)
+			{
+				Init();
+				initializeComplete = true;
+			}
+			StartRequester();
 		}
 	}
 
 	public virtual void StartRequester()
 	{
+		errorRequester.SetActive(false);
 		plane.SetActive(true);
 		requester.SetActive(true);
 		Data.blockMenuInput = true;

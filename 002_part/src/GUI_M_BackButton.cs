@@ -95,6 +95,7 @@ public class GUI_M_BackButton: MonoBehaviour
                 if (!LocalizationManager.chosenNotReadyLanguage)
                 {
                     ((CinemaPanel)((GameObject)GameObject.Find("PanelCinema")).GetComponent(typeof(CinemaPanel))).Hide();
+                    ((CreditsPanel)((GameObject)GameObject.Find("PanelCredits")).GetComponent(typeof(CreditsPanel))).Hide();
                     ((MenuOptionsPanel)((GameObject)GameObject.Find("PanelMOptions")).GetComponent(typeof(MenuOptionsPanel))).Hide();
                     ((MenuLoadSavePanel)((GameObject)GameObject.Find("PanelMLoadSave")).GetComponent(typeof(MenuLoadSavePanel))).Hide();
                     this.buttons.SetActive(true);

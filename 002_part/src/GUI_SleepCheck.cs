@@ -16,8 +16,8 @@ public class GUI_SleepCheck : MonoBehaviour
 
     public void Start()
     {
-        check = false;
-        checkSymbol.SetActive(false);
+        check = optionIndex == 3 ? Data.subtitles : optionIndex == 0 && QualitySettings.antiAliasing > 0;
+        checkSymbol.SetActive(check);
     }
 
     public void Update()
@@ -62,6 +62,8 @@ public class GUI_SleepCheck : MonoBehaviour
 
     public void OnMouseUp()
     {
+        if (Data.clickRecognized) return;
+        Data.clickRecognized = true;
         if (check)
         {
             check = false;

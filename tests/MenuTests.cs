@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Loader;
+using Xunit;
+
+public class MenuTests
+{
+	[Fact]
+	public void ChapterAndCinemaButtonsFollowTheSavedProgress()
+	{
+		string data = Play.NewData();
+		string first = Play.Run(data, "screen;click FinishChapter1;wait 1");
+		Assert.DoesNotContain(": Chapter1", first);
+		Assert.DoesNotContain("CinemaButton", first);
+		string after = Play.Run(data, "screen;click Chapter1;wait 1;screen");
+		Assert.Contains("texture 62: Chapter1", after);
+		Assert.Contains("texture CinemaButton", after);
+		Assert.DoesNotContain(": Chapter2", after);
+		Assert.Contains("level Hall", after);
+	}
+
+	[Fact]
+	public void OptionsChangeVolumesAndSubtitlesKeptAfterBackAndSwitchTabsInGame()
+	{
+		string data = Play.NewData();
+		string menu = Play.Run(data, "click MOptionsButton;click MusicMinus;click SoundPlus;click SoundPlus;click SubtitlesCheck;screen;click BackButton;click FinishChapter1;screen");
+		Assert.Contains("panel PanelMOptions", menu);
+		Assert.Contains("MusicBar3", menu);
+		Assert.DoesNotContain("MusicBar4", menu);
+		Assert.Contains("SoundBar5", menu);
+		Assert.DoesNotContain("text Text:", menu);
+		string[] again = Play.Run(data, "click MOptionsButton;screen;click BackButton;click NewGame;wait 1;click OptionsButton;screen;click ToLoadButton;screen").Split("level ");
+		Assert.Contains("MusicBar3", again[1]);
+		Assert.DoesNotContain("MusicBar4", again[1]);
+		Assert.Contains("SoundBar5", again[1]);
+		Assert.DoesNotContain("SubtitlesCheckMark", again[1]);
+		Assert.Contains("panel PanelOptionsGUI", again[2]);
+		Assert.Contains("panel PanelInGameLoadSave", again[3]);
+		Assert.DoesNotContain("panel PanelOptions", again[3]);
+	}
+
+	[Fact]
+	public void ChosenTextAndSpeechLanguagesGiveTheNextLineAndLabels()
+	{
+		string data = Play.NewData();
+		string[] menu = Play.Run(data, "click MOptionsButton;click TextLanguage;click SpeechLanguage;screen;click SpeechLanguage;screen;click BackButton;click FinishChapter1;screen").Split("level ");
+		Assert.Contains("texture DownloadButton", menu[1]);
+		Assert.DoesNotContain("DownloadButton", menu[2]);
+		Assert.Contains("text Text: Kapitel 1 ist geschafft.", menu[3]);
+		Assert.Contains("sound end1", menu[3]);
+		Assert.Contains("text 61: Neues Spiel", Play.Run(data, "screen"));
+	}
+
+	[Fact]
+	public void SpeechPackIsBoughtThroughStoreKitOnlyWhenPaid()
+	{
+		string data = Play.NewData(), store = Play.NewData(), pack = "com.example.adventure.speech_ru";
+		InProcess game = new InProcess(data, "IPhonePlayer");
+		string unpaid = game.Do("click MOptionsButton;click SpeechLanguage;click DownloadButton;send DownloadButton StartDownload;click BackButton;screen");
+		Assert.Contains("texture LocaError", unpaid);
+		Assert.Contains("texture LanguageRequester", unpaid);
+		Assert.False(File.Exists(Path.Combine(data, "loca_ru.unity3d")));
+		File.WriteAllText(Path.Combine(store, pack + ".unity3d"), "pack");
+		Type queue = game.Type("U3DXT.iOS.Native.StoreKit.SKPaymentQueue");
+		((HashSet<string>)queue.GetField("Purchased").GetValue(null)).Add(pack);
+		queue.GetField("ContentFolder").SetValue(null, store);
+		string paid = game.Do("click DownloadButton;send DownloadButton StartDownload;click BackButton;click FinishChapter1;screen");
+		Assert.True(File.Exists(Path.Combine(data, "loca_ru.unity3d")));
+		Assert.DoesNotContain("DownloadButton", paid);
+		Assert.Contains("sound end1", paid);
+	}
+
+	[Fact]
+	public void CreditsRollAndTheMenuReturnsOnBackOrAtTheirEnd()
+	{
+		string[] s = Play.Run(Play.NewData(), "click CreditsButton;screen;click BackButton;screen;click CreditsButton;wait 3;screen").Split("level ");
+		Assert.Contains("panel PanelCredits", s[1]);
+		Assert.DoesNotContain("texture CreditsButton", s[1]);
+		Assert.DoesNotContain("PanelCredits", s[2]);
+		Assert.Contains("texture CreditsButton", s[2]);
+		Assert.DoesNotContain("PanelCredits", s[3]);
+		Assert.Contains("texture CreditsButton", s[3]);
+	}
+
+	[Fact]
+	public void CinemaListsUnlockedFilmsAndPlaysOne()
+	{
+		string data = Play.NewData();
+		Play.Run(data, "click FinishChapter1;wait 1");
+		string[] s = Play.Run(data, "click CinemaButton;screen;click Video1;screen;wait 3;screen").Split("level ");
+		Assert.Contains("panel PanelCinema", s[1]);
+		Assert.Contains("texture 66: Video1", s[1]);
+		Assert.DoesNotContain("Video2", s[1]);
+		Assert.Contains("video chapter1.ogv", s[2]);
+		Assert.DoesNotContain("video ", s[3]);
+		Assert.Contains("panel PanelCinema", s[3]);
+	}
+
+	// The start inside this test process, in a load context of its own (fresh static state), so that the test
+	// can set what a stand-in holds (a purchase) between typed commands.
+	sealed class InProcess : AssemblyLoadContext
+	{
+		readonly Type host;
+		readonly StringWriter screen = new StringWriter();
+
+		public InProcess(string data, string platform)
+		{
+			host = LoadFromAssemblyName(new AssemblyName("Example")).GetType("Host");
+			host.GetField("Out").SetValue(null, screen);
+			host.GetMethod("Boot").Invoke(null, new[] { Enum.Parse(Type("UnityEngine.RuntimePlatform"), platform), 1024, 768, data });
+		}
+
+		protected override Assembly Load(AssemblyName name)
+		{
+			return name.Name is "Example" or "Game" or "Stubs" ? LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll")) : null;
+		}
+
+		public Type Type(string name) { return new[] { "Stubs", "Game" }.Select(a => LoadFromAssemblyName(new AssemblyName(a)).GetType(name)).First(t => t != null); }
+
+		public string Do(string commands)
+		{
+			screen.GetStringBuilder().Clear();
+			foreach (string c in commands.Split(';')) host.GetMethod("Command").Invoke(null, new object[] { c });
+			return screen.ToString();
+		}
+	}
+}
