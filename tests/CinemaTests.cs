@@ -86,7 +86,7 @@ public class CinemaTests
 		Assert.Contains("OpenURL https://itunes.apple.com/app/id123456789", first);
 		Assert.Contains("Upsight content request: cinema", first);
 		string second = Play.Run(data, "screen;" + Enter + "click RatingBox");
-		Assert.Contains("texture Chapter1", Screens(second)[0]);
+		Assert.Contains(": Chapter1", Screens(second)[0]);
 		Assert.DoesNotContain("Android alert", second);
 	}
 

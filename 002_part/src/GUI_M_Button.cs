@@ -1,41 +1,59 @@
 using UnityEngine;
-// Knopf im Spielmenue (PanelInGameLoadSave, PanelOptions): zurueck ins Spiel, das GUI_MenuButton angehalten hat
 [System.Serializable]
 public class GUI_M_Button: MonoBehaviour
 {
-    public MainGameScript MGS;
+    // Menü-Knopf: im Hauptmenü zeigt er PanelMOptions (GUI_M_BackButton schließt es wieder),
+    // im Spielmenü (PanelInGameLoadSave, PanelOptions) geht es zurück ins Spiel, das GUI_MenuButton angehalten hat
+    public  MainGameScript MGS;
+    public GameObject buttons;
+    public GameObject backButton;
+    public GUI_Button_Feedback highlighting;
    
     public GUI_M_Button()
     {
     }
     public virtual void  Start()
     {
-        this.MGS = Data.MGS;
+        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
+        this.highlighting = ((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback))));
+    }
+    
+    public virtual void  OnMouseUp()
+    {
+        if (!Data.clickRecognized && !Data.blockMenuInput)
+        {
+            if ((this.highlighting))
+            {
+                this.highlighting.Click();
+                if ((this.highlighting.clickSound))
+                    this.MGS.interpreter.PlaySound(this.highlighting.clickSound);
+            }
+            Data.clickRecognized = true;
+            if (Data.currentSceneIndex != Data.menuScene)
+            {
+                ((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
+                ((MenuOptionsPanel)GameObject.Find("PanelOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
+                ((MenuOptionsPanel)GameObject.Find("PanelOptionsGUI").GetComponent(typeof(MenuOptionsPanel))).Hide();
+                Data.SaveGameProperties();
+                Time.timeScale = 1;
+                Data.menu = false;
+                MGS.TooltipTopAlwaysVisible = true;
+                MGS.showTooltip();
+                MGS.BlockPlayerInput(false);
+                CData.interfaceManager.Show();
+                if (Data.closeUpButton != null && Data.closeUpButtonActive)
+                    Data.closeUpButton.gameObject.SetActive(true);
+                return;
+            }
+            ((MenuOptionsPanel)((GameObject)GameObject.Find("PanelMOptions")).GetComponent(typeof(MenuOptionsPanel))).Show();
+            this.buttons.SetActive(false);
+            this.backButton.SetActive(true);
+        }
     }
     
     public virtual void  Update()
     {
             
-    }
-    
-    public virtual void  OnMouseUp()
-    {
-        if (!Data.clickRecognized && !Data.blockMenuInput && Data.menu)
-        {
-            Data.clickRecognized = true;
-            ((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
-            ((MenuOptionsPanel)GameObject.Find("PanelOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
-            ((MenuOptionsPanel)GameObject.Find("PanelOptionsGUI").GetComponent(typeof(MenuOptionsPanel))).Hide();
-            Data.SaveGameProperties();
-            Time.timeScale = 1;
-            Data.menu = false;
-            MGS.TooltipTopAlwaysVisible = true;
-            MGS.showTooltip();
-            MGS.BlockPlayerInput(false);
-            CData.interfaceManager.Show();
-            if (Data.closeUpButton != null && Data.closeUpButtonActive)
-                Data.closeUpButton.gameObject.SetActive(true);
-        }
     }
     
     public virtual void  Main()
