@@ -43,13 +43,20 @@ public static class Host
 		for (float t = 0; t < seconds && !UnityHost.QuitRequested; t += FrameTime) UnityHost.Step(FrameTime);
 	}
 
-	// An object by its name, or by its screenplay row's name once Loading has renamed it to the row number.
+	// An object by its name, or by its screenplay row's name once Loading has renamed it to the row number;
+	// of several of that name (a mini-game's fields), the first one on the screen.
 	static GameObject Named(string name)
 	{
-		GameObject g = GameObject.Find(name) ?? UnityHost.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+		GameObject g = Visible(name) ?? GameObject.Find(name);
 		for (int i = 0; !g && Data.aObj != null && i < Data.aObj.GetLength(0); i++)
-			if (Data.aObj[i, 1] == name && GameObject.Find(i.ToString())) g = GameObject.Find(i.ToString());
+			if (Data.aObj[i, 1] == name) g = Visible(i.ToString());
 		return g;
+	}
+
+	static GameObject Visible(string name)
+	{
+		var all = UnityHost.Objects.Where(o => o.name == name && o.activeInHierarchy).ToList();
+		return all.FirstOrDefault(o => ScreenPoint(o) != null) ?? all.FirstOrDefault();
 	}
 
 	// Where on the screen the player would touch an object: a GUI element's centre, or a collider seen by a camera.

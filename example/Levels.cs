@@ -88,6 +88,7 @@ public static class Levels
 		mgs.tooltip = Label("TooltipPanel", root, 0.5f, 0.95f);
 		mgs.sceneFadePlane = Gui("SceneFade", root, 0.5f, 0.5f, 0, 0, null, typeof(SceneFadeScript));
 		mgs.dialogSystem = Gui("DlgPanel", root, 0.5f, 0.1f, 0, 0, null, typeof(DialogSystem));
+		LevelsDiary.DialogOptions(mgs.dialogSystem.GetComponent<DialogSystem>(), root);
 		mgs.videoPauseMenu = Gui("PauseMenu", root, 0.5f, 0.5f, 300, 200);
 		mgs.pauseButton = Gui("PauseButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PauseButton));
 		mgs.playButton = Gui("PlayButton", root, 0.95f, 0.95f, 60, 60, null, typeof(GUI_PlayButton));
@@ -122,6 +123,7 @@ public static class Levels
 		GameObject diary = Obj("PanelDiary", root);
 		diary.transform.position = new Vector3(12000, 0, 300);
 		MenuDiaryPanel diaryPanel = Add<MenuDiaryPanel>(diary);
+		LevelsDiary.DiaryPanel(diaryPanel);
 		Wire(diaryPanel);
 
 		GameObject im = Obj("InterfaceManager", root);

@@ -87,15 +87,11 @@ public class CloseUpPositionswechselFrei : MonoBehaviour
 		sum=0;
 		for(int i=0; i<4; i++)
 		{
-			sum=0;
-			for(int j=3; j>-1; j--)
-			{
-				sum += table[i,j];
-			}	
-			if (sum!=10)
-			{
-				return false;
-			}
+			sum += table[i,3-i];
+		}
+		if (sum!=10)
+		{
+			return false;
 		}
 		return true;
 	}

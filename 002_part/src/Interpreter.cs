@@ -1752,9 +1752,8 @@ public partial class Interpreter : MonoBehaviour{
 			}
 			else
 			{
-				if(p.length > 2)
 				{
-					if(p[2] as string == "false")
+					if(p.length > 2 && p[2] as string == "false")
 						Diary.Add(parseInt(p[0] as string), parseInt(p[1] as string));
 					else
 					{
@@ -1830,7 +1829,7 @@ public partial class Interpreter : MonoBehaviour{
 				
 				Diary.Show(parseInt(p[0] as string));
 				
-				if(p.length == 0)
+				if(p.length == 1)
 					Diary.Jump();
 				else if(p.length > 1)
 					if(p[1] as string == "true")

@@ -81,6 +81,9 @@ public class MainGameScript : MonoBehaviour {
 		if (Data.timersActive) UpdateTimers();
 		if (Input.GetMouseButtonDown(0)) pressTime = 0;
 		else if (pressTime >= 0) pressTime += Time.deltaTime;
+		// das gedrückte 2D-Objekt (Puzzle, Lock)
+		GameObject pressed;
+		if (Input.GetMouseButtonDown(0)) cur2DObj = InputFree() ? ObjectAt(Input.mousePosition, out pressed) : -1;
 		if (Input.GetMouseButtonUp(0)) {
 			bool look = pressTime >= lookHoldTime;
 			pressTime = -1;
@@ -326,17 +329,28 @@ public class MainGameScript : MonoBehaviour {
 		interpreter.loadSoundOptions();
 	}
 
+	// Zeile des laufenden Dialogs; startDialog(quick) (-1) setzt ihn fort
+	public int dialogRow = -1;
+
 	public virtual void StartDialog(int row) {
 		inDialogState = true;
+		if (row > -1) dialogRow = row;
+		ResetDialog();
 	}
 
+	// die Optionen: Zeilen vom Typ 6 nach der Dialogzeile mit Spalte 3 "true", bis zur Zeile vom Typ 7
 	public virtual void ResetDialog() {
+		System.Collections.Generic.List<int> options = new System.Collections.Generic.List<int>();
+		for (int i = dialogRow + 1; i < Data.aObj.GetLength(0) && Data.aObj[i, 0] != "7"; i++)
+			if (Data.aObj[i, 0] == "6" && Data.aObj[i, 3] == "true") options.Add(i);
+		dialogSystem.GetComponent<DialogSystem>().Show(options.ToArray());
 	}
 
 	public virtual void EndDialog() {
 		inDialogState = false;
 		if (dialogSystem != null) dialogSystem.GetComponent<DialogSystem>().Hide();
 		BlockPlayerInput(false);
+		CData.interfaceManager.Show();
 	}
 
 	public virtual void StopVideo() {

@@ -88,6 +88,7 @@ public virtual void Start ()
 				
 				break;
 			}
+		ReloadHeadlines();
 	}
 
 public virtual void ReloadHeadlines ()
@@ -258,6 +259,13 @@ public virtual void Hide ()
 			}
 			
 			isActive = false;
+			
+			// zurück ins Spiel
+			Data.menu = false;
+			Time.timeScale = 1;
+			MGS.TooltipTopAlwaysVisible = true;
+			MGS.showTooltip();
+			CData.interfaceManager.Show();
 		}
 		
 		
