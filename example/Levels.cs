@@ -88,6 +88,7 @@ public static class Levels
 		mgs.tooltip = Label("TooltipPanel", root, 0.5f, 0.95f);
 		mgs.sceneFadePlane = Gui("SceneFade", root, 0.5f, 0.5f, 0, 0, null, typeof(SceneFadeScript));
 		mgs.dialogSystem = Gui("DlgPanel", root, 0.5f, 0.1f, 0, 0, null, typeof(DialogSystem));
+		LevelsDiary.DialogOptions(mgs.dialogSystem.GetComponent<DialogSystem>(), root);
 		mgs.videoPauseMenu = Obj("PauseMenu", root);
 		Gui("VideoContinueButton", mgs.videoPauseMenu.transform, 0.5f, 0.55f, 200, 50, null, typeof(GUI_VideoContinueButton));
 		Gui("VideoSkipButton", mgs.videoPauseMenu.transform, 0.5f, 0.45f, 200, 50, null, typeof(GUI_VideoSkipButton));
@@ -134,6 +135,7 @@ public static class Levels
 		GameObject diary = Obj("PanelDiary", root);
 		diary.transform.position = new Vector3(12000, 0, 300);
 		MenuDiaryPanel diaryPanel = Add<MenuDiaryPanel>(diary);
+		LevelsDiary.DiaryPanel(diaryPanel);
 		Wire(diaryPanel);
 
 		GameObject im = Obj("InterfaceManager", root);
