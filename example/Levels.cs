@@ -80,7 +80,7 @@ public static class Levels
 		Transform root = Obj("GameRoot").transform;
 		GameObject main = Obj("Main", root, typeof(AudioSource));
 		MainGameScript mgs = Add<MainGameScript>(main);
-		Add<SpeakerColors>(main);
+		Add<SpeakerColors>(main).speakers = new[] { new Character { name = "Player", unityName = "Player", displayName = "Alex" } };
 		Add<HighlightManager>(main);
 		mgs.audioSource = main.GetComponent<AudioSource>();
 		mgs.textPanel = Label("TextPanel", root, 0.5f, 0.15f);
@@ -103,7 +103,7 @@ public static class Levels
 
 		GameObject panelInv = Obj("PanelInventory", root);
 		Interpreter interpreter = Add<Interpreter>(panelInv);
-		interpreter.goText = Label("Text", root, 0.5f, 0.1f);
+		interpreter.goText = mgs.textPanel;
 		interpreter.blendText = Label("BlendText", root, 0.5f, 0.5f);
 		Wire(interpreter);
 		Inventory inv = Add<Inventory>(panelInv);
@@ -112,11 +112,19 @@ public static class Levels
 		inv.preIconInv.AddComponent<GUI_Inventar_Functions>();
 		inv.preSlotInv = UnityHost.Asset("SlotInv");
 		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
+		inv.preIconInv.transform.localScale = inv.preSlotInv.transform.localScale = Vector3.zero;
 		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
-		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
-		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
-		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
-		inv.btnScrollRightTwo = Gui("ScrollRightTwo", panelInv.transform, 0.98f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		inv.iconOnMouse.layer = 2;
+		inv.iconAddBG = Gui("IconAddBG", root, 0.5f, 0.5f, 140, 140);
+		inv.iconAddIcon = Gui("IconAddIcon", root, 0.5f, 0.5f, 100, 100);
+		inv.iconAddIcon.transform.localPosition += Vector3.forward;
+		inv.iconAddBG.SetActive(false);
+		inv.iconAddIcon.SetActive(false);
+		// the arrows sit on the inventory's left edge; SetInv moves the right ones behind the last slot
+		inv.btnScrollLeft = ScrollButton("ScrollLeft", panelInv.transform, 0.1f, -1, false);
+		inv.btnScrollLeftTwo = ScrollButton("ScrollLeftTwo", panelInv.transform, 0.04f, -1, true);
+		inv.btnScrollRight = ScrollButton("ScrollRight", panelInv.transform, 0, 1, false);
+		inv.btnScrollRightTwo = ScrollButton("ScrollRightTwo", panelInv.transform, 0, 1, true);
 		Wire(inv);
 
 		GameObject diary = Obj("PanelDiary", root);
@@ -157,6 +165,15 @@ public static class Levels
 		lsp.btn_scroll_down = Gui("ScrollDown", loadSave.transform, 0.9f, 0.3f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
 		Wire(lsp);
 		Gui("OptionsButton", loadSave.transform, 0.3f, 0.9f, 120, 40, null, typeof(GUI_OptionsButton));
+	}
+
+	static GameObject ScrollButton(string name, Transform panel, float x, int value, bool page)
+	{
+		GameObject g = Gui(name, panel, x, 0.06f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		GUI_ScrollButton_Functions f = g.GetComponent<GUI_ScrollButton_Functions>();
+		f.ScrollValue = value;
+		f.pageScroll = page;
+		return g;
 	}
 
 	[Level("Menu")]
@@ -229,8 +246,19 @@ public static class Levels
 	{
 		RoomCamera();
 		WayPoints(new Vector3(0, 0, 0), new Vector3(3, 0, -2));
-		Player("Player");
+		GameObject player = Player("Player");
+		foreach (string talk in new[] { "Talk", "TalkEnd" })
+			player.GetComponent<Animation>().AddClip(Resources.Load("CharacterAnimations/Player/Player@Talk") as AnimationClip, talk);
+		player.GetComponent<SetCharacterAnimations>().speakingAnimation = "Talk";
+		player.GetComponent<SetCharacterAnimations>().speakEndAnimation = "TalkEnd";
 		Thing("Door", new Vector3(3, 1, 2), new Vector3(1, 2, 0.2f));
+		Thing("Floor", new Vector3(0, -0.05f, -8), new Vector3(40, 0.1f, 8));
+		Thing("Chest", new Vector3(-4, 0.5f, -2), new Vector3(1.5f, 1, 1));
+		Thing("Well", new Vector3(-7, 0.5f, -1), new Vector3(1.5f, 1, 1.5f));
+		Thing("Portrait", new Vector3(-8, 3, 4), new Vector3(1.5f, 1.5f, 0.1f));
+		Thing("Clock", new Vector3(7, 1.5f, 4), new Vector3(1, 3, 0.5f));
+		Thing("Butler", new Vector3(6, 1, -1), new Vector3(0.8f, 2, 0.5f));
+		Thing("StoreDoor", new Vector3(9, 1, 2), new Vector3(0.2f, 2, 1));
 		string[] doors = { "DoorCommands", "DoorDiary", "DoorCinema", "DoorDevices", "DoorLayout", "DoorSaving" };
 		for (int i = 0; i < doors.Length; i++) Thing(doors[i], new Vector3(-6 + 2 * i, 1, 4), new Vector3(1, 2, 0.2f));
 	}

@@ -497,7 +497,7 @@ public partial class Interpreter : MonoBehaviour{
 			
 				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "text(")
 				{
-					 SetText(@ref.Substring(5));
+					 SetText(@ref.Substring(5, @ref.Length - 6));
 				}else if(@ref.Length > 3 && @ref.Substring(0, 3) == "if(")
 				{
 					SetIf(@ref.Substring(3));
@@ -3291,7 +3291,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		if(subVar > -1)
 		PanelInventory.SubObj(subVar);
-		
+		PanelInventory.SetInv();
 		
 	}
 	
@@ -3328,6 +3328,7 @@ public partial class Interpreter : MonoBehaviour{
 					PanelInventory.AddObj(subVar, parseInt(help[1] as string));
 			}
 		}
+		PanelInventory.SetInv();
 	}
 	
 	
@@ -3344,6 +3345,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		PanelInventory.SubObj(parseInt(help[0] as string));
 		PanelInventory.AddObj(parseInt(help[0] as string), parseInt(help[1] as string),  false);
+		PanelInventory.SetInv();
 		
 	
 	}
@@ -3360,7 +3362,7 @@ public partial class Interpreter : MonoBehaviour{
 			PanelInventory.ClearInvReal();
 		else
 			PanelInventory.ClearInvReal(parseInt(para as string));
-		
+		PanelInventory.SetInv();
 		
 		
 	}
@@ -3614,6 +3616,7 @@ public partial class Interpreter : MonoBehaviour{
 			}
 
 			txtDisplayEnd = txtDisplayEnd + "" + txtDisplay;
+			MGS.SetPanelText(txtDisplayEnd);
 
 		}else
 		{
@@ -3653,10 +3656,10 @@ public partial class Interpreter : MonoBehaviour{
 			{
 				Debug.Log("Temp > 2");
 				if(Data.subtitles)
-				if(((string)help[3]).Contains("~"))
+				if(((string)help[2]).Contains("~"))
 					MGS.SetPanelText(txtDisplayEnd, "");
 				else
-					MGS.SetPanelText(txtDisplayEnd, ((Character)speakers[temp2]).displayName);
+					MGS.SetPanelText(txtDisplayEnd, speakers.ContainsKey(temp2) ? ((Character)speakers[temp2]).displayName : "");
 				
 				MGS.dialogSystem.GetComponent<DialogSystem>().Hide();
 				

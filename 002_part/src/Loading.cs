@@ -25,6 +25,7 @@ public class Loading: MonoBehaviour {
 		DontDestroyOnLoad(this);
 		Data.iCloudManager = (myiCloudManager)this.gameObject.GetComponent(typeof(myiCloudManager));
 		CData.Initialize();
+		GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = Mathf.Min(1, Screen.height * 4f / 3 / Screen.width);
 		yield return this.StartCoroutine("LoadData");
 		
 		Data.Load();

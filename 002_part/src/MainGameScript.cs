@@ -32,7 +32,7 @@ public class MainGameScript : MonoBehaviour {
 	public bool TooltipTopAlwaysVisible;
 	public bool touchButtonsSet;
 	public bool TabletTouchControl;
-	public int touchFeedbackState;
+	public touchFeedbacks touchFeedbackState;
 	public int autoSaveState;
 
 	public GameObject interfacePanel;
@@ -85,8 +85,15 @@ public class MainGameScript : MonoBehaviour {
 			bool look = pressTime >= lookHoldTime;
 			pressTime = -1;
 			if (interpreter.waitForInput) interpreter.ReportInput();
+			else if (!Data.clickRecognized && interpreter.timer2 > 0) EndTextLine();
 			else if (!Data.clickRecognized && InputFree()) Click(Input.mousePosition, look);
 		}
+	}
+
+	// Klick waehrend einer Textzeile: die Sprache verstummt, die Zeile endet wie nach Ablauf von timer2
+	public virtual void EndTextLine() {
+		interpreter.aSource.Stop();
+		interpreter.timer2 = 0;
 	}
 
 	public virtual void LateUpdate() {
@@ -120,8 +127,12 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual void Click(Vector3 pos, bool look) {
-		GameObject go;
-		int row = ObjectAt(pos, out go);
+		GameObject go = null;
+		int row = inInventory ? -1 : ObjectAt(pos, out go);
+		if (Data.curIconOnMouse != -1) {
+			Combine(Data.curIconOnMouse, InvIconAt(pos, row));
+			return;
+		}
 		if (row < 0) return;
 		Flags flag = Data.aObj[row, 8] == null || Data.aObj[row, 8].Trim() == "" ? Flags.Everything : (Flags)int.Parse(Data.aObj[row, 8]);
 		if (flag == Flags.Nothing || flag == Flags.OnlyTooltip) return;
@@ -154,6 +165,35 @@ public class MainGameScript : MonoBehaviour {
 		} else {
 			pm.ActionObjWithoutAni(walkTo, lookAt);
 		}
+	}
+
+	// Inventarsymbol (Name "!" + Zeile) unter dem Zeiger, sonst das Szenenobjekt row
+	public virtual int InvIconAt(Vector3 pos, int row) {
+		if (inventory.aInventory == null) return row;
+		foreach (object o in inventory.aInventory) {
+			GameObject icon = o as GameObject;
+			if (icon != null && icon.activeInHierarchy && icon.guiTexture.HitTest(pos)) return int.Parse(icon.name.Substring(1));
+		}
+		return row;
+	}
+
+	// Gegenstand am Zeiger auf ein Objekt oder einen anderen Gegenstand: die Kombinationszeile des Paares ausfuehren
+	// (Interpreter: index = Gegenstand, indUnder = Ziel, indKombi = Zeile); danach ist der Zeiger wieder leer
+	public virtual void Combine(int item, int target) {
+		int kombi = target < 0 || target == item ? -1 : KombiRow(item, target);
+		if (kombi < 0 && target >= 0 && target != item) kombi = KombiRow(target, item);
+		Data.curIconOnMouse = -1;
+		Data.curIndexOnMouse = -1;
+		if (kombi >= 0) interpreter.SetAction(item, target, kombi, 13);
+	}
+
+	// Die Kombinationszeilen (Typ 20/21) folgen ihrem Objekt, Partner in Spalte 12; erlaubt, solange Spalte 3 leer ist (setFlag)
+	public virtual int KombiRow(int obj, int partner) {
+		for (int x = obj + 1; x < Data.aObj.GetLength(0); x++) {
+			if (Data.aObj[x, 0] != "20" && Data.aObj[x, 0] != "21") return -1;
+			if (Data.aObj[x, 12] == partner.ToString()) return (Data.aObj[x, 3] ?? "") == "" ? x : -1;
+		}
+		return -1;
 	}
 
 	// benannte Timer aus startTimer: herunterzaehlen, bei Ablauf das Skript des Timers ausfuehren
@@ -297,6 +337,8 @@ public class MainGameScript : MonoBehaviour {
 	public virtual void ResetPanelText() {
 		SetPanelText("", "");
 		if (interpreter != null && interpreter.goText != null) interpreter.goText.guiText.text = "";
+		// die Inventarleiste, die die Textzeile verdeckt hat (Interpreter.SetPanelText), kommt wieder
+		if (invVisible && !inventory.largeInventory) inventory.showInventory();
 	}
 
 	public virtual void InterfaceShow(bool show) {
@@ -312,8 +354,10 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual void showInventory() {
-		inventory.showInventory();
 		invVisible = true;
+		inInventory = inventory.largeInventory;
+		inventory.SetInv();
+		inventory.showInventory();
 	}
 
 	public virtual void hideInventory() {
@@ -373,11 +417,13 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual void ResetGUIMouseOver() {
-		touchFeedbackState = 0;
+		cur2DObj = -1;
+		touchFeedbackState = touchFeedbacks.hide;
 	}
 
 	public virtual void setNewGuiMouseOver(int index) {
-		touchFeedbackState = index;
+		cur2DObj = index;
+		touchFeedbackState = touchFeedbacks.mouseOver;
 	}
 
 	// Beruehrungs-Rueckmeldung (Tooltip und Touch-Buttons) ausblenden

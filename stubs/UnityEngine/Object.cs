@@ -33,7 +33,8 @@ namespace UnityEngine
 		{
 			if (!o) return;
 			if (t > 0) { UnityHost.Later(t, () => Destroy(o)); return; }
-			if (o is GameObject go) go.DestroyTree();
+			// as in Unity, a GameObject goes at the end of the frame: until then it stays in its parent's children
+			if (o is GameObject go) UnityHost.Later(0, () => { if (!go.destroyed) go.DestroyTree(); });
 			else if (o is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.OnRemoved(); }
 			else o.destroyed = true;
 		}
