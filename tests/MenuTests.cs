@@ -49,7 +49,7 @@ public class MenuTests
 		string[] menu = Play.Run(data, "click MOptionsButton;click TextLanguage;click SpeechLanguage;screen;click SpeechLanguage;screen;click BackButton;click FinishChapter1;screen").Split("level ");
 		Assert.Contains("texture DownloadButton", menu[1]);
 		Assert.DoesNotContain("DownloadButton", menu[2]);
-		Assert.Contains("text Text: Kapitel 1 ist geschafft.", menu[3]);
+		Assert.Contains("text TextPanel: Kapitel 1 ist geschafft.", menu[3]);
 		Assert.Contains("sound end1", menu[3]);
 		Assert.Contains("text 61: Neues Spiel", Play.Run(data, "screen"));
 	}
