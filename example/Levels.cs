@@ -113,6 +113,7 @@ public static class Levels
 		inv.preSlotInv = UnityHost.Asset("SlotInv");
 		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
 		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
+		inv.iconOnMouse.layer = 2;	// Ignore Raycast: the icon at the pointer takes no clicks
 		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
@@ -149,12 +150,7 @@ public static class Levels
 		GameObject loadSave = Obj("PanelInGameLoadSave", root);
 		loadSave.transform.position = new Vector3(12000, 0, 300);
 		MenuLoadSavePanel lsp = Add<MenuLoadSavePanel>(loadSave);
-		lsp.saveSlotPrefab = UnityHost.Asset("SaveSlot");
-		lsp.saveSlotPrefab.AddComponent<SaveSlotFunctions>();
-		lsp.newSaveGameSlotPrefab = UnityHost.Asset("NewSaveSlot");
-		lsp.newSaveGameSlotPrefab.AddComponent<GUI_NewSlotButton>();
-		lsp.btn_scroll_up = Gui("ScrollUp", loadSave.transform, 0.9f, 0.7f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
-		lsp.btn_scroll_down = Gui("ScrollDown", loadSave.transform, 0.9f, 0.3f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
+		LevelsSaving.Panel(lsp, true);
 		Wire(lsp);
 		Gui("OptionsButton", loadSave.transform, 0.3f, 0.9f, 120, 40, null, typeof(GUI_OptionsButton));
 	}
@@ -171,7 +167,7 @@ public static class Levels
 		lmm.ButtonsArray = Enumerable.Range(1, 3).Select(i => Gui("Chapter" + i, buttons.transform, 0.8f, 0.7f - 0.1f * i, 200, 50)).ToArray();
 		lmm.cinemaButton = Gui("CinemaButton", buttons.transform, 0.2f, 0.1f, 200, 50, null, typeof(GUI_ScaleAndPosition_Advanced), typeof(GUI_M_CinemaButton));
 		Gui("NewGame", buttons.transform, 0.5f, 0.6f, 200, 50);
-		Gui("LoadButton", buttons.transform, 0.5f, 0.5f, 200, 50, null, typeof(GUI_M_LoadButton));
+		GameObject load = Gui("LoadButton", buttons.transform, 0.5f, 0.5f, 200, 50, null, typeof(GUI_M_LoadButton));
 		Gui("ContinueButton", buttons.transform, 0.5f, 0.7f, 200, 50, null, typeof(GUI_M_AutoSaveButton));
 		Gui("CreditsButton", buttons.transform, 0.5f, 0.3f, 200, 50, null, typeof(GUI_M_CreditsButton));
 		GameObject cinema = Obj("PanelCinema", null, typeof(CinemaPanel));
@@ -182,6 +178,7 @@ public static class Levels
 		Obj("PanelMOptions", null, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
 		foreach (string panel in new[] { "PanelMLoadSave", "PanelCredits" })
 			Obj(panel).transform.position = new Vector3(12000, 0, 300);
+		LevelsSaving.Menu(load, buttons, lmm.backButton);
 		Wire(lmm);
 	}
 

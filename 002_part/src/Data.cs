@@ -137,8 +137,53 @@ public class Data {
 		interpreterWork = work;
 	}
 
-	// Neuen Spielstand anlegen (GUI_NewSlotButton): das Spielstand-Format kommt später.
+	// Der laufende Spielstand, Felder mit '|': 0 Szene und Position ("szene,x,y,z,drehung" für Loading.loadStart), 1 Datum,
+	// 2 Szenenname, 3 Name, 4 Inventar, 5 Besitzer der Inventarobjekte, 6 Tagebuch, 7 Spieler, 8 Szene je Spieler,
+	// 9 Spalte 3 jeder Screenplay-Zeile (mit Tab getrennt)
+	public static string GetSaveGame() {
+		string name = "";
+		string[] values = new string[aObj.GetLength(0)];
+		for (int i = 0; i < values.Length; i++) {
+			values[i] = aObj[i, 3];
+			if (aObj[i, 1] == "SaveGameName") name = aText[i];
+		}
+		MGS.SavePlayerInfos();
+		return currentSceneIndex + MGS.GetPlayerPosition2() + "|" + System.DateTime.Now.ToString("dd.MM.yyyy HH:mm") + "|" + aText[currentSceneIndex]
+			+ "|" + name + "|" + MGS.inventory.Save() + "|" + MGS.interpreter.Diary.GetSaves() + "|" + MGS.currentPlayerIndex
+			+ "|" + string.Join(",", MGS.PlayerScenes) + "|" + string.Join("\t", values);
+	}
+
+	// Neuen Spielstand anlegen (GUI_NewSlotButton)
 	public static void SaveFromNew() {
-		Debug.LogWarning("SaveFromNew: Spielstände speichern ist noch nicht umgesetzt");
+		SaveToSlot(aSaveGames.length);
+	}
+
+	// Spielstand "slot" mit dem laufenden Spiel überschreiben (SaveRequest), aSaveGames.length = neuer Slot
+	public static void SaveToSlot(int slot) {
+		if (slot == aSaveGames.length) aSaveGames.Push("");
+		aSaveGames[slot] = GetSaveGame();
+		PlayerPrefs.SetString("saveGame" + slot, (string)aSaveGames[slot]);
+		PlayerPrefs.SetInt("saveGameCount", aSaveGames.length);
+		PlayerPrefs.Save();
+	}
+
+	// Einen Spielstand (GetSaveGame) wiederherstellen und seine Szene an der gespeicherten Stelle betreten
+	public static void LoadSaveGame(string save) {
+		string[] f = save.Split('|');
+		string[] values = f[9].Split('\t');
+		for (int i = 0; i < values.Length; i++) aObj[i, 3] = values[i];
+		MGS.inventory.Load(f[4], f[5]);
+		MGS.interpreter.Diary.Load(f[6]);
+		MGS.currentPlayerIndex = int.Parse(f[7]);
+		string[] scenes = f[8].Split(',');
+		for (int i = 0; i < scenes.Length; i++) MGS.PlayerScenes[i] = int.Parse(scenes[i]);
+		// auch für Data.setPlayerPosition (Loading nimmt dann MGS.PlayerPositions)
+		string[] pos = f[0].Split(',');
+		if (pos.Length == 5) {
+			System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+			MGS.PlayerPositions[MGS.currentPlayerIndex].localPosition = new Vector3(float.Parse(pos[1], c), float.Parse(pos[2], c), float.Parse(pos[3], c));
+			MGS.PlayerPositions[MGS.currentPlayerIndex].localEulerAngles = new Vector3(0, float.Parse(pos[4], c), 0);
+		}
+		MGS.interpreter.LoadScene(f[0], true);
 	}
 }

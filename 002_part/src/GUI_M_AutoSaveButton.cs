@@ -38,8 +38,8 @@ public class GUI_M_AutoSaveButton: MonoBehaviour
             if ((this.over) && (this.touch.phase == TouchPhase.Ended))
             {
                 this.touchBeganHere = false;
-                this.over = false;
                 this.OnMouseUp();
+                this.over = false;
                 this.OnMouseExit();
             }
             if (this.over)

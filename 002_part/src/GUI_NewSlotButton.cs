@@ -65,13 +65,14 @@ public class GUI_NewSlotButton : MonoBehaviour
 			Time.timeScale = 1;
 			savingMessage.SetActive(false);
 			plane.SetActive(false);
-			((MenuLoadSavePanel)this.gameObject.transform.parent.GetComponent(typeof(MenuLoadSavePanel))).Hide();
+			((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
 			Data.menu = false;
 			MGS.TooltipTopAlwaysVisible = true;
 			MGS.showTooltip();
 			MGS.click = false;
 			MGS.interact = false;
-			MGS.blockInput = false;
+			MGS.BlockPlayerInput(false);
+			CData.interfaceManager.Show();
 			
 			if (Data.wantsToMenu)
 			{

@@ -47,8 +47,8 @@ public class GUI_SaveButton : MonoBehaviour
             if (over && touch.phase == TouchPhase.Ended)
             {
                 touchBeganHere = false;
-                over = false;
                 OnMouseUp();
+                over = false;
                 OnMouseExit();
             }
 

@@ -79,6 +79,14 @@ public class MainGameScript : MonoBehaviour {
 
 	public virtual void Update() {
 		if (Data.timersActive) UpdateTimers();
+		// autoSave(): gespeichert wird, waehrend autoSavePanel zu sehen ist, danach laeuft das Skript weiter
+		if (autoSaveState == 1) {
+			autoSaveState = 0;
+			Data.autoSave = Data.GetSaveGame();
+			PlayerPrefs.SetString("autoSave", Data.autoSave);
+			PlayerPrefs.Save();
+			interpreter.AfterAutoSave();
+		}
 		if (Input.GetMouseButtonDown(0)) pressTime = 0;
 		else if (pressTime >= 0) pressTime += Time.deltaTime;
 		if (Input.GetMouseButtonUp(0)) {
@@ -395,5 +403,6 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual void LoadAutoSave() {
+		Data.LoadSaveGame(Data.autoSave);
 	}
 }

@@ -617,10 +617,8 @@ public virtual string GetSaves ()
 			// Tagebücher
 			for(int j = 0; j < diaryCount; j++)
 			{
-				output += diarys[j, 0];
-				
-				for(int i = 1; i < EntryCounts[j]; i++)
-					output += "," + diarys[j, i];
+				for(int i = 0; i < EntryCounts[j]; i++)
+					output += (i > 0 ? "," : "") + diarys[j, i];
 			
 				output += "#";
 			}
@@ -656,7 +654,7 @@ public virtual void Load (string values)
 			for(int i = 0; i < diarySeperator.Length; i++)
 			{
 				EntryCounts[i] = 0;
-				string[] entrySeperator = diarySeperator[i].Split(',');
+				string[] entrySeperator = diarySeperator[i].Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 				
 				for(int j = 0; j < entrySeperator.Length; j++)
 				{

@@ -100,7 +100,7 @@ public class MenuLoadSavePanel : MonoBehaviour
 		GetSaveGames();
 
 		// Check if can be scrolled
-		if(testArray.length > 5)
+		if(Data.aSaveGames.length > 5)
 			isScrollable = true;
 	}
 
@@ -143,7 +143,7 @@ public class MenuLoadSavePanel : MonoBehaviour
 		}
 		
 		slot = (GameObject)Instantiate(newSaveGameSlotPrefab, new Vector3(0.54f,0.77f,-7), new Quaternion(0,0,0,0));
-		slot.gameObject.name=(testArray.length+"_Save");
+		slot.gameObject.name=(Data.aSaveGames.length+"_Save");
 		slot.transform.parent = slotScrollPanel.transform;
         Vector3 _newSlotPos = slot.transform.localPosition;
         _newSlotPos.z = -7;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-// Die Sicherheitsabfrage für einen Spielstand: Request zeigt sie, "Ja" führt aus (mode 1 = den Slot überschreiben), "Nein" schließt.
+// Die Sicherheitsabfrage für einen Spielstand: Request zeigt sie, "Ja" führt aus (mode 1 = den Slot überschreiben, 0 = ihn laden), "Nein" schließt.
 [System.Serializable]
 public class SaveRequest : MonoBehaviour {
 	public int slot;
@@ -31,19 +31,13 @@ public class SaveRequest : MonoBehaviour {
 	}
 
 	public virtual IEnumerator Confirm() {
-		if (mode != 1) {
-			Close();
-			yield break;
-		}
 		busy = true;
 		if (savingMessage) savingMessage.SetActive(true);
 		yield return null;
-		// MINIMAL: Data hat (noch) kein Speichern in einen bestimmten Slot; gespeichert wird der aktuelle
-		// Stand wie bei GUI_NewSlotButton, der Eintrag "slot" bleibt stehen.
-		Data.SaveFromNew();
+		if (mode == 1) Data.SaveToSlot(slot); else Data.LoadSaveGame((string)Data.aSaveGames[slot]);
 		if (savingMessage) savingMessage.SetActive(false);
 		Close();
-		// weiter wie nach dem Speichern in einen neuen Slot (GUI_NewSlotButton)
+		// weiter wie nach dem Speichern in einen neuen Slot (GUI_NewSlotButton); beim Laden betritt Loading die Szene
 		MainGameScript MGS = Data.MGS;
 		Time.timeScale = 1;
 		((MenuLoadSavePanel)GameObject.Find("PanelInGameLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
@@ -53,9 +47,12 @@ public class SaveRequest : MonoBehaviour {
 		MGS.click = false;
 		MGS.interact = false;
 		MGS.blockInput = false;
-		if (Data.wantsToMenu) {
+		if (Data.wantsToMenu && mode == 1) {
 			Data.menu = true;
 			MGS.GoToMainMenu();
+		} else if (mode == 1) {
+			MGS.BlockPlayerInput(false);
+			CData.interfaceManager.Show();
 		}
 	}
 

@@ -29,15 +29,18 @@ namespace UnityEngine
 		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
+		// As in Unity, the object goes at the end of the frame (or after t seconds), DestroyImmediate at once.
 		public static void Destroy(Object o, float t)
 		{
+			if (o) UnityHost.Later(t, () => DestroyImmediate(o));
+		}
+		public static void DestroyImmediate(Object o)
+		{
 			if (!o) return;
-			if (t > 0) { UnityHost.Later(t, () => Destroy(o)); return; }
 			if (o is GameObject go) go.DestroyTree();
 			else if (o is Component c && !(c is Transform)) { c.gameObject.components.Remove(c); c.OnRemoved(); }
 			else o.destroyed = true;
 		}
-		public static void DestroyImmediate(Object o) { Destroy(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o is Component c ? c.gameObject : o as GameObject;
@@ -189,8 +192,8 @@ namespace UnityEngine
 			UnityHost.objects.Remove(this);
 		}
 
-		internal override Object Clone() { return CloneTree(null); }
-		GameObject CloneTree(Transform parent)
+		internal override Object Clone() { return CloneTree(null, new Dictionary<Object, Object>()); }
+		GameObject CloneTree(Transform parent, Dictionary<Object, Object> copies)
 		{
 			GameObject copy = new GameObject(name + (parent == null ? "(Clone)" : ""));
 			copy.layer = layer; copy.tag = tag; copy.selfActive = selfActive;
@@ -203,9 +206,16 @@ namespace UnityEngine
 				Component n = c.CloneComponent();
 				n.gameObject = copy;
 				copy.components.Add(n);
-				map[c] = n;
+				copies[c] = map[c] = n;
 			}
-			foreach (Transform child in transform.children.ToList()) child.gameObject.CloneTree(copy.transform);
+			copies[this] = copy;
+			copies[transform] = copy.transform;
+			foreach (Transform child in transform.children.ToList()) child.gameObject.CloneTree(copy.transform, copies);
+			// As Unity's Instantiate: fields pointing into the copied tree point at the copies
+			if (parent == null)
+				foreach (MonoBehaviour m in copies.Values.OfType<MonoBehaviour>())
+					foreach (FieldInfo f in m.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+						if (f.GetValue(m) is Object o && copies.TryGetValue(o, out Object c)) f.SetValue(m, c);
 			foreach (Component n in map.Values) n.Added();
 			UnityHost.EndLoad();
 			return copy;
@@ -399,6 +409,7 @@ namespace UnityEngine
 
 		internal override void Added()
 		{
+			if (transform.root.gameObject.isAsset) return;	// a prefab's scripts do not run
 			UnityHost.behaviours.Add(this);
 			if (gameObject.activeInHierarchy) Activated();
 		}
