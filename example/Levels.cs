@@ -173,12 +173,7 @@ public static class Levels
 		GameObject loadSave = Obj("PanelInGameLoadSave", root);
 		loadSave.transform.position = new Vector3(12000, 0, 300);
 		MenuLoadSavePanel lsp = Add<MenuLoadSavePanel>(loadSave);
-		lsp.saveSlotPrefab = UnityHost.Asset("SaveSlot");
-		lsp.saveSlotPrefab.AddComponent<SaveSlotFunctions>();
-		lsp.newSaveGameSlotPrefab = UnityHost.Asset("NewSaveSlot");
-		lsp.newSaveGameSlotPrefab.AddComponent<GUI_NewSlotButton>();
-		lsp.btn_scroll_up = Gui("ScrollUp", loadSave.transform, 0.9f, 0.7f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
-		lsp.btn_scroll_down = Gui("ScrollDown", loadSave.transform, 0.9f, 0.3f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
+		LevelsSaving.Panel(lsp, true);
 		Wire(lsp);
 		Gui("OptionsButton", loadSave.transform, 0.3f, 0.9f, 120, 40, null, typeof(GUI_OptionsButton));
 		Gui("LoadSaveBackButton", loadSave.transform, 0.1f, 0.9f, 120, 40, null, typeof(GUI_M_Button));
@@ -205,7 +200,7 @@ public static class Levels
 		lmm.ButtonsArray = Enumerable.Range(1, 3).Select(i => Gui("Chapter" + i, buttons.transform, 0.8f, 0.7f - 0.1f * i, 200, 50)).ToArray();
 		lmm.cinemaButton = Gui("CinemaButton", buttons.transform, 0.2f, 0.1f, 200, 50, null, typeof(GUI_ScaleAndPosition_Advanced), typeof(GUI_M_CinemaButton));
 		Gui("NewGame", buttons.transform, 0.5f, 0.6f, 200, 50);
-		Gui("LoadButton", buttons.transform, 0.5f, 0.5f, 200, 50, null, typeof(GUI_M_LoadButton));
+		GameObject load = Gui("LoadButton", buttons.transform, 0.5f, 0.5f, 200, 50, null, typeof(GUI_M_LoadButton));
 		Gui("ContinueButton", buttons.transform, 0.5f, 0.7f, 200, 50, null, typeof(GUI_M_AutoSaveButton));
 		Gui("CreditsButton", buttons.transform, 0.5f, 0.3f, 200, 50, null, typeof(GUI_M_CreditsButton));
 		GameObject cinema = Obj("PanelCinema", null, typeof(CinemaPanel));
@@ -214,6 +209,7 @@ public static class Levels
 		lmm.backButton = Gui("BackButton", null, 0.1f, 0.1f, 100, 50, null, typeof(GUI_M_BackButton));
 		lmm.backButton.SetActive(false);
 		LevelsMenu.Menu(lmm, cam);
+		LevelsSaving.Menu(load, buttons, lmm.backButton);
 		Wire(lmm);
 	}
 

@@ -86,12 +86,7 @@ public static class LevelsMenu
 		GameObject options = Obj("PanelMOptions", null, typeof(MenuOptionsPanel));
 		options.transform.position = new Vector3(12000, 0, 300);
 		Options("", options.transform, options.transform);
-		GameObject loadSave = Obj("PanelMLoadSave", null, typeof(MenuLoadSavePanel));
-		loadSave.transform.position = new Vector3(12000, 0, 300);
-		MenuLoadSavePanel lsp = loadSave.GetComponent<MenuLoadSavePanel>();
-		lsp.btn_scroll_up = Gui("MScrollUp", loadSave.transform, 0.9f, 0.7f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
-		lsp.btn_scroll_down = Gui("MScrollDown", loadSave.transform, 0.9f, 0.3f, 50, 50, null, typeof(GUI_Scroll_Load_Button));
-		Wire(lsp);
+		Obj("PanelMLoadSave").transform.position = new Vector3(12000, 0, 300);
 		// The Inspector's wiring of the menu buttons: the button group they hide and the back button they show.
 		foreach (MonoBehaviour m in lmm.buttons.GetComponentsInChildren<MonoBehaviour>().Concat(lmm.backButton.GetComponents<MonoBehaviour>()))
 		{

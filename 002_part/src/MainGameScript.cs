@@ -81,6 +81,14 @@ public class MainGameScript : MonoBehaviour {
 	public virtual void Update() {
 		if (Data.timersActive) UpdateTimers();
 		if (videoPlaying && !videoIsPaused) UpdateSubtitles();
+		// autoSave(): gespeichert wird, waehrend autoSavePanel zu sehen ist, danach laeuft das Skript weiter
+		if (autoSaveState == 1) {
+			autoSaveState = 0;
+			Data.autoSave = Data.GetSaveGame();
+			PlayerPrefs.SetString("autoSave", Data.autoSave);
+			PlayerPrefs.Save();
+			interpreter.AfterAutoSave();
+		}
 		if (Input.GetMouseButtonDown(0)) { pressTime = 0; pressedDuringLine = interpreter.timer2 > 0; }
 		else if (pressTime >= 0) pressTime += Time.deltaTime;
 		// das gedrückte 2D-Objekt (Puzzle, Lock)
@@ -513,5 +521,6 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual void LoadAutoSave() {
+		Data.LoadSaveGame(Data.autoSave);
 	}
 }
