@@ -108,7 +108,27 @@ public static class Host
 
 	static bool OnScreen(Rect r) { return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height; }
 
-	// What a player sees: visible GUI texts and textures, panels in front of the camera, sounds and videos.
+	// A room object of the screenplay scene in a camera's view (its place, the part of its texture shown), or a
+	// character (place, facing, the animation playing).
+	static string Shown(GameObject g)
+	{
+		int i = Data.aSceneObj == null ? -1 : Data.aSceneObj.IndexOf(g);
+		Vector3 p = g.transform.position;
+		if (i < 0 || !Camera.allCameras.Any(c => { Vector3 v = c.WorldToViewportPoint(p); return v.z > 0 && v.x >= 0 && v.x <= 1 && v.y >= 0 && v.y <= 1; })) return null;
+		string name = Data.aObj[(int)Data.aSceneIndex[i], 1];
+		Renderer r = g.GetComponent<Renderer>();
+		Animation anim = g.GetComponent<Animation>();
+		if (g.GetComponent<SetCharacterAnimations>())
+			return string.Format(CultureInfo.InvariantCulture, "character {0} at {1:0.#},{2:0.#} facing {3:0}", name, p.x, p.z, g.transform.eulerAngles.y)
+				+ string.Concat(anim.Cast<AnimationState>().Where(s => s.enabled).Select(s => " playing " + s.name));
+		if (!r || !r.enabled) return null;
+		Vector2 o = r.material.mainTextureOffset;
+		return string.Format(CultureInfo.InvariantCulture, "object {0} at {1:0.#},{2:0.#},{3:0.#}", name, p.x, p.y, p.z)
+			+ (o != Vector2.zero ? string.Format(CultureInfo.InvariantCulture, " texture offset {0:0.##},{1:0.##}", o.x, o.y) : "");
+	}
+
+	// What a player sees: visible GUI texts and textures, panels in front of the camera, sounds (and their volume) and
+	// videos, lights, the room's objects and characters.
 	public static string Describe()
 	{
 		var sb = new System.Text.StringBuilder();
@@ -119,7 +139,10 @@ public static class Host
 			if (t && t.enabled && !string.IsNullOrEmpty(t.text) && OnScreen(t.GetScreenRect())) sb.AppendLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
 			GUITexture x = g.GetComponent<GUITexture>();
 			if (x && x.enabled && x.texture && x.GetScreenRect().width > 0 && OnScreen(x.GetScreenRect())) sb.AppendLine("texture " + g.name + ": " + x.texture.name);
-			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying)) sb.AppendLine("sound " + a.clip.name);
+			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying)) sb.AppendLine("sound " + a.clip.name + " volume " + a.volume.ToString("0.##", CultureInfo.InvariantCulture));
+			if (g.GetComponent<Light>() && g.GetComponent<Light>().enabled) sb.AppendLine("light " + g.name);
+			string shown = Shown(g);
+			if (shown != null) sb.AppendLine(shown);
 			foreach (MMT.MobileMovieTexture m in g.GetComponents<MMT.MobileMovieTexture>().Where(m => m.IsPlaying)) sb.AppendLine("video " + m.Path);
 			Camera cam = Data.MGS ? Data.MGS.Cam2D : null;
 			if (cam && g.name.StartsWith("Panel") && g.GetComponent<MonoBehaviour>() && Mathf.Abs(g.transform.position.x - cam.transform.position.x) < 1 && Mathf.Abs(g.transform.position.y - cam.transform.position.y) < 1)

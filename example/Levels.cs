@@ -117,6 +117,8 @@ public static class Levels
 		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRightTwo = Gui("ScrollRightTwo", panelInv.transform, 0.98f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		inv.btnPlayers = Enumerable.Range(0, 2).Select(i => Gui("PlayerButton" + i, root, 0.9f, 0.5f, 60, 60)).ToArray();
+		inv.btnPlayersSide = Enumerable.Range(0, 2).Select(i => Gui("PlayerButtonSide" + i, root, 0.97f, 0.5f, 60, 60)).ToArray();
 		Wire(inv);
 
 		GameObject diary = Obj("PanelDiary", root);
@@ -146,6 +148,7 @@ public static class Levels
 			Obj(panel, root, typeof(MenuOptionsPanel)).transform.position = new Vector3(12000, 0, 300);
 		foreach (string panel in new[] { "PanelCredits", "PanelObjView", "ScrollPanel" })
 			Obj(panel, root).transform.position = new Vector3(12000, 0, 300);
+		Obj("steinkopf", GameObject.Find("PanelObjView").transform);
 		GameObject loadSave = Obj("PanelInGameLoadSave", root);
 		loadSave.transform.position = new Vector3(12000, 0, 300);
 		MenuLoadSavePanel lsp = Add<MenuLoadSavePanel>(loadSave);
@@ -205,7 +208,7 @@ public static class Levels
 		GameObject player = Obj(name, null, typeof(MeshRenderer), typeof(BoxCollider), typeof(Animation), typeof(NavMeshAgent));
 		Animation anim = player.GetComponent<Animation>();
 		foreach (string clip in new[] { "Walk", "Idle00", "Turn_NW", "Turn_NO", "Turn_W", "Turn_O", "Turn_SW", "Turn_SO", "Turn_S1", "Turn_S2", "Interact" })
-			anim.AddClip(Resources.Load("CharacterAnimations/Player/Player@" + clip) as AnimationClip, clip);
+			anim.AddClip(Resources.Load<AnimationClip>("CharacterAnimations/Player/Player@" + clip), clip);
 		SetCharacterAnimations ani = player.AddComponent<SetCharacterAnimations>();
 		ani.aniDirectory = "Player";
 		ani.idleAnimation = "Idle00";

@@ -2112,7 +2112,7 @@ public partial class Interpreter : MonoBehaviour{
 					
 				}
 			
-				if(p.length == 3)
+				if(go != null && p.length == 3)
 				{
 					
 					
@@ -2159,7 +2159,7 @@ public partial class Interpreter : MonoBehaviour{
 					}
 				
 					
-				}else
+				}else if(go != null)
 				{
 					
 					
@@ -2328,10 +2328,9 @@ public partial class Interpreter : MonoBehaviour{
 			
 			int i = 1;
 			
-			print("parameter = " + p[2]);
-			
 			if(p.length > 2)
 			{
+				print("parameter = " + p[2]);
 				
 				
 				float targetFrame = parseFloat(p[2] as string);
@@ -2384,10 +2383,9 @@ public partial class Interpreter : MonoBehaviour{
 			
 			int i = 1;
 			
-			print("parameter = " + p[2]);
-			
 			if(p.length > 2)
 			{
+				print("parameter = " + p[2]);
 				
 				
 				float targetFrame = parseFloat(p[2] as string);
@@ -3108,7 +3106,7 @@ public partial class Interpreter : MonoBehaviour{
 			{
 				modus = modus.Substring(1, modus.Length - 1);
 				i = parseInt(Data.aObj[objIndex, field]) + parseInt(modus);
-				Data.aObj[objIndex, 3] = i.ToString();
+				Data.aObj[objIndex, field] = i.ToString();
 				
 				
 			}
@@ -3121,7 +3119,7 @@ public partial class Interpreter : MonoBehaviour{
 				
 				modus = modus.Substring(1, modus.Length - 1);
 				i = parseInt(Data.aObj[objIndex, field]) - parseInt(modus);
-				Data.aObj[objIndex, 3] = i.ToString();
+				Data.aObj[objIndex, field] = i.ToString();
 			}
 			else
 				Data.aObj[objIndex, field] = modus;

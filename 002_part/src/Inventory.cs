@@ -593,6 +593,7 @@ public class Inventory : MonoBehaviour
 	public   void DeleteInv ()
 	{
 		aInv = new UnityScript.Lang.Array();	
+		aInvOwner = new UnityScript.Lang.Array();
 		
 	}
 	

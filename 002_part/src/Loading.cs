@@ -325,7 +325,8 @@ public class Loading: MonoBehaviour {
 							UnityScript.Lang.Extensions.get_length(dataArray),
 							16});
 		
-		Data.aObjBackUp = (string[,])System.Array.CreateInstance(typeof(string), new int[]{
+		// der Neues-Spiel-Stand (erstes Laden des Menüs) bleibt bei restart() erhalten
+		if (Data.aObjBackUp == null) Data.aObjBackUp = (string[,])System.Array.CreateInstance(typeof(string), new int[]{
 							UnityScript.Lang.Extensions.get_length(dataArray),
 							16});
 		

@@ -1,5 +1,5 @@
 // Stand-in for Unity's built-in components and assets (GUITexture, GUIText, Renderer, Material, Texture2D,
-// Collider, Physics, Camera, Light, AudioSource, AudioClip, Animation, NavMeshAgent, TextAsset, WWW):
+// Collider, Physics, Camera, Light, AudioSource, AudioClip, Animation, NavMeshAgent and NavMesh layers, TextAsset, WWW):
 // plain state with the work the game relies on (screen rects, ray hits, sound time, clip time, walking).
 using System;
 using System.Collections;
@@ -465,9 +465,23 @@ namespace UnityEngine
 			to.y = 0;
 			float step = speed * dt;
 			if (to.magnitude <= Math.Max(step, stoppingDistance)) { if (updatePosition) transform.position = new Vector3(dest.x, transform.position.y, dest.z); velocity = Vector3.zero; hasDest = false; return; }
+			if (NavMeshArea.Closed(transform.position + to.normalized * step, walkableMask)) { velocity = Vector3.zero; return; }
 			velocity = to.normalized * speed;
 			if (updatePosition) transform.position += to.normalized * step;
 			if (updateRotation) transform.rotation = Quaternion.LookRotation(to.normalized);
+		}
+	}
+
+	// A part of the baked NavMesh on a navigation layer (in Unity: objects marked Navigation Static with that layer):
+	// its box (the object's position and size, on the ground) may only be walked by agents whose walkableMask has the layer.
+	public class NavMeshArea : Component
+	{
+		public int layer;
+		public Vector3 size = Vector3.one;
+		internal static bool Closed(Vector3 p, int mask)
+		{
+			return UnityHost.AllComponents().OfType<NavMeshArea>().Any(a => (mask & (1 << a.layer)) == 0
+				&& Math.Abs(p.x - a.transform.position.x) <= a.size.x / 2 && Math.Abs(p.z - a.transform.position.z) <= a.size.z / 2);
 		}
 	}
 

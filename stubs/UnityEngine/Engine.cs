@@ -201,7 +201,8 @@ namespace UnityEngine
 			byte[] bytes = File.ReadAllBytes(file);
 			if (ext == ".png" || ext == ".jpg") return Texture2D.FromFile(name, bytes);
 			if (ext == ".wav") return AudioClip.FromWav(name, bytes);
-			if (ext == ".anim") return AnimationClip.FromFile(name, bytes);
+			// a character model file: the model (GameObject) holding its clip, or the clip itself when asked for it
+			if (ext == ".anim") { AnimationClip clip = AnimationClip.FromFile(name, bytes); return type == typeof(AnimationClip) ? clip : (Object)(GameObject)clip; }
 			if (ext == ".asset" && type != null && typeof(ScriptableObject).IsAssignableFrom(type) || ext == ".asset" && type == null) return AssetFile.Load(name, bytes, type);
 			return new TextAsset(name, bytes);
 		}
