@@ -137,6 +137,8 @@ public static class Levels
 		inv.btnScrollLeftTwo = ScrollButton("ScrollLeftTwo", panelInv.transform, 0.04f, -1, true);
 		inv.btnScrollRight = ScrollButton("ScrollRight", panelInv.transform, 0, 1, false);
 		inv.btnScrollRightTwo = ScrollButton("ScrollRightTwo", panelInv.transform, 0, 1, true);
+		inv.btnPlayers = Enumerable.Range(0, 2).Select(i => Gui("PlayerButton" + i, root, 0.9f, 0.5f, 60, 60)).ToArray();
+		inv.btnPlayersSide = Enumerable.Range(0, 2).Select(i => Gui("PlayerButtonSide" + i, root, 0.97f, 0.5f, 60, 60)).ToArray();
 		Wire(inv);
 
 		GameObject diary = Obj("PanelDiary", root);
@@ -170,6 +172,7 @@ public static class Levels
 		Wire(Gui("ToLoadButton", GameObject.Find("PanelOptionsGUI").transform, 0.5f, 0.9f, 120, 40, null, typeof(GUI_ToLoadButton)).GetComponent<GUI_ToLoadButton>());
 		foreach (string panel in new[] { "PanelObjView", "ScrollPanel" })
 			Obj(panel, root).transform.position = new Vector3(12000, 0, 300);
+		Obj("steinkopf", GameObject.Find("PanelObjView").transform);
 		GameObject loadSave = Obj("PanelInGameLoadSave", root);
 		loadSave.transform.position = new Vector3(12000, 0, 300);
 		MenuLoadSavePanel lsp = Add<MenuLoadSavePanel>(loadSave);
@@ -233,7 +236,7 @@ public static class Levels
 		GameObject player = Obj(name, null, typeof(MeshRenderer), typeof(BoxCollider), typeof(Animation), typeof(NavMeshAgent));
 		Animation anim = player.GetComponent<Animation>();
 		foreach (string clip in new[] { "Walk", "Idle00", "Turn_NW", "Turn_NO", "Turn_W", "Turn_O", "Turn_SW", "Turn_SO", "Turn_S1", "Turn_S2", "Interact" })
-			anim.AddClip(Resources.Load("CharacterAnimations/Player/Player@" + clip) as AnimationClip, clip);
+			anim.AddClip(Resources.Load<AnimationClip>("CharacterAnimations/Player/Player@" + clip), clip);
 		SetCharacterAnimations ani = player.AddComponent<SetCharacterAnimations>();
 		ani.aniDirectory = "Player";
 		ani.idleAnimation = "Idle00";
@@ -259,7 +262,7 @@ public static class Levels
 		WayPoints(new Vector3(0, 0, 0), new Vector3(3, 0, -2));
 		GameObject player = Player("Player");
 		foreach (string talk in new[] { "Talk", "TalkEnd" })
-			player.GetComponent<Animation>().AddClip(Resources.Load("CharacterAnimations/Player/Player@Talk") as AnimationClip, talk);
+			player.GetComponent<Animation>().AddClip(Resources.Load<AnimationClip>("CharacterAnimations/Player/Player@Talk"), talk);
 		player.GetComponent<SetCharacterAnimations>().speakingAnimation = "Talk";
 		player.GetComponent<SetCharacterAnimations>().speakEndAnimation = "TalkEnd";
 		Thing("Door", new Vector3(3, 1, 2), new Vector3(1, 2, 0.2f));

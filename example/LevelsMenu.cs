@@ -81,7 +81,7 @@ public static class LevelsMenu
 		credits.transform.position = new Vector3(12000, 0, 300);
 		CreditsPanel roll = credits.GetComponent<CreditsPanel>();
 		roll.plane = Gui("CreditsPlane", credits.transform, 0.5f, 0.5f, 400, 300, null, typeof(MeshRenderer), typeof(Animation));
-		roll.plane.animation.AddClip(Resources.Load("Credits/CreditsAnimation") as AnimationClip, "CreditsAnimation");
+		roll.plane.animation.AddClip(Resources.Load<AnimationClip>("Credits/CreditsAnimation"), "CreditsAnimation");
 		roll.backButton = lmm.backButton;
 		GameObject options = Obj("PanelMOptions", null, typeof(MenuOptionsPanel));
 		options.transform.position = new Vector3(12000, 0, 300);
