@@ -99,12 +99,37 @@ public static class Host
 				if (a.Length > 3) s.SendMessage(a[2], string.Join(" ", a.Skip(3))); else s.SendMessage(a[2]);
 				Run(0.5f);
 				break;
+			case "type":
+				GameObject fo = Named(a[1]);
+				UnityEngine.UI.InputField field = fo ? fo.GetComponent<UnityEngine.UI.InputField>() : null;
+				if (!field) { Out.WriteLine("no input field " + a[1]); break; }
+				field.text = string.Join(" ", a.Skip(2));
+				break;
+			case "answer":
+				if (AndroidBridge.PendingAlerts.Count == 0) { Out.WriteLine("no alert shown"); break; }
+				AndroidBridge.Answer(int.Parse(a[1]));
+				Run(0.5f);
+				break;
+			case "network":
+				Application.internetReachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+				break;
 			default: Out.WriteLine("unknown command " + a[0]); break;
 		}
 		return !UnityHost.QuitRequested;
 	}
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	// A uGUI element's screen rect from its RectTransform within its parent's (an object without one spans its parent).
+	static Rect UiRect(Transform t)
+	{
+		Rect p = t.parent ? UiRect(t.parent) : new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height);
+		RectTransform r = t.gameObject.GetComponent<RectTransform>();
+		if (!r) return p;
+		Vector2 min = p.position + Vector2.Scale(p.size, r.anchorMin), max = p.position + Vector2.Scale(p.size, r.anchorMax);
+		Vector2 size = max - min + r.sizeDelta, at = min + Vector2.Scale(max - min, r.pivot) + r.anchoredPosition;
+		return new Rect(at - Vector2.Scale(size, r.pivot), size);
+	}
 
 	static bool OnScreen(Rect r) { return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height; }
 
@@ -119,6 +144,10 @@ public static class Host
 			if (t && t.enabled && !string.IsNullOrEmpty(t.text) && OnScreen(t.GetScreenRect())) sb.AppendLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
 			GUITexture x = g.GetComponent<GUITexture>();
 			if (x && x.enabled && x.texture && x.GetScreenRect().width > 0 && OnScreen(x.GetScreenRect())) sb.AppendLine("texture " + g.name + ": " + x.texture.name);
+			UnityEngine.UI.Text ui = g.GetComponent<UnityEngine.UI.Text>();
+			if (ui && ui.enabled && !string.IsNullOrEmpty(ui.text) && OnScreen(UiRect(g.transform))) sb.AppendLine("ui " + g.name + ": " + ui.text.Replace("\n", " / "));
+			UnityEngine.UI.Image img = g.GetComponent<UnityEngine.UI.Image>();
+			if (img && img.enabled && img.sprite && OnScreen(UiRect(g.transform))) sb.AppendLine("image " + g.name + ": " + img.sprite.name);
 			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying)) sb.AppendLine("sound " + a.clip.name);
 			foreach (MMT.MobileMovieTexture m in g.GetComponents<MMT.MobileMovieTexture>().Where(m => m.IsPlaying)) sb.AppendLine("video " + m.Path);
 			Camera cam = Data.MGS ? Data.MGS.Cam2D : null;

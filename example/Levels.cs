@@ -113,6 +113,7 @@ public static class Levels
 		inv.preSlotInv = UnityHost.Asset("SlotInv");
 		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
 		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
+		inv.iconOnMouse.layer = 2;
 		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));

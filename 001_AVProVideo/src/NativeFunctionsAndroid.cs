@@ -147,6 +147,7 @@ public class NativeFunctionsAndroid : NativeFunctions
     }
     public override void ConnectToGameCenter()
     {
+        Social.localUser.Authenticate((bool success) => Debug.Log("PlayServices connected: " + success));
     }
 
     public override void SetAchievement(string identifier, double progress)

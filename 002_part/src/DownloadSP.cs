@@ -31,7 +31,7 @@ public class DownloadSP : MonoBehaviour {
         string fileContents = pad.GetString(w.bytes);
         var basePath = Application.persistentDataPath + "/";
         if(!Directory.Exists(basePath)) Directory.CreateDirectory(basePath);
-		File.WriteAllText(basePath + fileName + ".txt", fileContents);
+		File.WriteAllText(basePath + fileName + ".txt", fileContents, pad);
         if(updateScreenplay)
             UpdateScreenplay();
 	}

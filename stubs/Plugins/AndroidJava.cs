@@ -65,7 +65,7 @@ namespace UnityEngine
 			Send(a.ObjName, a.Method, buttonIndex.ToString());
 		}
 
-		static void Send(string objName, string method, string arg)
+		internal static void Send(string objName, string method, string arg)
 		{
 			UnityHost.Later(0, () =>
 			{

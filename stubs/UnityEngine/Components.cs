@@ -502,6 +502,7 @@ namespace UnityEngine
 				done = true;
 				return;
 			}
+			// Fetched before the frame goes on: the start's frames run faster than real time and would outrun it.
 			System.Threading.Tasks.Task.Run(async () =>
 			{
 				try
@@ -513,7 +514,7 @@ namespace UnityEngine
 				}
 				catch (Exception e) { error = e.Message; }
 				done = true;
-			});
+			}).Wait();
 		}
 		public void Dispose() { }
 		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }

@@ -189,10 +189,23 @@ namespace UnityEngine
 			UnityHost.objects.Remove(this);
 		}
 
-		internal override Object Clone() { return CloneTree(null); }
-		GameObject CloneTree(Transform parent)
+		// As Unity's Instantiate: fields of the copy that pointed into the original tree point into the copy.
+		internal override Object Clone()
+		{
+			var copies = new Dictionary<Object, Object>();
+			UnityHost.BeginLoad();
+			GameObject copy = CloneTree(null, copies);
+			foreach (MonoBehaviour m in copies.Values.OfType<MonoBehaviour>())
+				foreach (FieldInfo f in m.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+					if (f.GetValue(m) is Object o && copies.TryGetValue(o, out Object c)) f.SetValue(m, c);
+			UnityHost.EndLoad();
+			return copy;
+		}
+		GameObject CloneTree(Transform parent, Dictionary<Object, Object> copies)
 		{
 			GameObject copy = new GameObject(name + (parent == null ? "(Clone)" : ""));
+			copies[this] = copy;
+			copies[transform] = copy.transform;
 			copy.layer = layer; copy.tag = tag; copy.selfActive = selfActive;
 			copy.transform.CopyFrom(transform);
 			if (parent != null) copy.transform.SetParent(parent, false);
@@ -204,8 +217,9 @@ namespace UnityEngine
 				n.gameObject = copy;
 				copy.components.Add(n);
 				map[c] = n;
+				copies[c] = n;
 			}
-			foreach (Transform child in transform.children.ToList()) child.gameObject.CloneTree(copy.transform);
+			foreach (Transform child in transform.children.ToList()) child.gameObject.CloneTree(copy.transform, copies);
 			foreach (Component n in map.Values) n.Added();
 			UnityHost.EndLoad();
 			return copy;
@@ -453,6 +467,8 @@ namespace UnityEngine
 		static object ConvertArg(object v, Type t)
 		{
 			if (v == null || t.IsInstanceOfType(v)) return v;
+			// An Inspector-bound object argument (a uGUI event's) comes as the name of its object.
+			if (v is string s && typeof(Component).IsAssignableFrom(t)) { GameObject g = GameObject.Find(s); return g ? g.GetComponent(t) : null; }
 			try { return System.Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture); } catch { return v; }
 		}
 		internal void Message(string method) { if (!destroyed) Call(method, null); }
