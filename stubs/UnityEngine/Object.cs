@@ -196,6 +196,8 @@ namespace UnityEngine
 		GameObject CloneTree(Transform parent, Dictionary<Object, Object> copies)
 		{
 			GameObject copy = new GameObject(name + (parent == null ? "(Clone)" : ""));
+			copies[this] = copy;
+			copies[transform] = copy.transform;
 			copy.layer = layer; copy.tag = tag; copy.selfActive = selfActive;
 			copy.transform.CopyFrom(transform);
 			if (parent != null) copy.transform.SetParent(parent, false);
@@ -464,6 +466,8 @@ namespace UnityEngine
 		static object ConvertArg(object v, Type t)
 		{
 			if (v == null || t.IsInstanceOfType(v)) return v;
+			// An Inspector-bound object argument (a uGUI event's) comes as the name of its object.
+			if (v is string s && typeof(Component).IsAssignableFrom(t)) { GameObject g = GameObject.Find(s); return g ? g.GetComponent(t) : null; }
 			try { return System.Convert.ChangeType(v, t, System.Globalization.CultureInfo.InvariantCulture); } catch { return v; }
 		}
 		internal void Message(string method) { if (!destroyed) Call(method, null); }
