@@ -58,10 +58,15 @@ public static class Host
 		GUIElement gui = g.GetComponent<GUITexture>() as GUIElement ?? g.GetComponent<GUIText>();
 		if (gui && gui.enabled && gui.GetScreenRect().width > 0) return gui.GetScreenRect().center;
 		Collider c = g.GetComponent<Collider>();
-		if (!c || !c.enabled) return null;
+		return c && c.enabled ? Seen(c.bounds.center) : null;
+	}
+
+	// Where a camera shows a point of the world on the screen.
+	static Vector3? Seen(Vector3 world)
+	{
 		foreach (Camera cam in Camera.allCameras.OrderByDescending(k => k.depth))
 		{
-			Vector3 p = cam.WorldToScreenPoint(c.bounds.center);
+			Vector3 p = cam.WorldToScreenPoint(world);
 			if (p.z > 0 && cam.pixelRect.Contains(p)) return p;
 		}
 		return null;
@@ -81,17 +86,21 @@ public static class Host
 				KeyCode k = Enum.Parse<KeyCode>(a[1], true);
 				Input.KeyDown(k); UnityHost.Step(FrameTime); Input.KeyUp(k); Run(0.5f);
 				break;
-			case "click": case "hold": case "drag":
+			case "click": case "hold": case "drag": case "press":
 				GameObject g = Named(a[1]);
 				Vector3? p = g ? ScreenPoint(g) : null;
 				if (p == null) { Out.WriteLine("no visible object " + a[1]); break; }
 				Input.SetPointer(p.Value); UnityHost.Step(FrameTime);
 				Input.Press(); UnityHost.Step(FrameTime);
+				if (a[0] == "press") { Run(0.5f); break; }
 				if (a[0] == "hold") Run(F(a[2]));
 				if (a[0] == "drag")
 					for (int i = 1; i <= 10; i++) { Input.SetPointer(p.Value + new Vector3(F(a[2]) * i / 10, F(a[3]) * i / 10, 0)); UnityHost.Step(FrameTime); }
 				Input.Release(); UnityHost.Step(FrameTime);
 				Run(0.5f);
+				break;
+			case "release":
+				Input.Release(); UnityHost.Step(FrameTime); Run(0.5f);
 				break;
 			case "send":
 				GameObject s = Named(a[1]);
@@ -106,6 +115,8 @@ public static class Host
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+	static string At(Rect r) { return FormattableString.Invariant($" at {r.x:0},{r.y:0} {r.width:0}x{r.height:0}"); }
+
 	static bool OnScreen(Rect r) { return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height; }
 
 	// What a player sees: visible GUI texts and textures, panels in front of the camera, sounds and videos.
@@ -116,9 +127,14 @@ public static class Host
 		foreach (GameObject g in UnityHost.Objects.Where(o => o.activeInHierarchy))
 		{
 			GUIText t = g.GetComponent<GUIText>();
-			if (t && t.enabled && !string.IsNullOrEmpty(t.text) && OnScreen(t.GetScreenRect())) sb.AppendLine("text " + g.name + ": " + t.text.Replace("\n", " / "));
+			if (t && t.enabled && !string.IsNullOrEmpty(t.text) && OnScreen(t.GetScreenRect())) sb.AppendLine("text " + g.name + ": " + t.text.Replace("\n", " / ") + At(t.GetScreenRect()) + " size " + t.fontSize);
 			GUITexture x = g.GetComponent<GUITexture>();
-			if (x && x.enabled && x.texture && x.GetScreenRect().width > 0 && OnScreen(x.GetScreenRect())) sb.AppendLine("texture " + g.name + ": " + x.texture.name);
+			if (x && x.enabled && x.texture && x.GetScreenRect().width > 0 && OnScreen(x.GetScreenRect())) sb.AppendLine("texture " + g.name + ": " + x.texture.name + At(x.GetScreenRect()));
+			Renderer r = g.GetComponent<Renderer>();
+			Vector3? v = r && r.enabled && !x && !t && r.material.mainTexture ? Seen(g.transform.position) : null;
+			if (v != null) sb.AppendLine(FormattableString.Invariant($"object {g.name}: {r.material.mainTexture.name} at {v.Value.x:0},{v.Value.y:0} turn {g.transform.eulerAngles.z:0} layer {g.layer} offset {r.material.mainTextureOffset.x:0.##},{r.material.mainTextureOffset.y:0.##}"));
+			UnityEngine.UI.Image im = g.GetComponent<UnityEngine.UI.Image>();
+			if (im && im.enabled && im.mainTexture) sb.AppendLine(FormattableString.Invariant($"image {g.name}: {im.mainTexture.name} {im.rectTransform.rect.width * g.transform.lossyScale.x:0}x{im.rectTransform.rect.height * g.transform.lossyScale.y:0}"));
 			foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying)) sb.AppendLine("sound " + a.clip.name);
 			foreach (MMT.MobileMovieTexture m in g.GetComponents<MMT.MobileMovieTexture>().Where(m => m.IsPlaying)) sb.AppendLine("video " + m.Path);
 			Camera cam = Data.MGS ? Data.MGS.Cam2D : null;

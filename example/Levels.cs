@@ -113,6 +113,7 @@ public static class Levels
 		inv.preSlotInv = UnityHost.Asset("SlotInv");
 		inv.preSlotInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 110, 110);
 		inv.iconOnMouse = Gui("IconOnMouse", root, 0, 0, 100, 100);
+		inv.iconOnMouse.layer = 2;	// Ignore Raycast: the icon under the pointer takes no clicks
 		inv.btnScrollLeft = Gui("ScrollLeft", panelInv.transform, 0.05f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollLeftTwo = Gui("ScrollLeftTwo", panelInv.transform, 0.02f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		inv.btnScrollRight = Gui("ScrollRight", panelInv.transform, 0.95f, 0.05f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
@@ -131,7 +132,8 @@ public static class Levels
 			var d = new InterfaceManager.InterfaceData();
 			GameObject parent = Obj("Interface" + i, im.transform);
 			d.parentObject = parent;
-			d.menuButton = Gui("MenuButton" + i, parent.transform, 0.05f, 0.95f, 60, 60, null, typeof(GUI_MenuButton));
+			d.menuButton = Gui("MenuButton" + i, parent.transform, 0.05f, 0.95f, 60, 60, null, typeof(GUI_Button_Feedback), typeof(GUI_MenuButton));
+			LevelsLayout.Feedback(d.menuButton);
 			d.diaryButton = Gui("DiaryButton" + i, parent.transform, 0.15f, 0.95f, 60, 60);
 			d.highlightButton = Gui("HighlightButton" + i, parent.transform, 0.25f, 0.95f, 60, 60);
 			d.showInvButton = Gui("ShowInvButton" + i, parent.transform, 0.05f, 0.05f, 60, 60);
@@ -140,6 +142,8 @@ public static class Levels
 			d.other = new GameObject[0];
 			return d;
 		}).ToArray();
+		manager.overallInterface = Gui("InterfaceFrame", im.transform, 0.5f, 0.03f, 500, 30);
+		manager.ratioAdjustments = LevelsLayout.SideBars(im.transform);
 		Wire(manager);
 
 		foreach (string panel in new[] { "PanelOptions", "PanelOptionsGUI" })

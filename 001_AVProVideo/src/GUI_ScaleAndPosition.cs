@@ -236,7 +236,7 @@ public class GUI_ScaleAndPosition : MonoBehaviour
 				texRect.x = 0;
 				break;
 			case Position.BoundX.Right:
-				texRect.x = texRect.width/2;
+				texRect.x = - texRect.width;
 				break;
 		}
 		

@@ -10,6 +10,10 @@ public class CData {
 	public static void Initialize() {
 		if (upsightManager == null) upsightManager = new UpsightManager();
 		enableEditorBreak = Application.isEditor;
+		// Bildschirm: Anteil der Breite, den ein 4:3-Bild nutzt, Skalierung zur Referenzhöhe 768, Interface daneben bei breiteren Bildschirmen
+		GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = Mathf.Min(1f, Screen.height * 4f / 3f / Screen.width);
+		Data.scaleFactor = Screen.height / 768f;
+		Data.usedAspectRatioMode = GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame < 1f ? AspectRatioMode.InterfaceOnSide : AspectRatioMode.Full4_3;
 	}
 
 	public static void ShowAppStore(string id) {

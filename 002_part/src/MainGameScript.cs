@@ -270,6 +270,9 @@ public class MainGameScript : MonoBehaviour {
 	public virtual void BlockPlayerInput(bool block) {
 		blockInput = block;
 		playMode = !block;
+		// wieder im Spiel: was ein Text (Buttons), ein Dialog oder das Tagebuch (Main) ausgeblendet hat, kommt zurueck
+		InterfaceManager.HideStage stage = CData.interfaceManager.activeStage;
+		if (!block && (stage == InterfaceManager.HideStage.Buttons || stage == InterfaceManager.HideStage.Main)) CData.interfaceManager.Show();
 	}
 
 	public virtual void hideTouchButtons() {

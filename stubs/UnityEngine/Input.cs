@@ -65,7 +65,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Unity's OnMouse* events: GUI elements first (the one nearest the viewer by z), then colliders through the cameras.
+	// Unity's OnMouse* events: GUI elements first (the one nearest the viewer by z, none on the Ignore Raycast layer 2), then colliders through the cameras.
 	internal static class Pointer
 	{
 		static GameObject over, pressed;
@@ -73,7 +73,7 @@ namespace UnityEngine
 		internal static GameObject HitAt(Vector3 p)
 		{
 			GUIElement gui = UnityHost.AllComponents().OfType<GUIElement>()
-				.Where(g => g.enabled && g.HitTest(p)).OrderByDescending(g => g.transform.position.z).FirstOrDefault();
+				.Where(g => g.enabled && g.gameObject.layer != 2 && g.HitTest(p)).OrderByDescending(g => g.transform.position.z).FirstOrDefault();
 			if (gui) return gui.gameObject;
 			foreach (Camera cam in Camera.allCameras.OrderByDescending(c => c.depth))
 			{
