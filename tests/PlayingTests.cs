@@ -60,7 +60,7 @@ public class PlayingTests
 	public void LargeGridInTheStoreroomAndScrollingBarInTheHall()
 	{
 		string[] s = Screens("click NewGame;wait 1;click StoreDoor;wait 3;click Basket;screen;click InvClose;screen;click Basket;hold !133 1;screen;"
-			+ "wait 1.5;click Exit;wait 3;click Chest;wait 1;screen;click ScrollLeft;screen;click Butler;wait 1.5;screen;wait 2;screen", "--size 640x480");
+			+ "wait 1.5;click Exit;wait 3;click Chest;wait 1;screen;click ScrollLeft;screen;click Butler;wait 1.5;screen;wait 2;screen", "--size 400x480");
 		Assert.Contains("texture !133: apple", s[1]);
 		Assert.Contains("texture InvArea", s[1]);
 		Assert.DoesNotContain("!133", s[2]);

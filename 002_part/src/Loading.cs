@@ -25,7 +25,6 @@ public class Loading: MonoBehaviour {
 		DontDestroyOnLoad(this);
 		Data.iCloudManager = (myiCloudManager)this.gameObject.GetComponent(typeof(myiCloudManager));
 		CData.Initialize();
-		GUI_ScaleAndPositionMain.widthPercentUsedInSafeFrame = Mathf.Min(1, Screen.height * 4f / 3 / Screen.width);
 		yield return this.StartCoroutine("LoadData");
 		
 		Data.Load();
