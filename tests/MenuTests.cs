@@ -63,7 +63,8 @@ public class MenuTests
 		Assert.Contains("texture LocaError", unpaid);
 		Assert.Contains("texture LanguageRequester", unpaid);
 		Assert.False(File.Exists(Path.Combine(data, "loca_ru.unity3d")));
-		File.WriteAllText(Path.Combine(store, pack + ".unity3d"), "pack");
+		using (var zip = System.IO.Compression.ZipFile.Open(Path.Combine(store, pack + ".unity3d"), System.IO.Compression.ZipArchiveMode.Create))
+			System.IO.Compression.ZipFileExtensions.CreateEntryFromFile(zip, Path.Combine(Host.RepoRoot(), "002_part/Resources/Localization/ge/speech/end1.wav"), "end1.wav");
 		Type queue = game.Type("U3DXT.iOS.Native.StoreKit.SKPaymentQueue");
 		((HashSet<string>)queue.GetField("Purchased").GetValue(null)).Add(pack);
 		queue.GetField("ContentFolder").SetValue(null, store);

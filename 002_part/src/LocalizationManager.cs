@@ -17,7 +17,7 @@ public class LocalizationManager {
 	public static bool chosenNotReadyLanguage;
 
 	Dictionary<string, LocaManagerEdit.Language> contentLanguage = new Dictionary<string, LocaManagerEdit.Language>();
-	Dictionary<string, LocaBundle> bundles = new Dictionary<string, LocaBundle>();
+	Dictionary<string, AssetBundle> bundles = new Dictionary<string, AssetBundle>();
 
 	public LocalizationManager() {
 		LocaManagerEdit.Language start = Application.systemLanguage == SystemLanguage.German ? LocaManagerEdit.Language.German : LocaManagerEdit.Language.English;
@@ -29,7 +29,7 @@ public class LocalizationManager {
 	// Vor jedem Szenenwechsel (Loading.loadStart): geladene Lokalisierungs-Objekte der alten Szene vergessen
 	public static void ClearObjects() {
 		if (instance == null) return;
-		foreach (LocaBundle b in instance.bundles.Values) b.Clear();
+		foreach (AssetBundle b in instance.bundles.Values) if (b != null) b.Unload(false);
 		instance.bundles.Clear();
 	}
 
@@ -82,33 +82,13 @@ public class LocalizationManager {
 		return kind == "speech" && GetViaBundleOfLanguage(l) && GetBundleReady(l);
 	}
 
-	public virtual LocaBundle GetAssetBundle(string kind) {
-		LocaBundle b;
-		if (!bundles.TryGetValue(kind, out b)) {
-			b = new LocaBundle(GetContentPath(kind), kind);
+	// Das heruntergeladene Sprachpaket dieser Inhaltsart (persistentDataPath/loca_<Kürzel>.unity3d)
+	public virtual AssetBundle GetAssetBundle(string kind) {
+		AssetBundle b;
+		if (!bundles.TryGetValue(kind, out b) || b == null) {
+			b = AssetBundle.CreateFromFile(Application.persistentDataPath + "/loca_" + GetContentPath(kind) + ".unity3d");
 			bundles[kind] = b;
 		}
 		return b;
 	}
-}
-
-// Stellvertreter für Unitys AssetBundle eines Sprachpakets: das Paketformat (.unity3d) gibt es hier nicht,
-// die Inhalte eines als bereit markierten Pakets werden aus Resources/Localization/<Kürzel>/<Art>/ geladen.
-public class LocaBundle {
-	public string path;
-	public string kind;
-	Dictionary<string, Object> loaded = new Dictionary<string, Object>();
-
-	public LocaBundle(string path, string kind) { this.path = path; this.kind = kind; }
-
-	public virtual Object Load(string name) {
-		Object o;
-		if (!loaded.TryGetValue(name, out o)) {
-			o = Resources.Load("Localization/" + path + "/" + kind + "/" + name);
-			if (o != null) loaded[name] = o;
-		}
-		return o;
-	}
-
-	public virtual void Clear() { loaded.Clear(); }
 }

@@ -196,9 +196,11 @@ namespace UnityEngine
 		{
 			string file = FindFile(path);
 			if (file == null) return null;
-			string ext = Path.GetExtension(file).ToLowerInvariant();
-			string name = Path.GetFileNameWithoutExtension(file);
-			byte[] bytes = File.ReadAllBytes(file);
+			return FromBytes(Path.GetFileNameWithoutExtension(file), Path.GetExtension(file).ToLowerInvariant(), File.ReadAllBytes(file), type);
+		}
+		// An asset from its file's bytes, by the file's extension.
+		internal static Object FromBytes(string name, string ext, byte[] bytes, Type type)
+		{
 			if (ext == ".png" || ext == ".jpg") return Texture2D.FromFile(name, bytes);
 			if (ext == ".wav") return AudioClip.FromWav(name, bytes);
 			// a character model file: the model (GameObject) holding its clip, or the clip itself when asked for it
@@ -208,6 +210,35 @@ namespace UnityEngine
 		}
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+	}
+
+	// Unity's AssetBundle: here a bundle file is a zip archive of asset files, loaded by name as Resources does.
+	public class AssetBundle : Object
+	{
+		readonly Dictionary<string, (string ext, byte[] bytes)> entries = new Dictionary<string, (string, byte[])>();
+		public static AssetBundle CreateFromFile(string path)
+		{
+			if (!File.Exists(path)) return null;
+			AssetBundle b = new AssetBundle { name = Path.GetFileNameWithoutExtension(path) };
+			try
+			{
+				using var zip = System.IO.Compression.ZipFile.OpenRead(path);
+				foreach (var e in zip.Entries.Where(e => e.Name != ""))
+				{
+					using var ms = new MemoryStream();
+					using (Stream st = e.Open()) st.CopyTo(ms);
+					string n = e.FullName.Replace('\\', '/');
+					b.entries[n.Substring(0, n.Length - Path.GetExtension(n).Length)] = (Path.GetExtension(n).ToLowerInvariant(), ms.ToArray());
+				}
+			}
+			catch (InvalidDataException) { Debug.LogError("not an AssetBundle: " + path); return null; }
+			return b;
+		}
+		public static AssetBundle LoadFromFile(string path) { return CreateFromFile(path); }
+		public Object Load(string name) { return Load(name, null); }
+		public Object Load(string name, Type type) { return entries.TryGetValue(name, out var e) ? Resources.FromBytes(Path.GetFileName(name), e.ext, e.bytes, type) : null; }
+		public Object LoadAsset(string name) { return Load(name); }
+		public void Unload(bool unloadAllLoadedObjects) { entries.Clear(); }
 	}
 
 	// A ScriptableObject asset on disk: "field=value" lines; the type comes from a "type=" line.
