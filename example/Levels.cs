@@ -156,7 +156,7 @@ public static class Levels
 			d.parentObject = parent;
 			d.menuButton = Gui("MenuButton" + i, parent.transform, 0.05f, 0.95f, 60, 60, null, typeof(GUI_Button_Feedback), typeof(GUI_MenuButton));
 			LevelsLayout.Feedback(d.menuButton);
-			d.diaryButton = Gui("DiaryButton" + i, parent.transform, 0.15f, 0.95f, 60, 60);
+			d.diaryButton = Gui("DiaryButton" + i, parent.transform, 0.15f, 0.95f, 60, 60, null, typeof(GUI_SwitchDiaryButton));
 			d.highlightButton = Gui("HighlightButton" + i, parent.transform, 0.25f, 0.95f, 60, 60);
 			d.showInvButton = Gui("ShowInvButton" + i, parent.transform, 0.05f, 0.05f, 60, 60);
 			d.closeInvButton = Gui("CloseInvButton" + i, parent.transform, 0.95f, 0.05f, 60, 60);

@@ -31,7 +31,8 @@ public class MenuTests
 		Assert.Contains("MusicBar3", menu);
 		Assert.DoesNotContain("MusicBar4", menu);
 		Assert.Contains("SoundBar5", menu);
-		Assert.DoesNotContain("text Text:", menu);
+		Assert.DoesNotContain("text TextPanel:", menu);
+		Assert.Contains("sound menu volume 0.2\n", menu);
 		string[] again = Play.Run(data, "click MOptionsButton;screen;click BackButton;click NewGame;wait 1;click OptionsButton;screen;click ToLoadButton;screen").Split("level ");
 		Assert.Contains("MusicBar3", again[1]);
 		Assert.DoesNotContain("MusicBar4", again[1]);

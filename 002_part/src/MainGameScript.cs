@@ -519,7 +519,6 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual void GoToMainMenu() {
-		Data.wantsToMenu = false;
 		interpreter.LoadScene(Data.menuScene + ",false", true);
 	}
 
