@@ -107,4 +107,13 @@ public class CinemaTests
 		Assert.DoesNotContain("QuitRequester", output);
 		Assert.DoesNotContain("Error", output);
 	}
+
+	[Fact]
+	public void BackKeyClosesTheOpenInventoryBeforeItAsksToQuit()
+	{
+		string[] s = Play.Run(Play.NewData(), "click NewGame;wait 1;click StoreDoor;wait 3;click Basket;key Escape;screen;key Escape;screen").Split("level ");
+		Assert.DoesNotContain("InvArea", s[1]);
+		Assert.DoesNotContain("QuitRequester", s[1]);
+		Assert.Contains("texture QuitRequester", s[2]);
+	}
 }
