@@ -35,12 +35,7 @@ public class GUI_M_Button: MonoBehaviour
                 ((MenuOptionsPanel)GameObject.Find("PanelOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
                 ((MenuOptionsPanel)GameObject.Find("PanelOptionsGUI").GetComponent(typeof(MenuOptionsPanel))).Hide();
                 Data.SaveGameProperties();
-                Time.timeScale = 1;
-                Data.menu = false;
-                MGS.TooltipTopAlwaysVisible = true;
-                MGS.showTooltip();
-                MGS.BlockPlayerInput(false);
-                CData.interfaceManager.Show();
+                MGS.ResumePlay();
                 if (Data.closeUpButton != null && Data.closeUpButtonActive)
                     Data.closeUpButton.gameObject.SetActive(true);
                 return;

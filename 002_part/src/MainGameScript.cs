@@ -328,6 +328,16 @@ public class MainGameScript : MonoBehaviour {
 		if (!block && (stage == InterfaceManager.HideStage.Buttons || stage == InterfaceManager.HideStage.Main)) CData.interfaceManager.Show();
 	}
 
+	// zurueck ins Spiel nach Spielmenue oder Tagebuch: die Zeit laeuft, Eingabe, Tooltip und Interface sind wieder da
+	public virtual void ResumePlay() {
+		Time.timeScale = 1;
+		Data.menu = false;
+		TooltipTopAlwaysVisible = true;
+		showTooltip();
+		BlockPlayerInput(false);
+		CData.interfaceManager.Show();
+	}
+
 	public virtual void hideTouchButtons() {
 		if (touchButtons != null) touchButtons.SetActive(false);
 		touchButtonsSet = false;

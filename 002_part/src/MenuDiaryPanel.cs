@@ -261,11 +261,7 @@ public virtual void Hide ()
 			isActive = false;
 			
 			// zurück ins Spiel
-			Data.menu = false;
-			Time.timeScale = 1;
-			MGS.TooltipTopAlwaysVisible = true;
-			MGS.showTooltip();
-			CData.interfaceManager.Show();
+			MGS.ResumePlay();
 		}
 		
 		
