@@ -118,6 +118,7 @@ public static class Levels
 		interpreter.goText = mgs.textPanel;
 		interpreter.blendText = Label("BlendText", root, 0.5f, 0.5f);
 		Wire(interpreter);
+		interpreter.speakingCharacter = null; // set by SetPanelText while a line is spoken, empty in the Inspector
 		Inventory inv = Add<Inventory>(panelInv);
 		inv.preIconInv = UnityHost.Asset("IconInv");
 		inv.preIconInv.AddComponent<GUITexture>().pixelInset = new Rect(0, 0, 100, 100);

@@ -55,7 +55,7 @@ public static class LevelsLayout
 		Levels.RoomCamera();
 		Levels.WayPoints(new Vector3(0, 0, 0), new Vector3(0, 0, -10));
 		Levels.Player("Player");
-		string[] things = { "Speaker", "Talker", "Goodbye", "Chest", "Lamp", "Stone", "Exit" };
+		string[] things = { "Speaker", "Talker", "Chest", "Lamp", "Stone", "Exit" };
 		for (int i = 0; i < things.Length; i++) Levels.Thing(things[i], new Vector3(-6 + 2 * i, 1, 4), new Vector3(1, 2, 0.2f));
 
 		// Layout to the screen

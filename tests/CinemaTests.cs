@@ -64,11 +64,12 @@ public class CinemaTests
 	[Fact]
 	public void InGameMenuPausesPlayAndBackKeyShowsTheQuitRequester()
 	{
-		string output = Play.Run(Play.NewData(), Enter + "click MenuButton0;screen;click LoadSaveBackButton;screen;click Trailer;screen;wait 2;key Escape;screen");
+		string output = Play.Run(Play.NewData(), Enter + "click MenuButton0;click Trailer;screen;click LoadSaveBackButton;screen;click Trailer;screen;wait 2;key Escape;screen");
 		string[] s = Screens(output);
 		Assert.Contains("Upsight content request: LoadSave", output);
 		Assert.Contains("panel PanelInGameLoadSave", s[0]);
 		Assert.DoesNotContain("MenuButton0", s[0]);
+		Assert.DoesNotContain("video", s[0]);
 		Assert.DoesNotContain("panel", s[1]);
 		Assert.Contains("texture MenuButton0", s[1]);
 		Assert.Contains("video trailer.ogv", s[2]);

@@ -45,12 +45,13 @@ public class DiaryTests
 	[Fact]
 	public void DialogShowsTheOptionsAsTheyStandUntilItEnds()
 	{
-		string[] s = Screens("click DiaryPartner;wait 1;screen;click TalkWeather;wait 3;screen;click TalkCount;screen;wait 2;"
+		string[] s = Screens("wait 1;click DiaryButton0;send PanelDiary Hide;click DiaryPartner;wait 1;click DiaryNotebook;wait 1;screen;click TalkWeather;wait 3;screen;click TalkCount;screen;wait 2;"
 			+ "click TalkSecret;wait 3;screen;click TalkBye;wait 3;screen;click DiaryNotebook;wait 1;screen");
 		Assert.Contains("text TalkWeather: What about the weather?", s[0]);
 		Assert.Contains("text TalkBye: Goodbye.", s[0]);
 		Assert.DoesNotContain("Where is the key?", s[0]);
 		Assert.DoesNotContain("texture MenuButton0", s[0]);
+		Assert.DoesNotContain("panel PanelDiary", s[0]);
 		Assert.Contains("text TalkSecret: Where is the key?", s[1]);
 		Assert.Contains("Questions left = 4", s[2]);
 		Assert.DoesNotContain("Where is the key?", s[3]);

@@ -86,7 +86,7 @@ public class LayoutTests
 	public void SceneAnimationsRun()
 	{
 		string[] s = Screens(Enter + "screen;wait 0.25;screen;wait 0.5;screen;click Lamp;wait 0.5;click Stone;wait 3;send Glow setTouchFeedback 3;send Lift setPos 6;wait 1;screen;"
-			+ "click Hotspot;screen;click Lamp;screen", "--platform desktop");
+			+ "click Hotspot;screen;click Lamp;screen");
 		foreach (string name in new[] { "object Pendulum", "object Sheet", "texture Glow", "object Flag" })
 			Assert.True(s.Take(3).Select(x => Line(x, name)).Distinct().Count() > 1, name);
 		Assert.Contains("object Eye", s[2]);

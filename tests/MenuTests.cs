@@ -39,6 +39,8 @@ public class MenuTests
 		Assert.Contains("SoundBar5", again[1]);
 		Assert.DoesNotContain("SubtitlesCheckMark", again[1]);
 		Assert.Contains("panel PanelOptionsGUI", again[2]);
+		// the saved sound level is applied at the start
+		Assert.Contains("sound portrait volume 0.33", Play.Run(data, "click NewGame;wait 1;hold Portrait 0.7;wait 0.6;screen"));
 		Assert.Contains("panel PanelInGameLoadSave", again[3]);
 		Assert.DoesNotContain("panel PanelOptions", again[3]);
 	}

@@ -13,10 +13,12 @@ public class PlayingTests
 	[Fact]
 	public void HoldLooksAndClickUsesAfterWalking()
 	{
-		string[] s = Screens("click NewGame;wait 1;hold Door 0.6;wait 2.5;screen;wait 2;click Door;screen");
+		string[] s = Screens("click NewGame;wait 1;hold Door 0.6;wait 2.5;screen;wait 2;click Door;screen;wait 2;hold Butler 0.6;wait 2;click Well;wait 0.5;screen");
 		Assert.Contains("101 -- 11", s[0]);
 		Assert.Contains("text TextPanel: An old door with iron bands.", s[1]);
 		Assert.Contains("text TextPanel: The door is open now.", s[2]);
+		// the butler's empty look script leaves play going on
+		Assert.Contains("text TextPanel: I can't reach the water.", s[3]);
 	}
 
 	[Fact]
@@ -52,7 +54,9 @@ public class PlayingTests
 		Assert.Contains("text SpeakerText: Alex", s[1]);
 		Assert.Contains("sound portrait", s[1]);
 		Assert.Contains("Charakter gefunden", s[0]);
+		Assert.Contains("playing Talk\n", s[1]);
 		Assert.DoesNotContain("TextPanel", s[2]);
+		Assert.Contains("playing TalkEnd\n", s[2]);
 		Assert.DoesNotContain("sound portrait", s[2]);
 	}
 

@@ -38,17 +38,20 @@ public class SavingTests
 	[Fact]
 	public void ListsNewestFirstScrollsAndOverwritesASlotThenLoadsTheOther()
 	{
-		string[] screen = Play.Run(Play.NewData(), "click NewGame;wait 1;click MenuButton0;click 0_Save;click MenuButton0;click 1_Save;click DoorSaving;wait 2;"
-			+ TakeCoin + "click MenuButton0;screen;key UpArrow;screen;click ScrollDown;screen;click SaveButton;click Yes;click MenuButton0;screen;click Slot0;click Yes;wait 2;screen").Split("level ");
-		Assert.Contains("text Index: 1", screen[1]);
-		Assert.Contains("text 2_Save: New save", screen[1]);
-		Assert.DoesNotContain("text Index: 0", screen[1]);
-		Assert.Contains("text Index: 0", screen[2]);
-		Assert.DoesNotContain("text 2_Save", screen[2]);
-		Assert.DoesNotContain("text Index: 0", screen[3]);
-		Assert.Contains("text Scene: The vault", screen[4]);
-		Assert.Contains("text 2_Save: New save", screen[4]);
-		Assert.StartsWith("Hall", screen[5]);
+		string[] screen = Play.Run(Play.NewData(), "click NewGame;wait 1;click MenuButton0;click 0_Save;click MenuButton0;click 1_Save;click MenuButton0;click 2_Save;click DoorSaving;wait 2;"
+			+ TakeCoin + "click MenuButton0;screen;key UpArrow;screen;click ScrollDown;screen;click ScrollUp;screen;click SaveButton;click Yes;click MenuButton0;screen;click Slot0;click Yes;wait 2;screen").Split("level ");
+		Assert.Contains("text Index: 2", screen[1]);
+		Assert.Contains("text 3_Save: New save", screen[1]);
+		Assert.DoesNotContain("text Index: 1", screen[1]);
+		Assert.Contains("text Index: 1", screen[2]);
+		Assert.DoesNotContain("text 3_Save", screen[2]);
+		Assert.DoesNotContain("text Index: 1", screen[3]);
+		// one tap, one entry
+		Assert.Contains("text Index: 2", screen[4]);
+		Assert.DoesNotContain("text Index: 0", screen[4]);
+		Assert.Contains("text Scene: The vault", screen[5]);
+		Assert.Contains("text 3_Save: New save", screen[5]);
+		Assert.StartsWith("Hall", screen[6]);
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class GUI_Scroll_Load_Button : MonoBehaviour
             {
                 touchBeganHere = false;
                 over = false;
-                loadSavePanel.Scroll(direction);
+                OnMouseUp();
                 OnMouseExit();
             }
 
@@ -80,7 +80,11 @@ public class GUI_Scroll_Load_Button : MonoBehaviour
 
     public void OnMouseUp()
     {
-        loadSavePanel.Scroll(direction);
+        if (Data.clickRecognized == false)
+        {
+            Data.clickRecognized = true;
+            loadSavePanel.Scroll(direction);
+        }
     }
 
     public void setPanel(GameObject obj)

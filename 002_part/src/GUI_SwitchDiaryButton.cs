@@ -92,6 +92,7 @@ public class GUI_SwitchDiaryButton : MonoBehaviour
         if (Data.clickRecognized == false && Data.blockMenuInput == false)
         {
             Data.clickRecognized = true;
+            over = false;
 
             if (highlighting)
             {

@@ -421,6 +421,9 @@ public partial class Interpreter : MonoBehaviour{
 				aOrder.Push(pIndex + "#" + pIndUnder + "#" + pIndKombi + "#" + (array[i] as string));
 		}
 		
+		if(aOrder.length == 0 && !cutscene)
+			MGS.BlockPlayerInput(false);
+		
 		SetOrder();
 	}
 	

@@ -37,6 +37,7 @@ public class LoadMainMenu: MonoBehaviour {
 	    this.diaryPanel = (MenuDiaryPanel)GameObject.Find("PanelDiary").GetComponent("MenuDiaryPanel");
 	    
 	    Data.LoadGameProperties(true);
+	    this.MGS.LoadOptions();
 	    Data.UpdateLocaData();
 
 		for (int _i = 0; _i<this.ButtonsArray.Length; _i++) {

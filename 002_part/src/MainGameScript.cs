@@ -114,7 +114,9 @@ public class MainGameScript : MonoBehaviour {
 	}
 
 	public virtual bool InputFree() {
-		return Data.menu && !Data.blockMenuInput || (!blockInput && playMode && !inDialogState && Data.interpreterWork || inDialogState);
+		// im Spiel nimmt bei offenem Menue oder Tagebuch kein Raumobjekt Klicks an, im Dialog nur die Optionen (Click)
+		if (Data.menu) return !Data.blockMenuInput && Data.currentSceneIndex == Data.menuScene;
+		return !blockInput && playMode && !inDialogState && Data.interpreterWork || inDialogState;
 	}
 
 	// Szenenobjekt unter dem Zeiger: zuerst GUI-Objekte, dann Collider durch die aktuelle Kamera
@@ -146,7 +148,7 @@ public class MainGameScript : MonoBehaviour {
 			Combine(Data.curIconOnMouse, InvIconAt(pos, row));
 			return;
 		}
-		if (row < 0) return;
+		if (row < 0 || inDialogState && System.Array.IndexOf(dialogSystem.GetComponent<DialogSystem>().options, go) < 0) return;
 		Flags flag = Data.aObj[row, 8] == null || Data.aObj[row, 8].Trim() == "" ? Flags.Everything : (Flags)int.Parse(Data.aObj[row, 8]);
 		if (flag == Flags.Nothing || flag == Flags.OnlyTooltip) return;
 		if (look && flag == Flags.NoLookat || !look && flag == Flags.NoInteraction) return;
@@ -363,6 +365,12 @@ public class MainGameScript : MonoBehaviour {
 	public virtual void ResetPanelText() {
 		SetPanelText("", "");
 		if (interpreter != null && interpreter.goText != null) interpreter.goText.guiText.text = "";
+		// der Sprecher der Zeile (Interpreter.SetPanelText) wechselt zu seiner Sprechende-Animation
+		if (interpreter != null && interpreter.speakingCharacter != null) {
+			SetCharacterAnimations speaker = (SetCharacterAnimations)interpreter.speakingCharacter.GetComponent(typeof(SetCharacterAnimations));
+			if (speaker.speakEndAnimation.Trim() != "") interpreter.speakingCharacter.animation.Play(speaker.speakEndAnimation);
+			interpreter.speakingCharacter = null;
+		}
 		// die Inventarleiste, die die Textzeile verdeckt hat (Interpreter.SetPanelText), kommt wieder
 		if (invVisible && !inventory.largeInventory) inventory.showInventory();
 	}

@@ -57,6 +57,8 @@ public class onObjGUI : MonoBehaviour {
 	
 	public void  OnMouseDown (){
 		print("OnMouseDown = " + sName);
+		if (Data.clickRecognized) return;
+		Data.clickRecognized = true;
 		go = GameObject.Find("auge").gameObject;
 		// Verschieben das Auge in die Mitte wenn es nicht da ist und links wenn es in der Mitte ist
 		Vector3 pos = go.transform.position;
