@@ -68,15 +68,15 @@ public static class LevelsMenu
 		}
 	}
 
-	// The main menu's own buttons, panels and the screenplay rows' objects (chapters, cinema films, a test row).
+	// The main menu's own buttons, panels and the screenplay rows' objects (chapters, cinema films).
 	public static void Menu(LoadMainMenu lmm, Camera cam)
 	{
 		Transform buttons = lmm.buttons.transform;
 		Gui("MOptionsButton", buttons, 0.5f, 0.4f, 200, 50, null, typeof(GUI_M_Button));
-		Gui("FinishChapter1", buttons, 0.5f, 0.2f, 200, 50);
 		CinemaPanel cinema = lmm.cinemaPanel.GetComponent<CinemaPanel>();
 		cinema.cam2D = cam.gameObject;
-		cinema.videoSlots = Enumerable.Range(1, 3).Select(i => Gui("Video" + i, cinema.transform, 0.5f, 0.85f - 0.15f * i, 200, 50)).ToArray();
+		for (int i = 1; i <= 3; i++)
+			Gui("Video" + i, cinema.transform, 0.5f, 0.85f - 0.15f * i, 200, 50);
 		GameObject credits = Obj("PanelCredits", null, typeof(CreditsPanel));
 		credits.transform.position = new Vector3(12000, 0, 300);
 		CreditsPanel roll = credits.GetComponent<CreditsPanel>();

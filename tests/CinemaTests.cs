@@ -79,7 +79,7 @@ public class CinemaTests
 	public void ProgressIsKeptRatingIsAskedOnceStoreLinksAndAdsGoOut()
 	{
 		string data = Play.NewData();
-		string first = Play.Run(data, Enter + "click Calendar;click RatingBox;screen;answer 1;click RatingBox;click AppStoreSign;click GooglePlaySign;click AdBoard");
+		string first = Play.Run(data, Enter + "click Calendar;wait 3;click RatingBox;screen;answer 1;click RatingBox;click AppStoreSign;click GooglePlaySign;click AdBoard");
 		Assert.Contains("alert Rate this game: Do you enjoy the game? Please rate it in the store. [No | Yes]", first);
 		Assert.Equal(2, first.Split("OpenURL market://details?id=com.example.adventure").Length - 1);
 		Assert.Single(first.Split('\n'), l => l.StartsWith("Android alert: "));

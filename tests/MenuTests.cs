@@ -8,11 +8,14 @@ using Xunit;
 
 public class MenuTests
 {
+	// From the main menu into the Cinema, whose Calendar finishes chapter 1 (setProgress(1) and the chapter-end line).
+	const string FinishChapter1 = "click NewGame;wait 1;click DoorCinema;wait 2;click Calendar;";
+
 	[Fact]
 	public void ChapterAndCinemaButtonsFollowTheSavedProgress()
 	{
 		string data = Play.NewData();
-		string first = Play.Run(data, "screen;click FinishChapter1;wait 1");
+		string first = Play.Run(data, "screen;" + FinishChapter1 + "wait 1");
 		Assert.DoesNotContain(": Chapter1", first);
 		Assert.DoesNotContain("CinemaButton", first);
 		string after = Play.Run(data, "screen;click Chapter1;wait 1;screen");
@@ -26,7 +29,7 @@ public class MenuTests
 	public void OptionsChangeVolumesAndSubtitlesKeptAfterBackAndSwitchTabsInGame()
 	{
 		string data = Play.NewData();
-		string menu = Play.Run(data, "click MOptionsButton;click MusicMinus;click SoundPlus;click SoundPlus;click SubtitlesCheck;screen;click BackButton;click FinishChapter1;screen");
+		string menu = Play.Run(data, "click MOptionsButton;click MusicMinus;click SoundPlus;click SoundPlus;click SubtitlesCheck;screen;click BackButton;" + FinishChapter1 + "screen");
 		Assert.Contains("panel PanelMOptions", menu);
 		Assert.Contains("MusicBar3", menu);
 		Assert.DoesNotContain("MusicBar4", menu);
@@ -47,7 +50,7 @@ public class MenuTests
 	public void ChosenTextAndSpeechLanguagesGiveTheNextLineAndLabels()
 	{
 		string data = Play.NewData();
-		string[] menu = Play.Run(data, "click MOptionsButton;click TextLanguage;click SpeechLanguage;screen;click SpeechLanguage;screen;click BackButton;click FinishChapter1;screen").Split("level ");
+		string[] menu = Play.Run(data, "click MOptionsButton;click TextLanguage;click SpeechLanguage;screen;click SpeechLanguage;screen;click BackButton;" + FinishChapter1 + "screen").Split("level ");
 		Assert.Contains("texture DownloadButton", menu[1]);
 		Assert.DoesNotContain("DownloadButton", menu[2]);
 		Assert.Contains("text TextPanel: Kapitel 1 ist geschafft.", menu[3]);
@@ -69,7 +72,7 @@ public class MenuTests
 		Type queue = game.Type("U3DXT.iOS.Native.StoreKit.SKPaymentQueue");
 		((HashSet<string>)queue.GetField("Purchased").GetValue(null)).Add(pack);
 		queue.GetField("ContentFolder").SetValue(null, store);
-		string paid = game.Do("click DownloadButton;send DownloadButton StartDownload;click BackButton;click FinishChapter1;screen");
+		string paid = game.Do("click DownloadButton;send DownloadButton StartDownload;click BackButton;" + FinishChapter1 + "screen");
 		Assert.True(File.Exists(Path.Combine(data, "loca_ru.unity3d")));
 		Assert.DoesNotContain("DownloadButton", paid);
 		Assert.Contains("sound end1", paid);
@@ -88,14 +91,14 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void CinemaListsUnlockedFilmsAndPlaysOne()
+	public void CinemaListsItsFilmsAndPlaysOne()
 	{
 		string data = Play.NewData();
-		Play.Run(data, "click FinishChapter1;wait 1");
+		Play.Run(data, FinishChapter1 + "wait 1");
 		string[] s = Play.Run(data, "click CinemaButton;screen;click Video1;screen;wait 3;screen").Split("level ");
 		Assert.Contains("panel PanelCinema", s[1]);
 		Assert.Contains("texture 66: Video1", s[1]);
-		Assert.DoesNotContain("Video2", s[1]);
+		Assert.Contains("texture 68: Video3", s[1]);
 		Assert.Contains("video chapter1.ogv", s[2]);
 		Assert.DoesNotContain("video ", s[3]);
 		Assert.Contains("panel PanelCinema", s[3]);

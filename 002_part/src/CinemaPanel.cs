@@ -8,8 +8,6 @@ public class CinemaPanel : MonoBehaviour
 {
 	public MainGameScript MGS;
 	public GameObject cam2D;
-	// Ein Eintrag je Kapitel-Video (Objekt einer Menü-Zeile des Drehbuchs): sichtbar, sobald das Kapitel freigeschaltet ist
-	public GameObject[] videoSlots;
 
 	public virtual void Start ()
 	{
@@ -35,9 +33,6 @@ public class CinemaPanel : MonoBehaviour
 		_newPos = gameObject.transform.position;
 		_newPos.x = _newYpos;
 		gameObject.transform.position = _newPos;
-
-		for (int i = 0; i < videoSlots.Length; i++)
-			videoSlots[i].SetActive(Data.GameProgressArray[i + 1]);
 	}
 
 	public virtual void Hide()

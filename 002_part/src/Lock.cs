@@ -53,7 +53,7 @@ public class Lock : MonoBehaviour {
 		for (int i = 0; i < raeder.Length; i++) {
 			string[] werte = raeder[i].Split(',');
 			for (int k = 0; k < werte.Length && k < 2; k++)
-				int.TryParse(werte[k], out ziel[i, k]);
+				ziel[i, k] = int.Parse(werte[k]);
 		}
 		return raeder.Length;
 	}

@@ -40,14 +40,12 @@ public class MG_Coin : MonoBehaviour {
 		for (int z = 0; z < Zeilen; z++) {
 			for (int s = 0; s < Spalten; s++) {
 				int i = z * Spalten + s;
-				if (i < rawValues.Length)
-					int.TryParse(rawValues[i], out myArray[z, s]);
-				int v = Mathf.Clamp(myArray[z, s], 0, Objs.Length - 1);
+				myArray[z, s] = int.Parse(rawValues[i]);
 				if (goArray[z, s] != null)
 					GameObject.Destroy(goArray[z, s]);
-				goArray[z, s] = (GameObject)GameObject.Instantiate(Objs[v]);
+				goArray[z, s] = (GameObject)GameObject.Instantiate(Objs[myArray[z, s]]);
 				goArray[z, s].transform.localPosition = new Vector3(OffsetStartS + s * SpaceSpalten, OffsetStartZ + z * SpaceZeilen, -2);
-				goArray[z, s].name = ObjIndices[v].ToString();
+				goArray[z, s].name = ObjIndices[myArray[z, s]].ToString();
 				goArray[z, s].GetComponent<MG_Coin_Button>().SetValues(z, s);
 			}
 		}

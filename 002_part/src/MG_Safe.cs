@@ -34,8 +34,7 @@ public class MG_Safe : MonoBehaviour {
 		for (int z = 0; z < Zeilen; z++) {
 			for (int s = 0; s < Spalten; s++) {
 				int i = z * Spalten + s;
-				if (i < rawValues.Length)
-					int.TryParse(rawValues[i], out myArray[z, s]);
+				myArray[z, s] = int.Parse(rawValues[i]);
 				if (goArray[z, s] == null) {
 					goArray[z, s] = (GameObject)GameObject.Instantiate(ObjButton);
 					goArray[z, s].transform.localPosition = new Vector3(OffsetStartS + s * SpaceSpalten, OffsetStartZ + z * SpaceZeilen, -2);
