@@ -59,11 +59,12 @@ public static class Host
 		return all.FirstOrDefault(o => ScreenPoint(o) != null) ?? all.FirstOrDefault();
 	}
 
-	// Where on the screen the player would touch an object: a GUI element's centre, or a collider seen by a camera.
+	// Where on the screen the player would touch an object: a GUI element's centre on the screen, or a collider seen by a camera.
 	public static Vector3? ScreenPoint(GameObject g)
 	{
 		GUIElement gui = g.GetComponent<GUITexture>() as GUIElement ?? g.GetComponent<GUIText>();
-		if (gui && gui.enabled && gui.GetScreenRect().width > 0) return gui.GetScreenRect().center;
+		Vector3 centre = gui ? gui.GetScreenRect().center : Vector2.zero;
+		if (gui && gui.enabled && gui.GetScreenRect().width > 0) return new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height).Contains(centre) ? centre : null;
 		Collider c = g.GetComponent<Collider>();
 		return c && c.enabled ? Seen(c.bounds.center) : null;
 	}

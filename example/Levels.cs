@@ -132,11 +132,12 @@ public static class Levels
 		inv.iconAddIcon.transform.localPosition += Vector3.forward;
 		inv.iconAddBG.SetActive(false);
 		inv.iconAddIcon.SetActive(false);
-		// the arrows sit on the inventory's left edge; SetInv moves the right ones behind the last slot
-		inv.btnScrollLeft = ScrollButton("ScrollLeft", panelInv.transform, 0.1f, -1, false);
-		inv.btnScrollLeftTwo = ScrollButton("ScrollLeftTwo", panelInv.transform, 0.04f, -1, true);
-		inv.btnScrollRight = ScrollButton("ScrollRight", panelInv.transform, 0, 1, false);
-		inv.btnScrollRightTwo = ScrollButton("ScrollRightTwo", panelInv.transform, 0, 1, true);
+		// the left arrows sit above the bar's first slot, which is freeSpaceLeft pixels right of the inventory's left edge (initInv
+		// moves that edge left of the screen on screens narrower than 4:3); SetInv moves the right ones behind the last slot
+		inv.btnScrollLeft = ScrollButton("ScrollLeft", panelInv.transform, (inv.freeSpaceLeft + 65f) / Screen.width, 0.18f, -1, false);
+		inv.btnScrollLeftTwo = ScrollButton("ScrollLeftTwo", panelInv.transform, (inv.freeSpaceLeft + 20f) / Screen.width, 0.18f, -1, true);
+		inv.btnScrollRight = ScrollButton("ScrollRight", panelInv.transform, 0, 0.06f, 1, false);
+		inv.btnScrollRightTwo = ScrollButton("ScrollRightTwo", panelInv.transform, 0, 0.06f, 1, true);
 		inv.btnPlayers = Enumerable.Range(0, 2).Select(i => Gui("PlayerButton" + i, root, 0.9f, 0.5f, 60, 60)).ToArray();
 		inv.btnPlayersSide = Enumerable.Range(0, 2).Select(i => Gui("PlayerButtonSide" + i, root, 0.97f, 0.5f, 60, 60)).ToArray();
 		Wire(inv);
@@ -185,9 +186,9 @@ public static class Levels
 		Gui("LoadSaveBackButton", loadSave.transform, 0.1f, 0.9f, 120, 40, null, typeof(GUI_M_Button));
 	}
 
-	static GameObject ScrollButton(string name, Transform panel, float x, int value, bool page)
+	static GameObject ScrollButton(string name, Transform panel, float x, float y, int value, bool page)
 	{
-		GameObject g = Gui(name, panel, x, 0.06f, 40, 40, null, typeof(GUI_ScrollButton_Functions));
+		GameObject g = Gui(name, panel, x, y, 40, 40, null, typeof(GUI_ScrollButton_Functions));
 		GUI_ScrollButton_Functions f = g.GetComponent<GUI_ScrollButton_Functions>();
 		f.ScrollValue = value;
 		f.pageScroll = page;
@@ -219,12 +220,12 @@ public static class Levels
 		Wire(lmm);
 	}
 
-	// A room's camera, its SceneInfos with the waypoints p1, p2, ... and the player.
+	// A room's camera (the game's Cam2D) at x = y = 0, as the in-game menu's panels are placed at its x and y and their
+	// GUI elements take those as screen fractions; its SceneInfos with the waypoints p1, p2, ... and the player.
 	public static Camera RoomCamera()
 	{
 		Camera cam = Obj("cam0", null, typeof(Camera)).GetComponent<Camera>();
-		cam.transform.position = new Vector3(0, 10, -20);
-		cam.transform.LookAt(Vector3.zero);
+		cam.transform.position = new Vector3(0, 0, -20);
 		return cam;
 	}
 
@@ -270,11 +271,11 @@ public static class Levels
 		player.GetComponent<SetCharacterAnimations>().speakEndAnimation = "TalkEnd";
 		Thing("Door", new Vector3(3, 1, 2), new Vector3(1, 2, 0.2f));
 		Thing("Floor", new Vector3(0, -0.05f, -8), new Vector3(40, 0.1f, 8));
-		Thing("Chest", new Vector3(-4, 0.5f, -2), new Vector3(1.5f, 1, 1));
+		Thing("Chest", new Vector3(-4, 0.25f, -2), new Vector3(1.5f, 0.5f, 1));
 		Thing("Well", new Vector3(-7, 0.5f, -1), new Vector3(1.5f, 1, 1.5f));
 		Thing("Portrait", new Vector3(-8, 3, 4), new Vector3(1.5f, 1.5f, 0.1f));
 		Thing("Clock", new Vector3(7, 1.5f, 4), new Vector3(1, 3, 0.5f));
-		Thing("Butler", new Vector3(6, 1, -1), new Vector3(0.8f, 2, 0.5f));
+		Thing("Butler", new Vector3(4.5f, 1, -1), new Vector3(0.8f, 2, 0.5f));
 		Thing("StoreDoor", new Vector3(9, 1, 2), new Vector3(0.2f, 2, 1));
 		string[] doors = { "DoorCommands", "DoorDiary", "DoorCinema", "DoorDevices", "DoorLayout", "DoorSaving" };
 		for (int i = 0; i < doors.Length; i++) Thing(doors[i], new Vector3(-6 + 2 * i, 1, 4), new Vector3(1, 2, 0.2f));

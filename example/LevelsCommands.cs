@@ -4,10 +4,10 @@ using UnityEngine;
 
 static class LevelsCommands
 {
-	// Things in rows in front of the camera
+	// Things in rows in front of the camera, a nearer row lower so that it does not hide the row behind
 	static void Things(float z, params string[] names)
 	{
-		for (int i = 0; i < names.Length; i++) Levels.Thing(names[i], new Vector3(-9 + 2.5f * i, 1, z), Vector3.one);
+		for (int i = 0; i < names.Length; i++) Levels.Thing(names[i], new Vector3(-9 + 2.5f * i, z / 4, z), Vector3.one);
 	}
 
 	// A room with the waypoints p1-p3 and a player whose walk stops when blocked (Inspector thresholds for this scale)
@@ -74,9 +74,10 @@ static class LevelsCommands
 		GameObject.Find("Crate").AddComponent<MoveObj2>();
 		Levels.Gui("Poster", null, 0.85f, 0.8f, 120, 80);
 		Levels.Obj("RoomLight", null, typeof(Light));
+		// the close-up's camera stands where the room's does (the game puts its panels at the camera's x and y) and looks back
 		Camera cam1 = Levels.Obj("cam1", null, typeof(Camera)).GetComponent<Camera>();
-		cam1.transform.position = new Vector3(40, 10, -20);
-		cam1.transform.LookAt(new Vector3(40, 0, 0));
-		Levels.Thing("Lens", new Vector3(40, 1, 0), Vector3.one);
+		cam1.transform.position = new Vector3(0, 0, -20);
+		cam1.transform.rotation = Quaternion.Euler(0, 180, 0);
+		Levels.Thing("Lens", new Vector3(0, 1, -40), Vector3.one);
 	}
 }

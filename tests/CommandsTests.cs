@@ -99,7 +99,7 @@ public class CommandsTests
 		Assert.Contains("object Crate at 4,0.5,3", s[7]);
 		Assert.Contains("texture 192", s[7]);
 		Assert.Contains("light RoomLight", s[7]);
-		Assert.Equal("object Lens at 40,1,0", s[8].Split('\n').Single(l => l.StartsWith("object")));
+		Assert.Equal("object Lens at 0,1,-40", s[8].Split('\n').Single(l => l.StartsWith("object")));
 		Assert.Contains("object Drum", s[9]);
 		Assert.DoesNotContain("object Lens", s[9]);
 		Assert.DoesNotContain("light RoomLight", s[9]);

@@ -33,7 +33,7 @@ public class LayoutTests
 		Assert.Contains("texture Corner: Corner at 1180,0 100x50", wide);
 		Assert.Equal("text Caption: Layout at 1033,691 87x29 size 29", Line(wide, "text Caption"));
 		Assert.Contains("size 18", Line(wide, "text Note"));
-		Assert.Contains("texture Badge: Badge at 692,483 75x75", wide);
+		Assert.Contains("texture Badge: Badge at 692,412 75x75", wide);
 		Assert.Contains("texture Glow: glow", wide);
 		Assert.EndsWith("56x56", Line(wide, "texture Glow"));
 		Assert.Contains("image Poster: poster 320x160", wide);
@@ -90,10 +90,10 @@ public class LayoutTests
 		foreach (string name in new[] { "object Pendulum", "object Sheet", "texture Glow", "object Flag" })
 			Assert.True(s.Take(3).Select(x => Line(x, name)).Distinct().Count() > 1, name);
 		Assert.Contains("object Eye", s[2]);
-		Assert.Contains("object Mask: mask at 588,333 turn 0 layer 13", s[2]);
+		Assert.Contains("object Mask: mask at 601,428 turn 0 layer 13", s[2]);
 		// the eyes' row set to false, the player walked in front of the pillar, the lift moved, the glow's third state
 		Assert.DoesNotContain("object Eye", s[3]);
-		Assert.Contains("object Mask: mask at 588,333 turn 0 layer 9", s[3]);
+		Assert.Contains("object Mask: mask at 601,428 turn 0 layer 9", s[3]);
 		Assert.NotEqual(Line(s[2], "object Lift"), Line(s[3], "object Lift"));
 		Assert.Matches("texture Glow: glow[56]", s[3]);
 		// hover moves the hand, a click the eye; leaving moves the hand back

@@ -33,14 +33,22 @@ public class MenuTests
 		Assert.Contains("SoundBar5", menu);
 		Assert.DoesNotContain("text TextPanel:", menu);
 		Assert.Contains("sound menu volume 0.2\n", menu);
-		string[] again = Play.Run(data, "click MOptionsButton;screen;click BackButton;click NewGame;wait 1;click OptionsButton;screen;click ToLoadButton;screen").Split("level ");
+		string[] again = Play.Run(data, "click MOptionsButton;screen;click BackButton;click NewGame;wait 1;click OptionsButton;click MenuButton0;screen;click OptionsButton;screen;click ToLoadButton;screen").Split("level ");
 		Assert.Contains("MusicBar3", again[1]);
 		Assert.DoesNotContain("MusicBar4", again[1]);
 		Assert.Contains("SoundBar5", again[1]);
 		Assert.DoesNotContain("SubtitlesCheckMark", again[1]);
-		Assert.Contains("panel PanelOptionsGUI", again[2]);
-		Assert.Contains("panel PanelInGameLoadSave", again[3]);
-		Assert.DoesNotContain("panel PanelOptions", again[3]);
+		// the load/save panel's button is off the screen until the menu button opens the panel; in the Hall its buttons and
+		// the options' bars and boxes are on the screen
+		Assert.Contains("no visible object OptionsButton", again[1]);
+		Assert.Contains("texture OptionsButton", again[2]);
+		Assert.Contains("texture LoadSaveBackButton", again[2]);
+		Assert.Contains("panel PanelOptionsGUI", again[3]);
+		Assert.Contains("texture GameMusicBar3", again[3]);
+		Assert.DoesNotContain("GameMusicBar4", again[3]);
+		Assert.Contains("texture GameSubtitlesCheck", again[3]);
+		Assert.Contains("panel PanelInGameLoadSave", again[4]);
+		Assert.DoesNotContain("panel PanelOptions", again[4]);
 	}
 
 	[Fact]

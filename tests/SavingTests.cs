@@ -39,7 +39,7 @@ public class SavingTests
 	public void ListsNewestFirstScrollsAndOverwritesASlotThenLoadsTheOther()
 	{
 		string[] screen = Play.Run(Play.NewData(), "click NewGame;wait 1;click MenuButton0;click 0_Save;click MenuButton0;click 1_Save;click DoorSaving;wait 2;"
-			+ TakeCoin + "click MenuButton0;screen;key UpArrow;screen;click ScrollDown;screen;click SaveButton;click Yes;click MenuButton0;screen;click Slot0;click Yes;wait 2;screen").Split("level ");
+			+ TakeCoin + "click MenuButton0;screen;key UpArrow;screen;click ScrollDown;screen;click SaveButton;click Yes;click MenuButton0;screen;click ScrollUp;click Slot0;click Yes;wait 2;screen").Split("level ");
 		Assert.Contains("text Index: 1", screen[1]);
 		Assert.Contains("text 2_Save: New save", screen[1]);
 		Assert.DoesNotContain("text Index: 0", screen[1]);
