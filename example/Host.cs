@@ -130,6 +130,11 @@ public static class Host
 			case "network":
 				Application.internetReachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 				break;
+			case "battery":
+				U3DXT.iOS.Native.UIKit.UIDevice.Level = F(a[1]);
+				if (a.Length > 2) U3DXT.iOS.Native.UIKit.UIDevice.State = Enum.Parse<U3DXT.iOS.Native.UIKit.UIDeviceBatteryState>(a[2], true);
+				UnityHost.Step(FrameTime);
+				break;
 			default: Out.WriteLine("unknown command " + a[0]); break;
 		}
 		return !UnityHost.QuitRequested;

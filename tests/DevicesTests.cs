@@ -71,7 +71,8 @@ public class DevicesTests
 	public void ICloudPanelUploadsAndDownloadsThroughTheContainerOnIPhone()
 	{
 		string o = Play.Run(Play.NewData(), Room + "send iCloud Upload;send iCloud Connect;send iCloud Upload;screen;send iCloud Download;screen;"
-			+ "type CloudField holiday;send iCloud Upload;send iCloud Download;type CloudField other;send iCloud Download;screen", "--platform IPhonePlayer");
+			+ "type CloudField holiday;send iCloud Upload;send iCloud Download;type CloudField other;send iCloud Download;screen;"
+			+ "battery 0.2;screen;battery 1;screen;battery 0.5 Charging;screen", "--platform IPhonePlayer");
 		string[] s = Screens(o);
 		Assert.Contains("NoCloudManager", s[0]);
 		Assert.Contains("ui CloudText: Up: 1", s[1]);
@@ -82,6 +83,11 @@ public class DevicesTests
 		Assert.Contains("ui CloudText: 0", s[3]);
 		Assert.Contains("texture Battery: battery4", s[1]);
 		Assert.Contains("ui MessageIndicatorText: New games!", s[3]);
+		Assert.Contains("texture Battery: battery1", s[4]);
+		Assert.Contains("texture Battery: battery4", s[5]);
+		Assert.DoesNotContain("texture Charging", s[5]);
+		Assert.Contains("texture Battery: battery2", s[6]);
+		Assert.Contains("texture Charging", s[6]);
 	}
 
 	[Fact]

@@ -1,6 +1,6 @@
 // Stand-in for the U3DXT iOS plug-in: U3DXT.iOS.Native.UIKit (UIDevice battery monitoring) and
 // U3DXT.iOS.Native.StoreKit (SKPaymentQueue and its hosted-content SKDownloads). The battery is whatever the
-// start sets in UIDevice.Level/State; the store is paid for nothing unless a test puts a product id in
+// start's typed command `battery LEVEL [STATE]` sets in UIDevice.Level/State; the store is paid for nothing unless a test puts a product id in
 // SKPaymentQueue.Purchased, and a purchased pack's content comes from the folder SKPaymentQueue.ContentFolder.
 using System.Collections.Generic;
 using System.IO;
