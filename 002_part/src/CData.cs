@@ -27,10 +27,3 @@ public class CData {
 			Application.OpenURL("https://play.google.com/store/apps/details?id=" + id);
 	}
 }
-
-// Der Werbedienst wird nicht nachgebaut: die Anfrage eines Platzes wird nur protokolliert.
-public class UpsightManager {
-	public virtual void SendContentRequest(string placement) {
-		Debug.Log("Upsight content request: " + placement);
-	}
-}
