@@ -59,11 +59,12 @@ public static class Host
 		return all.FirstOrDefault(o => ScreenPoint(o) != null) ?? all.FirstOrDefault();
 	}
 
-	// Where on the screen the player would touch an object: a GUI element's centre, or a collider seen by a camera.
+	// Where on the screen the player would touch an object: a GUI element's centre on the screen, or a collider seen by a camera.
 	public static Vector3? ScreenPoint(GameObject g)
 	{
 		GUIElement gui = g.GetComponent<GUITexture>() as GUIElement ?? g.GetComponent<GUIText>();
-		if (gui && gui.enabled && gui.GetScreenRect().width > 0) return gui.GetScreenRect().center;
+		Vector3 centre = gui ? gui.GetScreenRect().center : Vector2.zero;
+		if (gui && gui.enabled && gui.GetScreenRect().width > 0) return new Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height).Contains(centre) ? centre : null;
 		Collider c = g.GetComponent<Collider>();
 		return c && c.enabled ? Seen(c.bounds.center) : null;
 	}
@@ -128,6 +129,11 @@ public static class Host
 				break;
 			case "network":
 				Application.internetReachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+				break;
+			case "battery":
+				U3DXT.iOS.Native.UIKit.UIDevice.Level = F(a[1]);
+				if (a.Length > 2) U3DXT.iOS.Native.UIKit.UIDevice.State = Enum.Parse<U3DXT.iOS.Native.UIKit.UIDeviceBatteryState>(a[2], true);
+				UnityHost.Step(FrameTime);
 				break;
 			default: Out.WriteLine("unknown command " + a[0]); break;
 		}
