@@ -50,10 +50,10 @@ public class MenuTests
 		Assert.Contains("texture GameMusicBar3", again[3]);
 		Assert.DoesNotContain("GameMusicBar4", again[3]);
 		Assert.Contains("texture GameSubtitlesCheck", again[3]);
-		// the saved sound level is applied at the start
-		Assert.Contains("sound portrait volume 0.33", Play.Run(data, "click NewGame;wait 1;hold Portrait 0.7;wait 0.6;screen"));
 		Assert.Contains("panel PanelInGameLoadSave", again[4]);
 		Assert.DoesNotContain("panel PanelOptions", again[4]);
+		// the saved sound level is applied at the start
+		Assert.Contains("sound portrait volume 0.33", Play.Run(data, "click NewGame;wait 1;hold Portrait 0.7;wait 0.6;screen"));
 	}
 
 	[Fact]
