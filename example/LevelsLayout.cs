@@ -127,9 +127,12 @@ public static class LevelsLayout
 		TexturePageAnimation sheet = Surface("Sheet", null, new Vector3(-1, 4, 8), "sheet", typeof(TexturePageAnimation)).GetComponent<TexturePageAnimation>();
 		sheet.framesInX = sheet.frameCount = 4;
 		sheet.framesInY = 1;
+		TexturePageAnimation back = Surface("SheetBack", null, new Vector3(-2.5f, 4, 8), "sheet", typeof(TexturePageAnimation)).GetComponent<TexturePageAnimation>();
+		back.framesInX = back.frameCount = 4;
+		back.framesInY = 1; back.backwards = true; back.dir = -1;
 		Levels.Gui("Glow", null, 0.3f, 0.85f, 60, 60, null, typeof(GUI_Texture_Animation)).GetComponent<GUI_Texture_Animation>().textures = Frames("glow");
 		Surface("Flag", null, new Vector3(1, 4, 8), "flag", typeof(Plane_Texture_Animation)).GetComponent<Plane_Texture_Animation>().textures = Frames("flag");
-		Surface("Lift", null, new Vector3(6, 2, 8), "lift", typeof(MoveObj)).GetComponent<MoveObj>().speed = 4;
+		Surface("Lift", null, new Vector3(6, 2, 8), "lift", typeof(MoveObj));
 		Levels.Gui("Hotspot", null, 0.1f, 0.85f, 60, 60, null, typeof(onObjGUI));
 		Levels.Gui("hand", null, 0.6f, 0.85f, 40, 40);
 		Levels.Gui("auge", null, 0.5f, 0.85f, 40, 40);

@@ -86,7 +86,7 @@ public class LayoutTests
 	public void SceneAnimationsRun()
 	{
 		string[] s = Screens(Enter + "screen;wait 0.25;screen;wait 0.5;screen;click Lamp;wait 0.5;click Stone;wait 3;send Glow setTouchFeedback 3;send Lift setPos 6;wait 1;screen;"
-			+ "click Hotspot;screen;click Lamp;screen");
+			+ "click Hotspot;screen;click Lamp;screen;wait 0.02;screen;wait 0.02;screen;wait 0.02;screen;wait 0.02;screen");
 		foreach (string name in new[] { "object Pendulum", "object Sheet", "texture Glow", "object Flag" })
 			Assert.True(s.Take(3).Select(x => Line(x, name)).Distinct().Count() > 1, name);
 		Assert.Contains("object Eye", s[2]);
@@ -100,5 +100,8 @@ public class LayoutTests
 		Assert.Contains("texture hand: hand at 902,", s[4]);
 		Assert.Contains("texture auge: auge at -20,", s[4]);
 		Assert.Contains("texture hand: hand at 594,", s[5]);
+		// the sheets show all four frames, the backward one wrapping to its last
+		foreach (string name in new[] { "object Sheet:", "object SheetBack" })
+			Assert.Equal(4, s.Skip(6).Select(x => Line(x, name)).Distinct().Count());
 	}
 }

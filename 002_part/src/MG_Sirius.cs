@@ -23,14 +23,14 @@ public class MG_Sirius : MonoBehaviour {
 	public int SpaceZeilen;
 	public void Start() {
 		
-		for(int i = Data.currentSceneIndex; i > 0; i++) {
+		for(int i = Data.currentSceneIndex; i < Data.aObj.GetLength(0); i++) {
 			if(Data.aObj[i, 1] == ObjOnA3Name) {
 				ObjOnIndex = i;
 				break;
 			};
 		};
 		;
-		for(int i_1 = Data.currentSceneIndex; i_1 > 0; i_1++) {
+		for(int i_1 = Data.currentSceneIndex; i_1 < Data.aObj.GetLength(0); i_1++) {
 			if(Data.aObj[i_1, 1] == ObjOffA3Name) {
 				ObjOffIndex = i_1;
 				break;

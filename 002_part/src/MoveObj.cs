@@ -5,7 +5,7 @@ public class MoveObj : MonoBehaviour {
 	
 	public GameObject mainObj ;
 	public Vector3 target ;
-	public float speed = -4 ;
+	public float speed = 4 ;
 	public bool active1 = false ;
 	
 	public void  Start (){

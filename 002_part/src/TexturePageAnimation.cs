@@ -52,12 +52,12 @@ public class TexturePageAnimation : MonoBehaviour
 			if (backwards)
 				endFrame = 0;
 			else
-				endFrame = frameCount - 1;
+				endFrame = frameCount;
 
 			timer = duration;
 		}
 		else
-			endFrame = frameCount - 1;
+			endFrame = frameCount;
 
 
 		SetFrame(activeFrame);
@@ -92,7 +92,7 @@ public class TexturePageAnimation : MonoBehaviour
 			else {
 				if (this.activeFrame < 0) {
 					if (loop)
-						activeFrame = endFrame-1;
+						activeFrame = frameCount-1;
 					else {
 						this.activeFrame = 0;
 

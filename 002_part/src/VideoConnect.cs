@@ -22,6 +22,7 @@ public class VideoConnect : MonoBehaviour
 		}
 		if(manager.videoState == VideoManager_v2.VideoState.VIDSTATE_NONE && started)
 		{
+			started = false;
 			Data.MGS.ResetPanelText();
 			Data.MGS.StopVideo();
 			Data.MGS.interpreter.ResetInterpreterWork();
