@@ -57,7 +57,7 @@ public static class LevelsDiary
 		Obj("cam0", null, typeof(Camera)).transform.position = new Vector3(0, 0, -20);
 		WayPoints(Vector3.zero);
 		Player("Player");
-		string[] things = { "DiaryNotebook", "DiaryShelf", "DiaryPartner", "DiaryGridDoor", "DiaryTableDoor" };
+		string[] things = { "DiaryNotebook", "DiaryShelf", "DiaryPartner", "DiaryGridDoor", "DiaryTableDoor", "DiaryLetter" };
 		for (int i = 0; i < things.Length; i++) Thing(things[i], new Vector3(-12 + 6 * i, -9, 4), new Vector3(2, 2, 1));
 	}
 

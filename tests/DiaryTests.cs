@@ -19,8 +19,9 @@ public class DiaryTests
 	public void DiaryOpensAtItsFirstPageTurnsSwitchesAndClosesBackToPlay()
 	{
 		string[] s = Screens("click DiaryNotebook;wait 1;screen;drag DiaryText0 -300 0;screen;click DiarySwitch1;screen;"
-			+ "send PanelDiary Hide;screen;click DiaryShelf;wait 1;screen;click DiarySwitch1;screen");
-		// addDiary scrolls to its entry, openDiary(0) jumps back to the first page
+			+ "send PanelDiary Hide;screen;click DiaryShelf;wait 1;screen;click DiarySwitch1;screen;"
+			+ string.Concat(Enumerable.Repeat("send PanelDiary Hide;click DiaryShelf;wait 1;", 26)) + "screen");
+		// addDiary scrolls to its entry, openDiary(0) opens a diary not viewed before at its first page
 		Assert.Contains("panel PanelDiary", s[0]);
 		Assert.Contains("text DiaryHeadline: Diary", s[0]);
 		Assert.Contains("text DiaryPageDisplay: 1 / 3", s[0]);
@@ -40,6 +41,15 @@ public class DiaryTests
 		Assert.Contains("A loose page fell out", s[4]);
 		Assert.Contains("text DiaryPageDisplay: 1 / 1", s[5]);
 		Assert.DoesNotContain("Turn the second tile", s[5]);
+		// 26 more shelf pages fill the diary to its 30 entries, each on its own page
+		Assert.Contains("text DiaryPageDisplay: 1 / 30", s[6]);
+		// the letter shares the shelf's page and shows only its own text; the notebook's entries then scroll to
+		// the page of the last one, where openDiary(0) opens the diary viewed before
+		string[] f = Screens("click DiaryShelf;wait 1;send PanelDiary Hide;click DiaryLetter;wait 1;screen;send PanelDiary Hide;click DiaryNotebook;wait 1;screen");
+		Assert.Contains("text DiaryPageDisplay: 1 / 1", f[0]);
+		Assert.Contains("text DiaryText1: <color=black><b><size=30></size></b><size=20> / A letter lay under the door. </size>", f[0]);
+		Assert.Contains("text DiaryPageDisplay: 3 / 4", f[1]);
+		Assert.Contains("A stranger", f[1]);
 	}
 
 	[Fact]

@@ -75,7 +75,7 @@ public virtual void Start ()
 		diarys = new int[diaryCount, maxEntrys];
 		Pointers = new int[diaryCount];
 		EntryCounts = new int[diaryCount];
-		PageBeginns = new int[diaryCount,maxEntrys];
+		PageBeginns = new int[diaryCount,maxEntrys + 1];
 						
 		
 		// Die Überschrift wird ausgelesen 
@@ -297,10 +297,10 @@ public virtual void Add (int entry, int diary, bool scroll)
 			diarys[diary, EntryCounts[diary]] = entry;
 			EntryCounts[diary] = EntryCounts[diary] + 1;
 			
-			if(scroll)
-				Pointers[diary] = EntryCounts[diary] - 1;
-			
 			CalculatePages(diary);
+			
+			if(scroll)
+				Pointers[diary] = numberOfPages - 1;
 		}
 	
 public virtual void Insert (int entry, int index, int diary, bool scroll)
@@ -316,10 +316,11 @@ public virtual void Insert (int entry, int index, int diary, bool scroll)
 			diarys[diary, index] = entry;
 			EntryCounts[diary] = EntryCounts[diary] + 1;
 			
-			if(scroll)
-				Pointers[diary] = index;
-			
 			CalculatePages(diary);
+			
+			// Seite, auf der der Eintrag steht
+			if(scroll)
+				for(Pointers[diary] = 0; PageBeginns[diary, Pointers[diary] + 1] <= index; Pointers[diary]++);
 		}
 	
 public virtual void NoHelp ()
@@ -491,6 +492,7 @@ public virtual void SetPage (int diary)
 				// Text, in Worte aufsplitten
 				string[] words = textToShow.Replace("§", "\n").Split(' ');
 				
+				logText = string.Empty;
 				string logWord = string.Empty;
 				string last = string.Empty;
 				string newText = string.Empty;
@@ -686,7 +688,7 @@ public virtual void CleanDiary ()
 			diarys = new int[diaryCount, maxEntrys];
 			Pointers = new int[diaryCount];
 			EntryCounts = new int[diaryCount];
-			PageBeginns = new int[diaryCount,maxEntrys];
+			PageBeginns = new int[diaryCount,maxEntrys + 1];
 		}
 		
 		
@@ -725,7 +727,7 @@ public virtual void JumpToLastPage ()
 public virtual void Jump ()
 		{
 			if(lastDiary != -1)
-				this.Jump(lastDiary);
+				this.Jump(Pointers[currentDiary]);
 			else
 				this.Jump(0);
 		}
