@@ -66,6 +66,11 @@ public static class LevelsLayout
 		top.size.heightValue = 0.05f;
 		top.position.boundX = top.position.screenBoundX = GUI_ScaleAndPosition_Advanced.Position.BoundX.LeftSafeFrame;
 		top.position.boundY = top.position.screenBoundY = GUI_ScaleAndPosition_Advanced.Position.BoundY.Top;
+		GUI_ScaleAndPosition_Advanced edge = Levels.Gui("Edge", null, 0, 0, 10, 10, null, typeof(GUI_ScaleAndPosition_Advanced)).GetComponent<GUI_ScaleAndPosition_Advanced>();
+		edge.size.heightStyle = GUI_ScaleAndPosition_Advanced.Size.HeightStyle.PercentSafeFrame;
+		edge.size.heightValue = 0.1f;
+		edge.position.boundX = edge.position.screenBoundX = GUI_ScaleAndPosition_Advanced.Position.BoundX.RightSafeFrame;
+		edge.position.screenBoundY = GUI_ScaleAndPosition_Advanced.Position.BoundY.Center;
 		GUI_ScaleAndPosition corner = Levels.Gui("Corner", null, 0, 0, 100, 50, null, typeof(GUI_ScaleAndPosition)).GetComponent<GUI_ScaleAndPosition>();
 		corner.position.boundX = corner.position.screenBoundX = GUI_ScaleAndPosition.Position.BoundX.Right;
 		corner.position.boundY = GUI_ScaleAndPosition.Position.BoundY.Bottom;
@@ -93,6 +98,12 @@ public static class LevelsLayout
 		ratio.state = ImageRatio.State.KeepRatioOnWidth;
 		ratio.dictateWidth = true;
 		ratio.width = 0.25f;
+		GameObject scaled = Levels.Obj("ScaledCanvas", null, typeof(RectTransform), typeof(Canvas));
+		scaled.transform.localScale = Vector3.one * 0.5f;
+		GameObject backdrop = Levels.Obj("Backdrop", scaled.transform, typeof(RectTransform), typeof(Image), typeof(ImageRatio));
+		backdrop.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 100);
+		backdrop.GetComponent<Image>().sprite = Sprite.Create(Tex("backdrop", 200, 100), new Rect(0, 0, 200, 100), Vector2.zero);
+		backdrop.GetComponent<ImageRatio>().mainCanvas = scaled;
 
 		// Button feedback on a surface: the music volume's plus
 		GameObject plus = Surface("VolumeUp", null, new Vector3(-6, 5, 8), "plus", typeof(BoxCollider), typeof(Plane_Button_Feedback), typeof(GUI_M_BarButton));

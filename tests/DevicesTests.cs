@@ -35,6 +35,8 @@ public class DevicesTests
 		string again = Play.Run(data, Room + "wait 3;screen");
 		Assert.Contains("Message: msg-sirius-1 wurde bereits angezeigt", again);
 		Assert.DoesNotContain("MessageHeadline", Screens(again)[1]);
+		string missing = Play.Run(Play.NewData(), Room + "wait 3;screen", "--platform LinuxPlayer");
+		Assert.DoesNotContain("Error: MoreAppsMessage", missing);
 	}
 
 	[Fact]
@@ -65,6 +67,8 @@ public class DevicesTests
 		Assert.Contains("Android notification: : Come back", o);
 		Assert.Contains("Android notification: : MessageTest icon bell", o);
 		Assert.Contains("Android alarm set: Hallo", o);
+		string desktop = Play.Run(Play.NewData(), Room + "send NativeConnector ShowToast Hallo;send NativeConnector ShowAlert Hallo;send NativeConnector ShowAlertSpecial Weiter?", "--platform desktop");
+		Assert.DoesNotContain("Error: NativeConnector", desktop);
 	}
 
 	[Fact]

@@ -25,6 +25,8 @@ public class LayoutTests
 		Assert.Contains("size 20", Line(s, "text Note"));
 		Assert.Contains("texture Strip: Strip at 507,72 205x77", s);
 		Assert.Contains("image Poster: poster 256x128", s);
+		Assert.Contains("texture Edge: Edge at 1014,346 10x77", s);
+		Assert.Contains("image Backdrop: backdrop 1536x768", s);
 		Assert.Contains("texture 45: MenuButton0", s);
 		Assert.DoesNotContain("SideBar", s);
 

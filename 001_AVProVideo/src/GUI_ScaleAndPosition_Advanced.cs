@@ -167,9 +167,13 @@ public class GUI_ScaleAndPosition_Advanced : MonoBehaviour
 				rect.height = size.height;
 				break;
 			case Size.HeightStyle.FullHeight:
+			case Size.HeightStyle.FullSafeFrame:
+			case Size.HeightStyle.FullSafeFrameRemain:
 				rect.height = Screen.height;
 				break;
 			case Size.HeightStyle.PercentHeight:
+			case Size.HeightStyle.PercentSafeFrame:
+			case Size.HeightStyle.PercentSafeFrameRemain:
 				rect.height = size.heightValue * Screen.height;
 				break;
 			case Size.HeightStyle.PixelHeight:

@@ -35,7 +35,7 @@ public class ImageRatio : MonoBehaviour{
 
                 if (GetComponent<RectTransform>().rect.height / mainCanvas.transform.localScale.x < Screen.height)
                 {
-                    s = Screen.height / GetComponent<RectTransform>().rect.height;
+                    s = Mathf.Max(s, Screen.height / GetComponent<RectTransform>().rect.height / mainCanvas.transform.localScale.x);
                     transform.GetComponent<RectTransform>().localScale = new Vector3(s, s, s);
                 }
                 break;

@@ -44,6 +44,10 @@ public class MoreAppsBundle : MonoBehaviour
     {
         WWW w = new WWW(GetRandomFileExtension(url + dataName.Trim()+ ".txt"));
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            yield break;
+        }
         string[] datas = w.text.Split('\n');
         if (!datas[0].Contains("|"))
         {

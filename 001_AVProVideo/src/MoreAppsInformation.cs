@@ -38,7 +38,13 @@ public class MoreAppsInformation : MonoBehaviour
     {
         WWW w = new WWW(GetRandomFileExtension(url + dataName.Trim()+ ".txt"));
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            w.Dispose();
+            yield break;
+        }
         data = w.text.Split('\n');
+        w.Dispose();
         Display(url);
     }
 
@@ -127,13 +133,15 @@ public class MoreAppsInformation : MonoBehaviour
         WWW w = new WWW(GetRandomFileExtension(url + dataName.Trim() + ".png"));
         yield return w;
         Texture2D texture = w.texture;
+        w.Dispose();
         img.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
         img.color = new Color(1f, 1f, 1f, 1f);
     }
 
     public void OpenLink()
     {
-        Application.OpenURL(storeLinks[Application.platform]);
+        if (storeLinks != null && storeLinks.ContainsKey(Application.platform))
+            Application.OpenURL(storeLinks[Application.platform]);
     }
 
     public string GetRandomFileExtension(string file)

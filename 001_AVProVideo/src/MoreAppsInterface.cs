@@ -98,6 +98,7 @@ public class MoreAppsInterface : MonoBehaviour
         yield return w;
         if (w == null || !string.IsNullOrEmpty(w.error))
         {
+            w.Dispose();
             Close();
             NoConnection();
             yield break;

@@ -64,6 +64,11 @@ public class MoreAppsMessage : MonoBehaviour
         Debug.Log(file);
         WWW w = new WWW(file);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error))
+        {
+            w.Dispose();
+            yield break;
+        }
         string[] datas = w.text.Trim().Split('\n');
         w.Dispose();
         SetMessage(datas);
@@ -74,6 +79,10 @@ public class MoreAppsMessage : MonoBehaviour
         if (lastMessage != string.Empty && datas[0].Trim() == lastMessage)
         {
 			Debug.Log("Message: " + lastMessage + " wurde bereits angezeigt");
+            return;
+        }
+        if (datas.Length < 2)
+        {
             return;
         }
         if (datas[1].Trim() == moreAppData.identifier.Trim())
@@ -125,11 +134,12 @@ public class MoreAppsMessage : MonoBehaviour
         yield return w;
         Texture2D texture = w.texture;
         Sprite loaded = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
-        if (loaded)
+        if (loaded && string.IsNullOrEmpty(w.error))
                 icon.sprite = loaded;
             else
                 icon.sprite = fallbackIcon;
         icon.color = new Color(1f, 1f, 1f, 1f);
+        w.Dispose();
     }
 
     void Update()

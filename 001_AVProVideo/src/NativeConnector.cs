@@ -132,7 +132,9 @@ public class NativeConnector : MonoBehaviour
 
     public void SetLeaderboard(InputField text)
     {
-        NativeFunctionsManager.SetLeaderboard(leaderboard, int.Parse(text.text));
+        int points;
+        if(int.TryParse(text.text, out points))
+            NativeFunctionsManager.SetLeaderboard(leaderboard, points);
     }
 
     public void ShowAchievements()

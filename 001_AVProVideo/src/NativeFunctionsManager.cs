@@ -38,16 +38,19 @@ public static class NativeFunctionsManager
     public static void ShowToast(string message)
     {
         Debug.Log("Toast: " + message);
+        if(activeNative == null) return;
         activeNative.ShowToast(message);
     }
 
     public static void OpenShopShowApp(string identifier)
     {
+        if(activeNative == null) return;
         activeNative.OpenShopShowApp(identifier);
     }
 
     public static void OpenShopShowPub(string identifier)
     {
+        if(activeNative == null) return;
         activeNative.OpenShopShowPub(identifier);
     }
 
@@ -60,6 +63,7 @@ public static class NativeFunctionsManager
     {
         Debug.Log("Alert: " + message);
         Debug.Log("ActiveNative " + (activeNative != null));
+        if(activeNative == null) return;
         activeNative.ClearAlertResponse();
         activeNative.OnAlertReponse += responseFct;
         activeNative.ShowAlert(title, message, buttons);
@@ -67,6 +71,7 @@ public static class NativeFunctionsManager
 
     public static void ShowAlert(string title, string message)
     {
+        if(activeNative == null) return;
         activeNative.ClearAlertResponse();
         activeNative.ShowAlert(title, message);
     }
@@ -82,6 +87,7 @@ public static class NativeFunctionsManager
 
     public static void CheckInternetConnectivity(NativeFunctions.PluginResponse fct)
     {
+        if(activeNative == null) return;
         activeNative.CheckInternetConnectivity(fct);
     }
 
@@ -111,6 +117,7 @@ public static class NativeFunctionsManager
 
     public static void SocialShare(string text, string filePath = "")
     {
+        if(activeNative == null) return;
         activeNative.SocialShare(text, filePath);
     }
 
@@ -144,11 +151,13 @@ public static class NativeFunctionsManager
 
     public static void ShowAchievements()
     {
+        if(activeNative == null) return;
         activeNative.ShowAchievements();
     }
 
     public static void ShowLeaderboard()
     {
+        if(activeNative == null) return;
         activeNative.ShowLeaderboard();
     }
 

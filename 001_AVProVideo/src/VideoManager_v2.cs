@@ -156,7 +156,7 @@ public class VideoManager_v2 : MonoBehaviour
 
     public void PlayVideo(string name, bool _resumeInterpreter)
     {
-        PlayVideo(name, true, -1.0f);
+        PlayVideo(name, _resumeInterpreter, -1.0f);
     }
 
     public void PlayVideo(string name, bool _resumeInterpreter, float time)
@@ -332,6 +332,7 @@ public class VideoManager_v2 : MonoBehaviour
 
                 Debug.Log("CODE: " + code.ToString());
                 Debug.Log("######################-----VIDEO ERROR-----#########################");
+                EndVideo();
 
                 break;
             case MediaPlayerEvent.EventType.FinishedPlaying:

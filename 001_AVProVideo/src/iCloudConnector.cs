@@ -51,6 +51,12 @@ public class iCloudConnector : MonoBehaviour
 
     public void Download()
     {
+        if(cloudManager == null)
+        {
+            Debug.Log("NoCloudManager");
+            return;
+        }
+
         if(field.text.Trim() == string.Empty)
         {
             cloudManager.GetSimpleDoc("logo.jpg", thePath2, new NativeCloudManager.InternCloudResponse(DownResponse));
@@ -78,7 +84,13 @@ public class iCloudConnector : MonoBehaviour
         Debug.Log("file://" + path);
         WWW www = new WWW("file://" + path);
         yield return www;
+        if(!string.IsNullOrEmpty(www.error))
+        {
+            www.Dispose();
+            yield break;
+        }
         Texture tex = www.texture;
+        www.Dispose();
         Sprite spr = Sprite.Create(tex as Texture2D, new Rect(0, 0, tex.width, tex.height), Vector2.zero);
 
         image.sprite = spr;
