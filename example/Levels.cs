@@ -32,7 +32,7 @@ public static class Levels
 		GameObject g = Obj(name, parent, components);
 		g.transform.localPosition = new Vector3(x, y, 1);
 		g.transform.localScale = Vector3.zero;
-		GUITexture t = g.GetComponent<GUITexture>() ?? g.AddComponent<GUITexture>();
+		GUITexture t = g.GetComponent<GUITexture>() ? g.GetComponent<GUITexture>() : g.AddComponent<GUITexture>();
 		t.pixelInset = new Rect(-w / 2, -h / 2, w, h);
 		t.texture = new Texture2D((int)w, (int)h) { name = texture ?? name };
 		if (!g.GetComponent<GUIText>()) g.AddComponent<GUIText>();

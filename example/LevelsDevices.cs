@@ -16,7 +16,7 @@ static class LevelsDevices
 	static GameObject UI(string name, Transform parent, params Type[] components)
 	{
 		GameObject g = Obj(name, parent, components);
-		RectTransform r = g.AddComponent<RectTransform>();
+		RectTransform r = g.GetComponent<RectTransform>() ? g.GetComponent<RectTransform>() : g.AddComponent<RectTransform>();
 		r.anchorMin = Vector2.zero;
 		r.anchorMax = Vector2.one;
 		r.sizeDelta = Vector2.zero;

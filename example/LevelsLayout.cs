@@ -19,7 +19,7 @@ public static class LevelsLayout
 	{
 		GameObject g = Levels.Obj(name, parent, components);
 		g.transform.localPosition = position;
-		(g.GetComponent<Renderer>() ?? g.AddComponent<MeshRenderer>()).material.mainTexture = Tex(texture);
+		(g.GetComponent<Renderer>() ? g.GetComponent<Renderer>() : g.AddComponent<MeshRenderer>()).material.mainTexture = Tex(texture);
 		return g;
 	}
 

@@ -94,9 +94,12 @@ public class DevicesTests
 	public void DownloadSpPatchesTheRunningScriptsAndTheUpdateIsReadAfterARestart()
 	{
 		string data = Play.NewData();
-		string[] s = Screens(Play.Run(data, Room + "click Sign;screen;click DownloadSP;wait 1;click Sign;screen"));
+		// a download while offline keeps the saved update; the new game after the finish starts from the update (more rows than the shipped one)
+		string[] s = Screens(Play.Run(data, Room + "click Sign;screen;click DownloadSP;wait 1;click Sign;screen;network off;click DownloadSP;wait 1;network on;"
+			+ "click DoorHall;wait 1;click DoorCommands;wait 1;click DoorScenes;wait 3;click Finish;wait 3;" + Room + "click Sign;screen"));
 		Assert.DoesNotContain("sound click", s[1]);
 		Assert.Contains("sound click", s[2]);
+		Assert.Contains("sound click", s[3]);
 		string again = Play.Run(data, Room + "click Sign;screen");
 		Assert.Contains("Load From Update", again);
 		Assert.Contains("sound click", Screens(again)[1]);

@@ -21,6 +21,7 @@ public class DownloadSP : MonoBehaviour {
 	public virtual IEnumerator OnMouseUp () {
         w = new WWW(url);
         yield return w;
+        if (!string.IsNullOrEmpty(w.error)) yield break;
         DownloadFile();
 		yield break;
 	}

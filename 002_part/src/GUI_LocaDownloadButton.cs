@@ -63,7 +63,15 @@ public class GUI_LocaDownloadButton : MonoBehaviour
 			// Paket aus dem Download-Ordner nach persistentDataPath/loca_<Kürzel>.unity3d
 			MoveFile(_download.contentURL + "/Contents", str2);
 			activeDownload = null;
-			DownloadComplete();
+			if (File.Exists(str2+"loca_"+LocalizationManager.locaManager.GetPathOfLanguage(language)+".unity3d"))
+				DownloadComplete();
+			else
+			{
+				downloadActive = false;
+				plane.SetActive(false);
+				errorRequester.SetActive(true);
+				Data.blockMenuInput = false;
+			}
 		}
 		else if (_download.downloadState == SKDownloadState.Failed || _download.downloadState == SKDownloadState.Cancelled)
 		{

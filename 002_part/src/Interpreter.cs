@@ -3251,7 +3251,7 @@ public partial class Interpreter : MonoBehaviour{
 
 		doubleClickAnimationBlock = false;
 
-		yield return StartCoroutine(MGS.WaitSomeTime((int)waitTime));
+		yield return new WaitForSeconds(waitTime);
 		
 		aOrder.Clear();
 		

@@ -344,7 +344,7 @@ public class Inventory : MonoBehaviour
 		aInvOwner.Push( player );
 		Data.aObj[index,3] = "true";	// is now in the inventory
 		
-		aIconAdd.Push ( "+#" + Data.aObj[index,2] );
+		aIconAdd.Push ( "+#" + index );
 		
 		int tempLength = getCurrentInvLength();
 		  

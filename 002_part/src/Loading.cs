@@ -58,8 +58,8 @@ public class Loading: MonoBehaviour {
 		
 		if (this.globalSceneIndex == -1) throw new System.Exception("Keine Szene namens 'Global' vorhanden!");
 		// Suche currentSceneIndex
+		int counter = 0;
 		for (int i = this.globalSceneIndex; i	< objLength; i++) {
-			int counter = 0;
 			if (Data.aObj[i, 1] == "currentScene") {
 				this.currentSceneIndex = i;
 				counter++;
@@ -305,6 +305,7 @@ public class Loading: MonoBehaviour {
 				_lineRead = myReader.ReadLine();
 				dataList.Add(_lineRead);
 			}
+			myReader.Close();
 			dataArray = new string[dataList.Count];
 			for (int tabFelder = 0; tabFelder < dataList.Count; tabFelder++) {
 				dataArray[tabFelder] = dataList[tabFelder] as string;
@@ -348,6 +349,7 @@ public class Loading: MonoBehaviour {
 				_lineRead = myReader.ReadLine();
 				dataList.Add(_lineRead);
 			}
+			myReader.Close();
 			dataArray = new string[dataList.Count];
 			int tabFelder = default(int);
 			for (tabFelder = 0; tabFelder < dataList.Count; tabFelder++) {
@@ -362,10 +364,11 @@ public class Loading: MonoBehaviour {
 			for (int i = 1; i<UnityScript.Lang.Extensions.get_length(dataArray); i++) {
 				UnityScript.Lang.Array _temp3 = (UnityScript.Lang.Array)(dataArray[i] as string).Split("\t"[0]);
 				for (int j = 0; j < _temp3.length; j++) _newData[i - 1, j] = _temp3[j] as string;
+				if (i > Data.aObj.GetLength(0)) continue;
 				Data.aObj[i - 1, 11] = _newData[i - 1, 11];
 				Data.aObj[i - 1, 13] = _newData[i - 1, 13];
 			}
-			System.Array.Copy(_newData, Data.aObjBackUp, UnityScript.Lang.Extensions.get_length(_newData));
+			System.Array.Copy(_newData, Data.aObjBackUp, Mathf.Min(UnityScript.Lang.Extensions.get_length(_newData), UnityScript.Lang.Extensions.get_length(Data.aObjBackUp)));
 		}
 		
 	}

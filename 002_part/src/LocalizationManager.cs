@@ -35,6 +35,8 @@ public class LocalizationManager {
 
 	public virtual void SetContentLanguage(string kind, LocaManagerEdit.Language language) {
 		contentLanguage[kind] = language;
+		AssetBundle b;
+		if (bundles.TryGetValue(kind, out b) && b != null) b.Unload(false);
 		bundles.Remove(kind);
 	}
 

@@ -831,7 +831,7 @@ public class PlayerMovement : MonoBehaviour {
 				
 		float dist = Vector3.Distance(target, navAgent.transform.position);
 		dist = Mathf.Max(1, Mathf.FloorToInt(dist / 10));
-		Vector3 vec3 = new Vector3();
+		Vector3 vec3 = navAgent.transform.position;
 
 		for(int j = 0; j <  (dist); j++)
 		{

@@ -516,6 +516,7 @@ namespace UnityEngine
 				done = true;
 				return;
 			}
+			if (Application.internetReachability == NetworkReachability.NotReachable) { error = "Cannot connect to destination host"; done = true; return; }
 			// Fetched before the frame goes on: the start's frames run faster than real time and would outrun it.
 			System.Threading.Tasks.Task.Run(async () =>
 			{
