@@ -5,7 +5,7 @@ public class NativeFunctionsAndroid : NativeFunctions
 {
     private AndroidJavaClass _class;
     private AndroidJavaClass _alarm;
-    private AndroidJavaClass _notifictaionSystem;
+    private AndroidJavaClass _notificationSystem;
     private string activityName = "com.unity3d.player.UnityPlayer";
 
 	public NativeFunctionsAndroid()
@@ -192,53 +192,53 @@ public class NativeFunctionsAndroid : NativeFunctions
         alarmInstance.Call("SetAlarm", "Hallo");
     }
 
-    private AndroidJavaObject notifictaionInstance
+    private AndroidJavaObject notificationInstance
     {
         get
         {
-            return _notifictaionSystem.GetStatic<AndroidJavaObject>("instance");
+            return _notificationSystem.GetStatic<AndroidJavaObject>("instance");
         }
     }
 
     public override void SetNotification(string text, string title = "")
     {
         Debug.Log("TryInitNotification");
-        if (_notifictaionSystem == null)
+        if (_notificationSystem == null)
         {
             Debug.Log("NotInitedYet");
-            _notifictaionSystem = new AndroidJavaClass("jalbetix.androidnative.NotificationSystem");
-            _notifictaionSystem.CallStatic("Initialize");
-            notifictaionInstance.Call("Connect", Application.identifier);
+            _notificationSystem = new AndroidJavaClass("jalbetix.androidnative.NotificationSystem");
+            _notificationSystem.CallStatic("Initialize");
+            notificationInstance.Call("Connect", Application.identifier);
         }
 
         if(title.Trim() == string.Empty)
         {
-            notifictaionInstance.Call("SetNotification", text);
+            notificationInstance.Call("SetNotification", text);
         }
         else
         {
-            notifictaionInstance.Call("SetNotification", title, text);
+            notificationInstance.Call("SetNotification", title, text);
         }
     }
 
     public override void SetNotificationWithIcon(string text, string icon_name, string title = "")
     {
         Debug.Log("TryInitNotification");
-        if (_notifictaionSystem == null)
+        if (_notificationSystem == null)
         {
             Debug.Log("NotInitedYet");
-            _notifictaionSystem = new AndroidJavaClass("jalbetix.androidnative.NotificationSystem");
-            _notifictaionSystem.CallStatic("Initialize");
-            notifictaionInstance.Call("Connect", Application.identifier);
+            _notificationSystem = new AndroidJavaClass("jalbetix.androidnative.NotificationSystem");
+            _notificationSystem.CallStatic("Initialize");
+            notificationInstance.Call("Connect", Application.identifier);
         }
 
         if (title.Trim() == string.Empty)
         {
-            notifictaionInstance.Call("SetNotificationIcon", text, icon_name);
+            notificationInstance.Call("SetNotificationIcon", text, icon_name);
         }
         else
         {
-            notifictaionInstance.Call("SetNotification", title, text, icon_name);
+            notificationInstance.Call("SetNotification", title, text, icon_name);
         }
     }
 
