@@ -112,7 +112,7 @@ public class MoreAppsMessage : MonoBehaviour
                 message.text = GetLocalizedString(datas[4]);
                 messagePanel.gameObject.SetActive(true);
                 messagePanel.SwitchTo("showLarge");
-                testDisplayTimer = messagePanel.expandTime;
+                textDisplayTimer = messagePanel.expandTime;
             }
             else
             {
@@ -120,12 +120,12 @@ public class MoreAppsMessage : MonoBehaviour
                 message.text = string.Empty;
                 messagePanel.gameObject.SetActive(true);
                 messagePanel.SwitchTo("show");
-                testDisplayTimer = messagePanel.expandTime;
+                textDisplayTimer = messagePanel.expandTime;
             }
         }
     }
 
-    private float testDisplayTimer;
+    private float textDisplayTimer;
 
     private IEnumerator LoadIcon(string url, string dataName)
     {
@@ -152,10 +152,10 @@ public class MoreAppsMessage : MonoBehaviour
                 StartCoroutine(LoadData(moreAppData.url, GetDataName()));
             }
         }
-        if (testDisplayTimer > 0f)
+        if (textDisplayTimer > 0f)
         {
-            testDisplayTimer -= Time.deltaTime;
-            if (testDisplayTimer < 0f)
+            textDisplayTimer -= Time.deltaTime;
+            if (textDisplayTimer < 0f)
             {
                 headline.gameObject.SetActive(true);
                 if (messageDisplayed)
