@@ -205,7 +205,7 @@ public class VideoManager_v2 : MonoBehaviour
         string vid = videoName.Substring(a, videoName.Length - a);
 
 
-        AudioClip ac = Resources.Load<AudioClip>("VideoAudios/" + vid) as AudioClip;
+        AudioClip ac = Resources.Load<AudioClip>("VideoAudios/" + vid);
     }
 
     public void PlayDummy(Texture tex, float time)
