@@ -201,8 +201,8 @@ public class VideoManager_v2 : MonoBehaviour
 
 
         mediaPlayer.Play();
-        int a = videoName.LastIndexOf("/"[0]) + 1;
-        string vid = videoName.Substring(a, videoName.Length - a);
+        int nameStart = videoName.LastIndexOf("/"[0]) + 1;
+        string vid = videoName.Substring(nameStart, videoName.Length - nameStart);
 
 
         AudioClip ac = Resources.Load<AudioClip>("VideoAudios/" + vid);
