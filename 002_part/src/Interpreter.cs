@@ -387,7 +387,7 @@ public partial class Interpreter : MonoBehaviour{
 	 {
      	MGS.hideTouchButtons();
 		print(pIndex + " -- " + col);
-		PushOrder(pIndex, pIndex, pIndex, Data.aObj[pIndex, col] as string);
+		PushOrder(pIndex, pIndex, pIndex, Data.aObj[pIndex, col]);
 	 }
 	
     public void SetAction(int pIndex, int pIndUnder, int pIndKombi, int col)
@@ -396,7 +396,7 @@ public partial class Interpreter : MonoBehaviour{
         MGS.hideTouchButtons();
         
 		 
-		PushOrder(pIndex, pIndUnder, pIndKombi, Data.aObj[pIndKombi, col] as string);
+		PushOrder(pIndex, pIndUnder, pIndKombi, Data.aObj[pIndKombi, col]);
 	}
 	 
 	public void PushOrder(int pIndex, int pIndUnder, int pIndKombi, string s){
@@ -910,7 +910,7 @@ public partial class Interpreter : MonoBehaviour{
 		help = para.Split(" "[0]);
 		para = help.join("");
 		
-		if(para as string == "true")
+		if(para == "true")
 			(((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement))).dontMove) = true;
 		else
 			(((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement))).dontMove) = false;
@@ -947,7 +947,7 @@ public partial class Interpreter : MonoBehaviour{
 		help = para.Split(" "[0]);
 		para = help.join("");
 		
-		MGS.SetPlayer(para as string);
+		MGS.SetPlayer(para);
 	}
 	
 	public void Break()
@@ -980,9 +980,9 @@ public partial class Interpreter : MonoBehaviour{
 		Data.interpreterWork = false;
 		
 		if(centiSeconds)
-			waitTimer = 0.01f * parseFloat(para as string);
+			waitTimer = 0.01f * parseFloat(para);
 		else
-			waitTimer = 0.001f * parseFloat(para as string);
+			waitTimer = 0.001f * parseFloat(para);
 		
 			MGS.BlockPlayerInput(true);
 		}
@@ -2492,8 +2492,8 @@ public partial class Interpreter : MonoBehaviour{
 	 
 			MGS.PlayerScenes[parseInt(p[0] as string)] = parseInt(p[1] as string);
 			
-			(MGS.PlayerPositions[parseInt(p[0] as string)] as Transform).localPosition = new Vector3(parseFloat(p[2] as string), parseFloat(p[3] as string), parseFloat(p[4] as string));
-			(MGS.PlayerPositions[parseInt(p[0] as string)] as Transform).localEulerAngles = new Vector3(parseFloat(p[5] as string), parseFloat(p[6] as string), parseFloat(p[7] as string));
+			MGS.PlayerPositions[parseInt(p[0] as string)].localPosition = new Vector3(parseFloat(p[2] as string), parseFloat(p[3] as string), parseFloat(p[4] as string));
+			MGS.PlayerPositions[parseInt(p[0] as string)].localEulerAngles = new Vector3(parseFloat(p[5] as string), parseFloat(p[6] as string), parseFloat(p[7] as string));
 		}
 		
 		public void PlaySound(AudioClip clip, float volume)
@@ -2729,7 +2729,7 @@ public partial class Interpreter : MonoBehaviour{
 			aClip = Resources.Load(p[0]) as AudioClip;
 			
 			if(p.Length > 1)
-				atmoVolume1 = float.Parse((string)p[1]);
+				atmoVolume1 = float.Parse(p[1]);
 			else
 				atmoVolume1 = 1;
 			
@@ -2751,7 +2751,7 @@ public partial class Interpreter : MonoBehaviour{
 			aClip = Resources.Load(p[0]) as AudioClip;
 			
 			if(p.Length > 1)
-				atmoVolume2 = float.Parse((string)p[1]);
+				atmoVolume2 = float.Parse(p[1]);
 			else
 				atmoVolume2 = 1;
 			
@@ -2769,9 +2769,9 @@ public partial class Interpreter : MonoBehaviour{
 			para = help.join("");
 		
 			
-			if((para as string).Trim() == "1")
+			if(para.Trim() == "1")
 				atmo1.Stop();
-			else if((para as string).Trim() == "2")
+			else if(para.Trim() == "2")
 				atmo2.Stop();
 			else
 			{
@@ -3271,7 +3271,7 @@ public partial class Interpreter : MonoBehaviour{
 		PanelInventory.SubObj(index);
 		PanelInventory.SubObj(indUnder);
 		
-		int subVar = parseInt(para as string);
+		int subVar = parseInt(para);
 		
 		if(subVar > -1)
 		{
@@ -3362,7 +3362,7 @@ public partial class Interpreter : MonoBehaviour{
 		if(para == "")
 			PanelInventory.ClearInvReal();
 		else
-			PanelInventory.ClearInvReal(parseInt(para as string));
+			PanelInventory.ClearInvReal(parseInt(para));
 		PanelInventory.SetInv();
 		
 		
@@ -3486,7 +3486,7 @@ public partial class Interpreter : MonoBehaviour{
 		iObj = parseInt(s);
 		
 		if(iObj > -1) {
-			e = (string)Data.aObj[iObj, 3];
+			e = Data.aObj[iObj, 3];
 		}
 		
 		return e;
@@ -3499,7 +3499,7 @@ public partial class Interpreter : MonoBehaviour{
 		iObj = parseInt(s);
 		
 		if(iObj > -1) {
-			i = parseInt((string)Data.aObj[iObj, 3]);
+			i = parseInt(Data.aObj[iObj, 3]);
 		}
 		
 		return i;
@@ -3540,7 +3540,7 @@ public partial class Interpreter : MonoBehaviour{
 						iObj = parseInt(s);
 						
 						if(iObj > -1) {
-							if(((string)(Data.aObj[iObj, 3])) == "true") {
+							if(Data.aObj[iObj, 3] == "true") {
 								if(!bNot) {
 									@out = true;
 								}
@@ -3716,7 +3716,7 @@ public partial class Interpreter : MonoBehaviour{
 			
 			if(!LocalizationManager.locaManager.GetContentViaBundle("speech"))
 			{
-				aClip = Resources.Load("Localization/" + LocalizationManager.locaManager.GetContentPath("speech") + "/speech/" + help[1] as string) as AudioClip;
+				aClip = Resources.Load("Localization/" + LocalizationManager.locaManager.GetContentPath("speech") + "/speech/" + help[1]) as AudioClip;
 			}
 			else
 			{
@@ -3797,12 +3797,12 @@ public partial class Interpreter : MonoBehaviour{
 	}
 
 	public void loadSoundOptions(){
-		aSource.volume = ((float)((float)(Data.soundStrength) / (float)(15)));
-		music1.volume = ((float)(((float)((float)(Data.musicStrength) * musicVolume1) / (float)(15))));
-		music2.volume = ((float)(((float)((float)(Data.musicStrength) * musicVolume2) / (float)(15))));
-		atmo1.volume = ((float)(((float)((float)(Data.musicStrength) * atmoVolume1) / (float)(15))));
-		atmo2.volume = ((float)(((float)((float)(Data.musicStrength) * atmoVolume2) / (float)(15))));
-		videoSound.volume = ((float)((float)(Data.musicStrength) / (float)(15)));
+		aSource.volume = Data.soundStrength / (float)(15);
+		music1.volume = Data.musicStrength * musicVolume1 / (float)(15);
+		music2.volume = Data.musicStrength * musicVolume2 / (float)(15);
+		atmo1.volume = Data.musicStrength * atmoVolume1 / (float)(15);
+		atmo2.volume = Data.musicStrength * atmoVolume2 / (float)(15);
+		videoSound.volume = Data.musicStrength / (float)(15);
 	}
 
 
@@ -3927,14 +3927,14 @@ public partial class Interpreter : MonoBehaviour{
 		help = para.Split(" "[0]);
 		para = help.join("");
 		
-		int valueObjIndex = parseInt(para as string);
+		int valueObjIndex = parseInt(para);
 		
 		
 		print("ValueObjIndex = " + valueObjIndex);
-		print("ValueObjName = " + Data.aObj[valueObjIndex, 1] as string);
-		print("ValueObjValue = " + Data.aObj[valueObjIndex, 3] as string);
+		print("ValueObjName = " + Data.aObj[valueObjIndex, 1]);
+		print("ValueObjValue = " + Data.aObj[valueObjIndex, 3]);
 		
-		SetPanelText((Data.aObj[valueObjIndex, 6] as string)  + " = " + (Data.aObj[valueObjIndex, 3] as string));
+		SetPanelText(Data.aObj[valueObjIndex, 6]  + " = " + Data.aObj[valueObjIndex, 3]);
 	
 	}
 	
@@ -3965,7 +3965,7 @@ public partial class Interpreter : MonoBehaviour{
 		if(p[1] as string == "del")
 			pinInput = "";
 		else if(pinInput.Length < 10)
-			pinInput = pinInput + "" + p[1] as string;
+			pinInput = pinInput + "" + p[1];
 			
 		
 		go = GameObject.Find("pinInput");
