@@ -1084,9 +1084,7 @@ public partial class Interpreter : MonoBehaviour{
     
     public void SafeMGButton()
     {
-        MG_Safe_Button x = (MG_Safe_Button)MGS.interactableObject.GetComponent(typeof(MG_Safe_Button));
-        
-        x.ReportClick();
+        ((MG_Safe_Button)MGS.interactableObject.GetComponent(typeof(MG_Safe_Button))).ReportClick();
     }
     
     
@@ -1108,16 +1106,12 @@ public partial class Interpreter : MonoBehaviour{
     
     public void SiriusMGstartButton()
     {
-        MG_Sirius_Button x = (MG_Sirius_Button)MGS.interactableObject.GetComponent(typeof(MG_Sirius_Button));
-        
-        x.ReportStartClick();
+        ((MG_Sirius_Button)MGS.interactableObject.GetComponent(typeof(MG_Sirius_Button))).ReportStartClick();
     }
     
     public void SiriusMGendButton()
     {
-        MG_Sirius_Button x = (MG_Sirius_Button)MGS.interactableObject.GetComponent(typeof(MG_Sirius_Button));
-        
-        x.ReportEndClick();
+        ((MG_Sirius_Button)MGS.interactableObject.GetComponent(typeof(MG_Sirius_Button))).ReportEndClick();
     }
     
     
@@ -1137,16 +1131,12 @@ public partial class Interpreter : MonoBehaviour{
     
     public void CoinMGstartButton()
     {
-        MG_Coin_Button x = (MG_Coin_Button)MGS.interactableObject.GetComponent(typeof(MG_Coin_Button));
-        
-        x.ReportStartClick();
+        ((MG_Coin_Button)MGS.interactableObject.GetComponent(typeof(MG_Coin_Button))).ReportStartClick();
     }
     
     public void CoinMGendButton()
     {
-        MG_Coin_Button x = (MG_Coin_Button)MGS.interactableObject.GetComponent(typeof(MG_Coin_Button));
-        
-        x.ReportEndClick();
+        ((MG_Coin_Button)MGS.interactableObject.GetComponent(typeof(MG_Coin_Button))).ReportEndClick();
     }
 	
 	
