@@ -194,7 +194,7 @@ public partial class Interpreter : MonoBehaviour{
 						waitForSwipeLeft = -1;
 						waitForSwipeRight = -1;
 			 			
-			 			SetAction(tempTarget, 13);
+			 			SetAction(tempTarget, (int)ObjColumns.interact);
 				}
 				else if(waitForSwipeLeft != -1 && length >= swipeLength && swipeEnd.x > swipeStart.x)
 				{
@@ -211,7 +211,7 @@ public partial class Interpreter : MonoBehaviour{
 						waitForSwipeLeft = -1;
 						waitForSwipeRight = -1;
 						
-						SetAction(tempTarget, 13);
+						SetAction(tempTarget, (int)ObjColumns.interact);
 				}
 			}
 		}
@@ -1263,10 +1263,10 @@ public partial class Interpreter : MonoBehaviour{
 				
 				x = parseInt(p[0] as string) + i;
 				
-				if(parseInt(Data.aObj[x, 0]) != 20 && parseInt(Data.aObj[x, 0]) != 21)
+				if(parseInt(Data.aObj[x, (int)ObjColumns.type]) != (int)ObjTypes.SceneKombination && parseInt(Data.aObj[x, (int)ObjColumns.type]) != (int)ObjTypes.InvKombination)
 					i = -1;
 				else
-					if(Data.aObj[x, 12] == (p[2] as string))
+					if(Data.aObj[x, (int)ObjColumns.kombi] == (p[2] as string))
 					{
 						if(p[3] as string == "true")
 							Data.aObj[x, 3] = "";
@@ -1283,37 +1283,37 @@ public partial class Interpreter : MonoBehaviour{
 		else if(p[1] as string == "Interact")
 		{
 			if(p[2] as string == "Everything")
-				Data.aObj[parseInt(p[0] as string), 8] = "0";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag] = "0";
 			else if(p[2] as string == "NoInteract")
-				Data.aObj[parseInt(p[0] as string), 8] = "1";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag] = "1";
 			else if(p[2] as string == "NoLook")
-				Data.aObj[parseInt(p[0] as string), 8] = "2";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag] = "2";
 			else if(p[2] as string == "Nothing")
-				Data.aObj[parseInt(p[0] as string), 8] = "3";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag] = "3";
 			else
 				print("Fehler in 'SetFlag' bei ObjektIndex :" + p[0]);
 		}
 		else if(p[1] as string == "Walk")
 		{
 			if(p[2] as string == "NoLook")
-				Data.aObj[parseInt(p[0] as string), 9] = "0";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag2] = "0";
 			else if(p[2] as string == "WalkAlways")
-				Data.aObj[parseInt(p[0] as string), 9] = "1";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag2] = "1";
 			else if(p[2] as string == "WalkNever")
-				Data.aObj[parseInt(p[0] as string), 9] = "3";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag2] = "3";
 			else if(p[2] as string == "NoInteract")
-				Data.aObj[parseInt(p[0] as string), 9] = "2";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag2] = "2";
 			else
 				print("Fehler in 'SetFlag' bei ObjektIndex :" + p[0]);
 		}
 		else if(p[1] as string == "Special")
 		{
 			if(p[2] as string == "OnMouseCombi")
-				Data.aObj[parseInt(p[0] as string), 10] = "1";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag3] = "1";
 			else if(p[2] as string == "Normal")
-				Data.aObj[parseInt(p[0] as string), 10] = "0";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag3] = "0";
 			else if(p[2] as string == "NoDoubleClick")
-				Data.aObj[parseInt(p[0] as string), 10] = "3";
+				Data.aObj[parseInt(p[0] as string), (int)ObjColumns.flag3] = "3";
 			else
 				print("Fehler in 'SetFlag' bei ObjektIndex :" + p[0]);
 		}
@@ -1494,7 +1494,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		print("Parameter: " + para);
 		
- 		string subs = Data.aObj[parseInt(para), 13];
+ 		string subs = Data.aObj[parseInt(para), (int)ObjColumns.interact];
 		
 		print("Subtitles: " + subs);
 		
@@ -1672,9 +1672,9 @@ public partial class Interpreter : MonoBehaviour{
 		
 		for(i = parseInt(p[0] as string); i > -1; i ++)
 		{
-			if(parseInt(Data.aObj[i, 0]) == 7)
+			if(parseInt(Data.aObj[i, (int)ObjColumns.type]) == (int)ObjTypes.DialogEnd)
 			{
-				if(Data.aObj[i, 3] == "true")
+				if(Data.aObj[i, (int)ObjColumns.active] == "true")
 				{
 					
 					
@@ -1682,16 +1682,16 @@ public partial class Interpreter : MonoBehaviour{
 				}
 				
 				i = -2;
-			}else if(parseInt(Data.aObj[i, 0]) == 6)
+			}else if(parseInt(Data.aObj[i, (int)ObjColumns.type]) == (int)ObjTypes.Dialog)
 			{
-				if(Data.aObj[i, 3] == "true")
+				if(Data.aObj[i, (int)ObjColumns.active] == "true")
 					count ++;
 				
 			}else
 				i = -2;
 		}
 		
-		Data.aObj[parseInt(p[1] as string), 3] = count + "";
+		Data.aObj[parseInt(p[1] as string), (int)ObjColumns.values] = count + "";
 		
 	}
 	
@@ -2875,7 +2875,7 @@ public partial class Interpreter : MonoBehaviour{
 			print(randomInt);
 			
 			
-			Data.aObj[int.Parse((p[0] as string)), 3] = randomInt + "";
+			Data.aObj[int.Parse((p[0] as string)), (int)ObjColumns.values] = randomInt + "";
 			
 		}
 		
@@ -3154,18 +3154,18 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			
 			
-			Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + "#" + Data.currentSceneIndex + "" + MGS.GetPlayerPosition2();
+			Data.aObj[Data.stackIndex, (int)ObjColumns.values] = Data.aObj[Data.stackIndex, (int)ObjColumns.values] + "#" + Data.currentSceneIndex + "" + MGS.GetPlayerPosition2();
 			
 			
 			
 		}
 		else if(!fromLoad)
 		{
-			Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + "#" + Data.currentSceneIndex;
+			Data.aObj[Data.stackIndex, (int)ObjColumns.values] = Data.aObj[Data.stackIndex, (int)ObjColumns.values] + "#" + Data.currentSceneIndex;
 			
 			
 		}
-		print("stack = " + Data.aObj[Data.stackIndex, 3]);
+		print("stack = " + Data.aObj[Data.stackIndex, (int)ObjColumns.values]);
 		
 		
 		if(help.length > 1)
@@ -3214,19 +3214,19 @@ public partial class Interpreter : MonoBehaviour{
 		
 		Data.interpreterWork = false;
 		
-		string[] stackArray = Data.aObj[Data.stackIndex, 3].Split("#"[0]);
+		string[] stackArray = Data.aObj[Data.stackIndex, (int)ObjColumns.values].Split("#"[0]);
 		
 		
 		
-		Data.aObj[Data.stackIndex, 3] = "";
+		Data.aObj[Data.stackIndex, (int)ObjColumns.values] = "";
 		
 		for(int i = 0; i < stackArray.Length - 1; i ++)
 		{
 			if(i == 0)
-				Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + stackArray[i];
+				Data.aObj[Data.stackIndex, (int)ObjColumns.values] = Data.aObj[Data.stackIndex, (int)ObjColumns.values] + stackArray[i];
 			else
-				Data.aObj[Data.stackIndex, 3] = Data.aObj[Data.stackIndex, 3] + "#" + stackArray[i];
-		}print("stackLast = " + Data.aObj[Data.stackIndex, 3]);
+				Data.aObj[Data.stackIndex, (int)ObjColumns.values] = Data.aObj[Data.stackIndex, (int)ObjColumns.values] + "#" + stackArray[i];
+		}print("stackLast = " + Data.aObj[Data.stackIndex, (int)ObjColumns.values]);
 		para = stackArray[stackArray.Length - 1];
 		
 		print("para = " + para);
@@ -3375,7 +3375,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		Array p = para.Split(","[0]);
 		
-		Data.aObj[parseInt(p[0] as string), 6] = Data.aObj[parseInt(p[1] as string), 3];
+		Data.aObj[parseInt(p[0] as string), (int)ObjColumns.display_name] = Data.aObj[parseInt(p[1] as string), (int)ObjColumns.values];
 	}
 	
 	public virtual bool undOder(string s){
@@ -3476,7 +3476,7 @@ public partial class Interpreter : MonoBehaviour{
 		iObj = parseInt(s);
 		
 		if(iObj > -1) {
-			e = Data.aObj[iObj, 3];
+			e = Data.aObj[iObj, (int)ObjColumns.values];
 		}
 		
 		return e;
@@ -3489,7 +3489,7 @@ public partial class Interpreter : MonoBehaviour{
 		iObj = parseInt(s);
 		
 		if(iObj > -1) {
-			i = parseInt(Data.aObj[iObj, 3]);
+			i = parseInt(Data.aObj[iObj, (int)ObjColumns.values]);
 		}
 		
 		return i;
@@ -3530,7 +3530,7 @@ public partial class Interpreter : MonoBehaviour{
 						iObj = parseInt(s);
 						
 						if(iObj > -1) {
-							if(Data.aObj[iObj, 3] == "true") {
+							if(Data.aObj[iObj, (int)ObjColumns.values] == "true") {
 								if(!bNot) {
 									@out = true;
 								}
@@ -3906,7 +3906,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		int jumpIndex = parseInt(para);
 		
-		SetAction(jumpIndex, 13);
+		SetAction(jumpIndex, (int)ObjColumns.interact);
 	}
 	
 	public void SetValue(string para)
@@ -3922,9 +3922,9 @@ public partial class Interpreter : MonoBehaviour{
 		
 		print("ValueObjIndex = " + valueObjIndex);
 		print("ValueObjName = " + Data.aObj[valueObjIndex, 1]);
-		print("ValueObjValue = " + Data.aObj[valueObjIndex, 3]);
+		print("ValueObjValue = " + Data.aObj[valueObjIndex, (int)ObjColumns.values]);
 		
-		SetPanelText(Data.aObj[valueObjIndex, 6]  + " = " + Data.aObj[valueObjIndex, 3]);
+		SetPanelText(Data.aObj[valueObjIndex, (int)ObjColumns.display_name]  + " = " + Data.aObj[valueObjIndex, (int)ObjColumns.values]);
 	
 	}
 	
@@ -3964,7 +3964,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		int objIndex = parseInt(p[0] as string);
 		
-		Data.aObj[objIndex, 3] = pinInput;
+		Data.aObj[objIndex, (int)ObjColumns.values] = pinInput;
 		   
 	}
 	
