@@ -3831,13 +3831,13 @@ public partial class Interpreter : MonoBehaviour{
 			h[1] = UnityEngine.Random.Range(  int.Parse(h[1] as string),  int.Parse(h[2] as string)   ).ToString();
 		}
 		
-		bool finded = false;
+		bool found = false;
 		
         for(int i = 0; i < Data.timer.length; i ++)
         	if(((string)Data.timerName[i]) == ((string)h[0]))
-        		finded = true;
+        		found = true;
         
-        if(!finded)
+        if(!found)
         {
         	print("Push Timer");
         
