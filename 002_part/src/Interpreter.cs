@@ -3639,7 +3639,7 @@ public partial class Interpreter : MonoBehaviour{
 		if(help.length > 1)
 		{
 			Debug.Log("Temp > 1");
-			string temp2 = (help[1] as string).Split("/"[0])[0];
+			string speakerName = (help[1] as string).Split("/"[0])[0];
 
 			Hashtable speakers = ((SpeakerColors)GameObject.Find("Main").GetComponent(typeof(SpeakerColors))).tempSpeakerTable;
 			
@@ -3650,7 +3650,7 @@ public partial class Interpreter : MonoBehaviour{
 				if(((string)help[2]).Contains("~"))
 					MGS.SetPanelText(txtDisplayEnd, "");
 				else
-					MGS.SetPanelText(txtDisplayEnd, speakers.ContainsKey(temp2) ? ((Character)speakers[temp2]).displayName : "");
+					MGS.SetPanelText(txtDisplayEnd, speakers.ContainsKey(speakerName) ? ((Character)speakers[speakerName]).displayName : "");
 				
 				MGS.dialogSystem.GetComponent<DialogSystem>().Hide();
 				
@@ -3659,27 +3659,27 @@ public partial class Interpreter : MonoBehaviour{
 				if(help[2] as string == "s")
 				{
 					Debug.Log("Temp2 == s");
-					Debug.Log(temp2 + " spricht!");
+					Debug.Log(speakerName + " spricht!");
 					goText.guiText.fontStyle = FontStyle.Normal;
 					
-					if(speakers.ContainsKey(temp2))
+					if(speakers.ContainsKey(speakerName))
 					{
 						
-						Debug.Log("Speaker: " + temp2 + " vorhanden.");
+						Debug.Log("Speaker: " + speakerName + " vorhanden.");
 					
-						print(temp2);
+						print(speakerName);
 						speakingCharacter = null;
  
-						if(((Character)speakers[temp2]).unityName.Substring(0,1) != "!")
+						if(((Character)speakers[speakerName]).unityName.Substring(0,1) != "!")
 						{
 							
 							
 							
 							
 							Debug.Log("kein ! --> Tatsächlicher Sprecher");
-							Debug.Log(((Character)speakers[temp2]).unityName);
+							Debug.Log(((Character)speakers[speakerName]).unityName);
 
-							speakingCharacter = GameObject.Find(((Character)speakers[temp2]).unityName);
+							speakingCharacter = GameObject.Find(((Character)speakers[speakerName]).unityName);
 
 							if(speakingCharacter != null)
 							{
@@ -3692,11 +3692,11 @@ public partial class Interpreter : MonoBehaviour{
 								Debug.Log("gefunden");
 								if(((SetCharacterAnimations)speakingCharacter.GetComponent(typeof(SetCharacterAnimations))).speakingAnimation.Trim() != "")
 								{
-									Debug.Log(((Character)speakers[temp2]).unityName);
+									Debug.Log(((Character)speakers[speakerName]).unityName);
 									speakingCharacter.animation.Play(((SetCharacterAnimations)speakingCharacter.GetComponent(typeof(SetCharacterAnimations))).speakingAnimation);
 								}
 							}else
-								Debug.Log("Character: " + ((Character)speakers[temp2]).unityName + " nicht gefunden.");
+								Debug.Log("Character: " + ((Character)speakers[speakerName]).unityName + " nicht gefunden.");
 
 						
 						}
