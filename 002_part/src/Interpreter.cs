@@ -3863,7 +3863,7 @@ public partial class Interpreter : MonoBehaviour{
 			print(((string)Data.timerName[i]) + "  -  " + (string)h[0]);
 			if(((string)Data.timerName[i]) == ((string)h[0]))
 			{
-				string tempStr = ((string)Data.timerName[i]);
+				string stoppedTimer = ((string)Data.timerName[i]);
 				
 				
 				
@@ -3873,7 +3873,7 @@ public partial class Interpreter : MonoBehaviour{
 				
 				if(h.length > 1)
 				if(((string)h[1]) == "true")
-					Data.MGS.runTimerFunction(tempStr);
+					Data.MGS.runTimerFunction(stoppedTimer);
 				
 					
 			}
