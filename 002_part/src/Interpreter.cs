@@ -1099,8 +1099,8 @@ public partial class Interpreter : MonoBehaviour{
 		para = help.join("");
         
         
-        MG_Sirius safescript = (MG_Sirius)GameObject.Find("CloseUp").GetComponent(typeof(MG_Sirius));
-        safescript.Load(para);
+        MG_Sirius siriusScript = (MG_Sirius)GameObject.Find("CloseUp").GetComponent(typeof(MG_Sirius));
+        siriusScript.Load(para);
 	
     }
     
@@ -1124,8 +1124,8 @@ public partial class Interpreter : MonoBehaviour{
 		para = help.join("");
         
         
-        MG_Coin safescript = (MG_Coin)GameObject.Find("CloseUp").GetComponent(typeof(MG_Coin));
-        safescript.Load(para);
+        MG_Coin coinScript = (MG_Coin)GameObject.Find("CloseUp").GetComponent(typeof(MG_Coin));
+        coinScript.Load(para);
 	
     }
     
