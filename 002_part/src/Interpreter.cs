@@ -2164,7 +2164,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void SetToPlayerPosition(string para)
 		{
-			GameObject p = null;
+			GameObject go = null;
 			
 			help = para.Split(")"[0]);
 			para = help.join("");
@@ -2172,17 +2172,17 @@ public partial class Interpreter : MonoBehaviour{
 			help = para.Split(" "[0]);
 			para = help.join("");
 	 
-			Array pra = para.Split(","[0]);
+			Array p = para.Split(","[0]);
 			
-			p = GameObject.Find(pra[0] as string);
+			go = GameObject.Find(p[0] as string);
 	 
-			p.transform.localPosition = new Vector3(
+			go.transform.localPosition = new Vector3(
 														MGS.Player.transform.localPosition.x,
 														MGS.Player.transform.localPosition.y,
 														MGS.Player.transform.localPosition.z
 														);
 															
-			p.transform.localEulerAngles = new Vector3(
+			go.transform.localEulerAngles = new Vector3(
 														MGS.Player.transform.localEulerAngles.x,
 														 MGS.Player.transform.localEulerAngles.y,
 														  MGS.Player.transform.localEulerAngles.z
