@@ -3261,11 +3261,11 @@ public partial class Interpreter : MonoBehaviour{
 		PanelInventory.SubObj(index);
 		PanelInventory.SubObj(indUnder);
 		
-		int subVar = parseInt(para);
+		int addVar = parseInt(para);
 		
-		if(subVar > -1)
+		if(addVar > -1)
 		{
-			PanelInventory.AddObj(subVar);
+			PanelInventory.AddObj(addVar);
 		
 		PanelInventory.SetInv();
 		}
@@ -3305,18 +3305,18 @@ public partial class Interpreter : MonoBehaviour{
 		}
 		else
 		{
-			int subVar = parseInt(help[0] as string);
+			int addVar = parseInt(help[0] as string);
 			
 		
 			if((help[1] as string) == "false")
 			{
-				if(subVar > -1)
-					PanelInventory.AddObj(subVar, false);
+				if(addVar > -1)
+					PanelInventory.AddObj(addVar, false);
 			}
 			else
 			{
-				if(subVar > -1)
-					PanelInventory.AddObj(subVar, parseInt(help[1] as string));
+				if(addVar > -1)
+					PanelInventory.AddObj(addVar, parseInt(help[1] as string));
 			}
 		}
 		PanelInventory.SetInv();
