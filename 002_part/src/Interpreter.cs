@@ -436,7 +436,7 @@ public partial class Interpreter : MonoBehaviour{
 	}
 	
 	public virtual void SetOrder(){
-		string @ref;
+		string command;
 		
 		
 		while(aOrder.length > 0)
@@ -451,7 +451,7 @@ public partial class Interpreter : MonoBehaviour{
 			indUnder=	parseInt(pre[1] as string);
 			indKombi= parseInt(pre[2] as string);
 			
-			@ref = pre[3] as string;
+			command = pre[3] as string;
 		
 			if(startNewCutscene)
 			{
@@ -462,7 +462,7 @@ public partial class Interpreter : MonoBehaviour{
 				orderThatBlocksInv = false;
 			}
 			
-			if(@ref.Length == 4 && @ref.Substring(0, 4) == "else")
+			if(command.Length == 4 && command.Substring(0, 4) == "else")
 			{
 				
 				if(!elseMerker)
@@ -472,17 +472,17 @@ public partial class Interpreter : MonoBehaviour{
 				
 				
 			}
-			else if(@ref.Length == 5 && @ref.Substring(0, 5) == "endif")
+			else if(command.Length == 5 && command.Substring(0, 5) == "endif")
 			{
 		
 				SetEndif();
-			}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "elseif(")
+			}else if(command.Length > 7 && command.Substring(0, 7) == "elseif(")
 			{
 				print("!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!");
 				
-				print(@ref.Substring(7));
+				print(command.Substring(7));
 				if(!elseMerker)
-					SetElseIf(@ref.Substring(7));
+					SetElseIf(command.Substring(7));
 				else
 					orderActive = false;
 			}
@@ -493,375 +493,375 @@ public partial class Interpreter : MonoBehaviour{
 				
 				
 				
-				if(@ref.Length == 4 && @ref.Substring(0, 4) == "else")
+				if(command.Length == 4 && command.Substring(0, 4) == "else")
 				{
-				}else if(@ref.Length == 5 && @ref.Substring(0, 5) == "endif")
+				}else if(command.Length == 5 && command.Substring(0, 5) == "endif")
 				{
 			
-				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "text(")
+				}else if(command.Length > 5 && command.Substring(0, 5) == "text(")
 				{
-					 SetText(@ref.Substring(5, @ref.Length - 6));
-				}else if(@ref.Length > 3 && @ref.Substring(0, 3) == "if(")
+					 SetText(command.Substring(5, command.Length - 6));
+				}else if(command.Length > 3 && command.Substring(0, 3) == "if(")
 				{
-					SetIf(@ref.Substring(3));
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "elseif(")
+					SetIf(command.Substring(3));
+				}else if(command.Length > 7 && command.Substring(0, 7) == "elseif(")
 				{
 				
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "restart(")
+				}else if(command.Length > 8 && command.Substring(0, 8) == "restart(")
 				{
-					StartCoroutine(SetRestart(@ref.Substring(8)));
-				}else if(@ref.Length > 6 && @ref.Substring(0, 6) == "break(")
+					StartCoroutine(SetRestart(command.Substring(8)));
+				}else if(command.Length > 6 && command.Substring(0, 6) == "break(")
 				{
 					Break();
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "editorBreak(")
+				}else if(command.Length > 12 && command.Substring(0, 12) == "editorBreak(")
 				{
 					EditorBreak();
-				}else if(@ref.Length > 3 && @ref.Substring(0, 3) == "fx(")
+				}else if(command.Length > 3 && command.Substring(0, 3) == "fx(")
 				{
-					SetFx(@ref.Substring(3));
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "upsight(")
+					SetFx(command.Substring(3));
+				}else if(command.Length > 8 && command.Substring(0, 8) == "upsight(")
 				{
-					Upsight(@ref.Substring(8));
+					Upsight(command.Substring(8));
 				}
-				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "jump(")
+				else if(command.Length > 5 && command.Substring(0, 5) == "jump(")
 				{
-					SetJump(@ref.Substring(5));
+					SetJump(command.Substring(5));
 				}
-				else if(@ref.Length > 6 && @ref.Substring(0, 6) == "value(")
+				else if(command.Length > 6 && command.Substring(0, 6) == "value(")
 				{
-					SetValue(@ref.Substring(6));
+					SetValue(command.Substring(6));
 				}
-				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "none(")
+				else if(command.Length > 5 && command.Substring(0, 5) == "none(")
 				{
-				}else if(@ref.Length > 4 && @ref.Substring(0, 4) == "pin(")
+				}else if(command.Length > 4 && command.Substring(0, 4) == "pin(")
 				{
-					Pin(@ref.Substring(4));
-				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "wait(")
+					Pin(command.Substring(4));
+				}else if(command.Length > 5 && command.Substring(0, 5) == "wait(")
 				{
-					Wait(@ref.Substring(5));
-				}else if(@ref.Length > 13 && @ref.Substring(0, 13) == "waitForInput(")
+					Wait(command.Substring(5));
+				}else if(command.Length > 13 && command.Substring(0, 13) == "waitForInput(")
 				{
 					WaitForInput();
 				}
-				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "waitForSwipe(")
+				else if(command.Length > 13 && command.Substring(0, 13) == "waitForSwipe(")
 				{
-					WaitForSwipe(@ref.Substring(13));
+					WaitForSwipe(command.Substring(13));
 				}
-				else if(@ref.Length > 11 && @ref.Substring(0, 11) == "startTimer(")
+				else if(command.Length > 11 && command.Substring(0, 11) == "startTimer(")
 				{
-					startTimer(@ref.Substring(11));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "stopTimer(")
+					startTimer(command.Substring(11));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "stopTimer(")
 				{
-					StopTimer(@ref.Substring(10));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "lastScene(")
+					StopTimer(command.Substring(10));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "lastScene(")
 				{
-					StartCoroutine(LastScene(@ref.Substring(10)));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "setPuzzle(")
+					StartCoroutine(LastScene(command.Substring(10)));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "setPuzzle(")
 				{
-					SetPuzzle(@ref.Substring(10));
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "setLock(")
+					SetPuzzle(command.Substring(10));
+				}else if(command.Length > 8 && command.Substring(0, 8) == "setLock(")
 				{
-					SetLock(@ref.Substring(8));
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "moveObj(")
+					SetLock(command.Substring(8));
+				}else if(command.Length > 8 && command.Substring(0, 8) == "moveObj(")
 				{
-					SetMoveObj(@ref.Substring(8));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playSound(")
+					SetMoveObj(command.Substring(8));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "playSound(")
 				{
-					PlaySound(@ref.Substring(10));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "playMusic1(")
+					PlaySound(command.Substring(10));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "playMusic1(")
 				{
-					PlayMusic1(@ref.Substring(11));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "playMusic2(")
+					PlayMusic1(command.Substring(11));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "playMusic2(")
 				{
-					PlayMusic2(@ref.Substring(11));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playAtmo1(")
+					PlayMusic2(command.Substring(11));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "playAtmo1(")
 				{
-					PlayAtmo1(@ref.Substring(10));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playAtmo2(")
+					PlayAtmo1(command.Substring(10));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "playAtmo2(")
 				{
-					PlayAtmo2(@ref.Substring(10));
-				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "stopAtmo(")
+					PlayAtmo2(command.Substring(10));
+				}else if(command.Length > 9 && command.Substring(0, 9) == "stopAtmo(")
 				{
-					StopAtmo(@ref.Substring(9));
+					StopAtmo(command.Substring(9));
 				}
-				else if(@ref.Length > 10 && @ref.Substring(0, 10) == "stopMusic(")
+				else if(command.Length > 10 && command.Substring(0, 10) == "stopMusic(")
 				{
 					StopMusic();
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "stopMusic1(")
+				}else if(command.Length > 11 && command.Substring(0, 11) == "stopMusic1(")
 				{
 					StopMusic("1");
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "stopMusic2(")
+				}else if(command.Length > 11 && command.Substring(0, 11) == "stopMusic2(")
 				{
 					StopMusic("2");
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "playAni(")
+				}else if(command.Length > 8 && command.Substring(0, 8) == "playAni(")
 				{
-					PlayAni(@ref.Substring(8));
-				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "playAniToIdle(")
+					PlayAni(command.Substring(8));
+				}else if(command.Length > 14 && command.Substring(0, 14) == "playAniToIdle(")
 				{
-					PlayAniToIdle(@ref.Substring(14));
-				}else if(@ref.Length > 20 && @ref.Substring(0, 20) == "setToPlayerPosition(")
+					PlayAniToIdle(command.Substring(14));
+				}else if(command.Length > 20 && command.Substring(0, 20) == "setToPlayerPosition(")
 				{
-					SetToPlayerPosition(@ref.Substring(20));
+					SetToPlayerPosition(command.Substring(20));
 				}
-				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "playTextureAni(")
+				else if(command.Length > 15 && command.Substring(0, 15) == "playTextureAni(")
 				{
-					PlayTextureAni(@ref.Substring(15));
-				}else if(@ref.Length > 16 && @ref.Substring(0, 16) == "playTextureAni2(")
+					PlayTextureAni(command.Substring(15));
+				}else if(command.Length > 16 && command.Substring(0, 16) == "playTextureAni2(")
 				{
-					PlayTextureAni2(@ref.Substring(16));
-				}else if(@ref.Length > 20 && @ref.Substring(0, 20) == "setTexturePageFrame(")
+					PlayTextureAni2(command.Substring(16));
+				}else if(command.Length > 20 && command.Substring(0, 20) == "setTexturePageFrame(")
 				{
-					SetTexturePageFrame(@ref.Substring(20));
-				}else if(@ref.Length > 21 && @ref.Substring(0, 21) == "setTexturePageFrame2(")
+					SetTexturePageFrame(command.Substring(20));
+				}else if(command.Length > 21 && command.Substring(0, 21) == "setTexturePageFrame2(")
 				{
-					SetTexturePageFrame2(@ref.Substring(21));
-				}else if(@ref.Length > 17 && @ref.Substring(0, 17) == "playVideoTexture(")
+					SetTexturePageFrame2(command.Substring(21));
+				}else if(command.Length > 17 && command.Substring(0, 17) == "playVideoTexture(")
 				{
-					PlayVideoTexture(@ref.Substring(17));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "scrollInv(")
+					PlayVideoTexture(command.Substring(17));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "scrollInv(")
 				{
-					ScrollInv(@ref.Substring(10));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "InvVisible(")
+					ScrollInv(command.Substring(10));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "InvVisible(")
 				{
-					InvVisible(@ref.Substring(11));
-				}else if(@ref.Length > 5 && @ref.Substring(0, 5) == "goTo(")
+					InvVisible(command.Substring(11));
+				}else if(command.Length > 5 && command.Substring(0, 5) == "goTo(")
 				{
-					GoTo(@ref.Substring(5));
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "lookTo(")
+					GoTo(command.Substring(5));
+				}else if(command.Length > 7 && command.Substring(0, 7) == "lookTo(")
 				{
-					LookTo(@ref.Substring(7));
-				}else if(@ref.Length > 13 && @ref.Substring(0, 13) == "getSubtitles(")
+					LookTo(command.Substring(7));
+				}else if(command.Length > 13 && command.Substring(0, 13) == "getSubtitles(")
 				{
-					GetSubtitles(@ref.Substring(13));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "playVideo(")
+					GetSubtitles(command.Substring(13));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "playVideo(")
 				{
-					PlayVideo(@ref.Substring(10));
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setPosition(")
+					PlayVideo(command.Substring(10));
+				}else if(command.Length > 12 && command.Substring(0, 12) == "setPosition(")
 				{
-					SetPosition(@ref.Substring(12));
-				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "setToWaypoint(")
+					SetPosition(command.Substring(12));
+				}else if(command.Length > 14 && command.Substring(0, 14) == "setToWaypoint(")
 				{
-					SetToWaypoint(@ref.Substring(14));
+					SetToWaypoint(command.Substring(14));
 				}
 				
-				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "stop(")
+				else if(command.Length > 5 && command.Substring(0, 5) == "stop(")
 				{
 					Stop();
 				}
 				
-				else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setRotation(")
+				else if(command.Length > 12 && command.Substring(0, 12) == "setRotation(")
 				{
-					SetRotation(@ref.Substring(12));
-				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "setLight(")
+					SetRotation(command.Substring(12));
+				}else if(command.Length > 9 && command.Substring(0, 9) == "setLight(")
 				{
-					SetLight(@ref.Substring(9));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "setPlayer(")
+					SetLight(command.Substring(9));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "setPlayer(")
 				{
-					SetPlayer(@ref.Substring(10));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "switchInv(")
+					SetPlayer(command.Substring(10));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "switchInv(")
 				{
-					SwitchInv(@ref.Substring(10));
-				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "clearInv(")
+					SwitchInv(command.Substring(10));
+				}else if(command.Length > 9 && command.Substring(0, 9) == "clearInv(")
 				{
-					ClearInv(@ref.Substring(9));
-				}else if(@ref.Length > 13 && @ref.Substring(0, 13) == "switchPlayer(")
+					ClearInv(command.Substring(9));
+				}else if(command.Length > 13 && command.Substring(0, 13) == "switchPlayer(")
 				{
-					SwitchPlayer(@ref.Substring(13));
-				}else if(@ref.Length > 16 && @ref.Substring(0, 16) == "setSwitchButton(")
+					SwitchPlayer(command.Substring(13));
+				}else if(command.Length > 16 && command.Substring(0, 16) == "setSwitchButton(")
 				{
-					SetSwitchButton(@ref.Substring(16));
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "playSideAni(")
+					SetSwitchButton(command.Substring(16));
+				}else if(command.Length > 12 && command.Substring(0, 12) == "playSideAni(")
 				{
-					PlaySideAni(@ref.Substring(12));
+					PlaySideAni(command.Substring(12));
 				}
-				else if(@ref.Length > 17 && @ref.Substring(0, 17) == "activateWalkMesh(")
+				else if(command.Length > 17 && command.Substring(0, 17) == "activateWalkMesh(")
 				{
-					ActivateWalkMesh(@ref.Substring(17));
-				}else if(@ref.Length > 19 && @ref.Substring(0, 19) == "deactivateWalkMesh(")
+					ActivateWalkMesh(command.Substring(17));
+				}else if(command.Length > 19 && command.Substring(0, 19) == "deactivateWalkMesh(")
 				{
-					DeactivateWalkMesh(@ref.Substring(19));
-				}else if(@ref.Length > 6 && @ref.Substring(0, 6) == "blend(")
+					DeactivateWalkMesh(command.Substring(19));
+				}else if(command.Length > 6 && command.Substring(0, 6) == "blend(")
 				{
-					Blend(@ref.Substring(6));
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "startDialog(")
+					Blend(command.Substring(6));
+				}else if(command.Length > 12 && command.Substring(0, 12) == "startDialog(")
 				{
-					StartDialog(@ref.Substring(12));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "endDialog(")
+					StartDialog(command.Substring(12));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "endDialog(")
 				{
 					EndDialog();
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "playDialog(")
+				}else if(command.Length > 11 && command.Substring(0, 11) == "playDialog(")
 				{
-					PlayDialog(@ref.Substring(11));
-				}else if(@ref.Length > 19 && @ref.Substring(0, 19) == "checkDialogOptions(")
+					PlayDialog(command.Substring(11));
+				}else if(command.Length > 19 && command.Substring(0, 19) == "checkDialogOptions(")
 				{
-					CheckDialogOptions(@ref.Substring(19));
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setGameHelp(")
+					CheckDialogOptions(command.Substring(19));
+				}else if(command.Length > 12 && command.Substring(0, 12) == "setGameHelp(")
 				{
-					SetGameHelp(@ref.Substring(12));
-				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "clearGameHelp(")
+					SetGameHelp(command.Substring(12));
+				}else if(command.Length > 14 && command.Substring(0, 14) == "clearGameHelp(")
 				{
 					ClearGameHelp();
-				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "initHelpPages(")
+				}else if(command.Length > 14 && command.Substring(0, 14) == "initHelpPages(")
 				{
-					InitHelpPages(@ref.Substring(14));
-				}else if(@ref.Length > 9 && @ref.Substring(0, 9) == "addDiary(")
+					InitHelpPages(command.Substring(14));
+				}else if(command.Length > 9 && command.Substring(0, 9) == "addDiary(")
 				{
-					AddDiary(@ref.Substring(9));
-				}else if(@ref.Length > 14 && @ref.Substring(0, 14) == "insertInDiary(")
+					AddDiary(command.Substring(9));
+				}else if(command.Length > 14 && command.Substring(0, 14) == "insertInDiary(")
 				{
-					InsertInDiary(@ref.Substring(14));
-				}else if(@ref.Length > 10 && @ref.Substring(0, 10) == "openDiary(")
+					InsertInDiary(command.Substring(14));
+				}else if(command.Length > 10 && command.Substring(0, 10) == "openDiary(")
 				{
-					OpenDiary(@ref.Substring(10));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "clearDiary(")
+					OpenDiary(command.Substring(10));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "clearDiary(")
 				{
-					ClearDiary(@ref.Substring(11));
-				}else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setWalkthrough(")
+					ClearDiary(command.Substring(11));
+				}else if(command.Length > 15 && command.Substring(0, 15) == "setWalkthrough(")
 				{
-					SetWalkthrough(@ref.Substring(15));
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "setProgress(")
+					SetWalkthrough(command.Substring(15));
+				}else if(command.Length > 12 && command.Substring(0, 12) == "setProgress(")
 				{
-					SetProgress(@ref.Substring(12));
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "objView(")
+					SetProgress(command.Substring(12));
+				}else if(command.Length > 8 && command.Substring(0, 8) == "objView(")
 				{
-					ObjView(@ref.Substring(8));
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "objViewBack(")
+					ObjView(command.Substring(8));
+				}else if(command.Length > 12 && command.Substring(0, 12) == "objViewBack(")
 				{
 					ObjViewBack();
-				}else if(@ref.Length > 12 && @ref.Substring(0, 12) == "closeupBack(")
+				}else if(command.Length > 12 && command.Substring(0, 12) == "closeupBack(")
 				{
 					CloseupBack();
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "setCam(")
+				}else if(command.Length > 7 && command.Substring(0, 7) == "setCam(")
 				{
-					SetCam(@ref.Substring(7));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "setCamMove(")
+					SetCam(command.Substring(7));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "setCamMove(")
 				{
-					SetCamMove(@ref.Substring(11));
+					SetCamMove(command.Substring(11));
 				}
-				else if(@ref.Length > 5 && @ref.Substring(0, 5) == "quit(")
+				else if(command.Length > 5 && command.Substring(0, 5) == "quit(")
 				{
 					SetQuit();
 				}
-				else if(@ref.Length > 10 && @ref.Substring(0, 10) == "loadScene(")
+				else if(command.Length > 10 && command.Substring(0, 10) == "loadScene(")
 				{
-					LoadScene(@ref.Substring(10));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "setTooltip(")
+					LoadScene(command.Substring(10));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "setTooltip(")
 				{
-					SetTooltip(@ref.Substring(11));
+					SetTooltip(command.Substring(11));
 				}
-				else if(@ref.Length > 4 && @ref.Substring(0, 4) == "set(")
+				else if(command.Length > 4 && command.Substring(0, 4) == "set(")
 				{
-					Set(@ref.Substring(4));
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "newObj(")
+					Set(command.Substring(4));
+				}else if(command.Length > 7 && command.Substring(0, 7) == "newObj(")
 				{
-					NewObj(@ref.Substring(7));
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "addInv(")
+					NewObj(command.Substring(7));
+				}else if(command.Length > 7 && command.Substring(0, 7) == "addInv(")
 				{
-					AddInv(@ref.Substring(7));
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "subInv(")
+					AddInv(command.Substring(7));
+				}else if(command.Length > 7 && command.Substring(0, 7) == "subInv(")
 				{
-					SubInv(@ref.Substring(7));
-				}else if(@ref.Length > 7 && @ref.Substring(0, 7) == "setVar(")
+					SubInv(command.Substring(7));
+				}else if(command.Length > 7 && command.Substring(0, 7) == "setVar(")
 				{
-					SetVar(@ref.Substring(7));
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "killObj(")
+					SetVar(command.Substring(7));
+				}else if(command.Length > 8 && command.Substring(0, 8) == "killObj(")
 				{
-					KillObj(@ref.Substring(8));
-				}else if(@ref.Length > 8 && @ref.Substring(0, 8) == "setFlag(")
+					KillObj(command.Substring(8));
+				}else if(command.Length > 8 && command.Substring(0, 8) == "setFlag(")
 				{
-					SetFlag(@ref.Substring(8));
+					SetFlag(command.Substring(8));
 				}
-				else if(@ref.Length > 17 && @ref.Substring(0, 17) == "blockPlayerInput(")
+				else if(command.Length > 17 && command.Substring(0, 17) == "blockPlayerInput(")
 				{
-					BlockPlayerInput(@ref.Substring(17));
-				}else if(@ref.Length > 17 && @ref.Substring(0, 17) == "playTextureVideo(")
+					BlockPlayerInput(command.Substring(17));
+				}else if(command.Length > 17 && command.Substring(0, 17) == "playTextureVideo(")
 				{
-					PlayTextureVideo(@ref.Substring(17));
-				}else if(@ref.Length > 17 && @ref.Substring(0, 17) == "stopTextureVideo(")
+					PlayTextureVideo(command.Substring(17));
+				}else if(command.Length > 17 && command.Substring(0, 17) == "stopTextureVideo(")
 				{
-					StopTextureVideo(@ref.Substring(17));
-				}else if(@ref.Length > 11 && @ref.Substring(0, 11) == "setPCInfos(")
+					StopTextureVideo(command.Substring(17));
+				}else if(command.Length > 11 && command.Substring(0, 11) == "setPCInfos(")
 				{
-					SetPCInfos(@ref.Substring(11));
-				}else if(@ref.Length > 22 && @ref.Substring(0, 22) == "setCharacterTransform(")
+					SetPCInfos(command.Substring(11));
+				}else if(command.Length > 22 && command.Substring(0, 22) == "setCharacterTransform(")
 				{
-					SetCharacterTransform(@ref.Substring(22));
-				}else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setSafeMGArray(")
+					SetCharacterTransform(command.Substring(22));
+				}else if(command.Length > 15 && command.Substring(0, 15) == "setSafeMGArray(")
 				{
-					SetSafeMGArray(@ref.Substring(15));
+					SetSafeMGArray(command.Substring(15));
 				}
-				else if(@ref.Length > 17 && @ref.Substring(0, 17) == "setSiriusMGArray(")
+				else if(command.Length > 17 && command.Substring(0, 17) == "setSiriusMGArray(")
 				{
-					SetSiriusMGArray(@ref.Substring(17));
+					SetSiriusMGArray(command.Substring(17));
 				}
-				else if(@ref.Length > 20 && @ref.Substring(0, 20) == "siriusMGstartButton(")
+				else if(command.Length > 20 && command.Substring(0, 20) == "siriusMGstartButton(")
 				{
 					SiriusMGstartButton();
 				}
-				else if(@ref.Length > 18 && @ref.Substring(0, 18) == "siriusMGendButton(")
+				else if(command.Length > 18 && command.Substring(0, 18) == "siriusMGendButton(")
 				{
 					SiriusMGendButton();
 				}
-				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "safeMGButton(")
+				else if(command.Length > 13 && command.Substring(0, 13) == "safeMGButton(")
 				{
 					SafeMGButton();
 				}
-				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setCoinMGArray(")
+				else if(command.Length > 15 && command.Substring(0, 15) == "setCoinMGArray(")
 				{
-					SetCoinMGArray(@ref.Substring(15));
+					SetCoinMGArray(command.Substring(15));
 				}
-				else if(@ref.Length > 18 && @ref.Substring(0, 18) == "coinMGstartButton(")
+				else if(command.Length > 18 && command.Substring(0, 18) == "coinMGstartButton(")
 				{
 					CoinMGstartButton();
 				}
-				else if(@ref.Length > 16 && @ref.Substring(0, 16) == "coinMGendButton(")
+				else if(command.Length > 16 && command.Substring(0, 16) == "coinMGendButton(")
 				{
 					CoinMGendButton();
 				}
-				else if(@ref.Length > 16 && @ref.Substring(0, 16) == "getCurrentScene(")
+				else if(command.Length > 16 && command.Substring(0, 16) == "getCurrentScene(")
 				{
-					GetCurrentScene(@ref.Substring(16));
+					GetCurrentScene(command.Substring(16));
 				}
-				else if(@ref.Length > 14 && @ref.Substring(0, 14) == "blockMovement(")
+				else if(command.Length > 14 && command.Substring(0, 14) == "blockMovement(")
 				{
-					BlockMovement(@ref.Substring(14));
+					BlockMovement(command.Substring(14));
 				}
-				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "setMusic1Pitch(")
+				else if(command.Length > 15 && command.Substring(0, 15) == "setMusic1Pitch(")
 				{
-					SetMusic1Pitch(@ref.Substring(15));
+					SetMusic1Pitch(command.Substring(15));
 				}
-				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "gameFinished(")
+				else if(command.Length > 13 && command.Substring(0, 13) == "gameFinished(")
 				{
 					gameFinished();
 				}
-				else if(@ref.Length > 9 && @ref.Substring(0, 9) == "autoSave(")
+				else if(command.Length > 9 && command.Substring(0, 9) == "autoSave(")
 				{
 					AutoSave();
 				}
-				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "deleteAutoSave(")
+				else if(command.Length > 15 && command.Substring(0, 15) == "deleteAutoSave(")
 				{
 					DeleteAutoSave();
 				}
-				else if(@ref.Length > 7 && @ref.Substring(0, 7) == "rating(")
+				else if(command.Length > 7 && command.Substring(0, 7) == "rating(")
 				{
 					Rating();
 				}
-				else if(@ref.Length > 13 && @ref.Substring(0, 13) == "showAppStore(")
+				else if(command.Length > 13 && command.Substring(0, 13) == "showAppStore(")
 				{
-					ShowAppStore(@ref.Substring(13));
+					ShowAppStore(command.Substring(13));
 				}
-				else if(@ref.Length > 15 && @ref.Substring(0, 15) == "showGooglePlay(")
+				else if(command.Length > 15 && command.Substring(0, 15) == "showGooglePlay(")
 				{
-					ShowGooglePlay(@ref.Substring(15));
+					ShowGooglePlay(command.Substring(15));
 				}
-				else if(@ref.Length > 7 && @ref.Substring(0, 7) == "random(")
+				else if(command.Length > 7 && command.Substring(0, 7) == "random(")
 				{
-					RandomFct(@ref.Substring(7));
+					RandomFct(command.Substring(7));
 				}
-				else if(@ref != "")
+				else if(command != "")
 				{
 					Data.interpreterWork = false;
-					SetText(@ref);
+					SetText(command);
 				}
 			
 				startNewCutscene = false;
