@@ -3379,8 +3379,8 @@ public partial class Interpreter : MonoBehaviour{
 	}
 	
 	public virtual bool undOder(string s){
-		bool @out;
-		@out = false;
+		bool result;
+		result = false;
 		Array k;
 		int x;
 		x = 0;
@@ -3394,10 +3394,10 @@ public partial class Interpreter : MonoBehaviour{
 			}
 			
 			if(k.length == x) {
-				@out = true;
+				result = true;
 			}
 			else {
-				@out = false;
+				result = false;
 			}
 		}
 		
@@ -3412,10 +3412,10 @@ public partial class Interpreter : MonoBehaviour{
 				}
 				
 				if(x > 0) {
-					@out = true;
+					result = true;
 				}
 				else {
-					@out = false;
+					result = false;
 				}
 			}
 			
@@ -3424,7 +3424,7 @@ public partial class Interpreter : MonoBehaviour{
 				
 				if(k.length == 2) {
 					if(varWertString(((string)(k[0]))) == ((string)(k[1]))) {
-						@out = true;
+						result = true;
 					}
 				}
 				
@@ -3433,7 +3433,7 @@ public partial class Interpreter : MonoBehaviour{
 					
 					if(k.length == 2) {
 						if(varWertString(((string)(k[0]))) != ((string)(k[1]))) {
-							@out = true;
+							result = true;
 						}
 					}
 					
@@ -3442,7 +3442,7 @@ public partial class Interpreter : MonoBehaviour{
 						
 						if(k.length == 2) {
 							if(varWertInt(((string)(k[0]))) > parseInt(((string)(k[1])))) {
-								@out = true;
+								result = true;
 							}
 						}
 						
@@ -3451,13 +3451,13 @@ public partial class Interpreter : MonoBehaviour{
 							
 							if(k.length == 2) {
 								if(varWertInt(((string)(k[0]))) < parseInt(((string)(k[1])))) {
-									@out = true;
+									result = true;
 								}
 							}
 							
 							else {
 								if(varWertBool(((string)(k[0])))) {
-									@out = true;
+									result = true;
 								}
 							}
 						}
@@ -3466,7 +3466,7 @@ public partial class Interpreter : MonoBehaviour{
 			}
 		}
 		
-		return @out;
+		return result;
 	}
 	
 	public virtual string varWertString(string s){
@@ -3496,8 +3496,8 @@ public partial class Interpreter : MonoBehaviour{
 	}
 	
 	public virtual bool varWertBool(string s){
-		bool @out;
-		@out = false;
+		bool result;
+		result = false;
 		bool bNot;
 		bNot = false;
 		
@@ -3532,26 +3532,26 @@ public partial class Interpreter : MonoBehaviour{
 						if(iObj > -1) {
 							if(Data.aObj[iObj, (int)ObjColumns.values] == "true") {
 								if(!bNot) {
-									@out = true;
+									result = true;
 								}
 								
 								else {
-									@out = false;
+									result = false;
 								}
 							}
 							
 							else {
 								if(!bNot) {
-									@out = false;
+									result = false;
 								}
 								
 								else {
-									@out = true;
+									result = true;
 								}
 							}
 						}
 						
-						return @out;
+						return result;
 					}
 				}
 			}
