@@ -3470,29 +3470,29 @@ public partial class Interpreter : MonoBehaviour{
 	}
 	
 	public virtual string varWertString(string s){
-		string e;
-		e = "";
+		string value;
+		value = "";
 		int iObj;
 		iObj = parseInt(s);
 		
 		if(iObj > -1) {
-			e = Data.aObj[iObj, (int)ObjColumns.values];
+			value = Data.aObj[iObj, (int)ObjColumns.values];
 		}
 		
-		return e;
+		return value;
 	}
 	
 	public virtual int varWertInt(string s){
-		int i;
-		i = 0;
+		int value;
+		value = 0;
 		int iObj;
 		iObj = parseInt(s);
 		
 		if(iObj > -1) {
-			i = parseInt(Data.aObj[iObj, (int)ObjColumns.values]);
+			value = parseInt(Data.aObj[iObj, (int)ObjColumns.values]);
 		}
 		
-		return i;
+		return value;
 	}
 	
 	public virtual bool varWertBool(string s){
