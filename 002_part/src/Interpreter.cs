@@ -24,7 +24,7 @@ public partial class Interpreter : MonoBehaviour{
     
     public bool orderActive;
     
-    public Array help;
+    public Array parts;
     
     public GameObject blackFadePlane;
     public GameObject blendText;
@@ -404,8 +404,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 		ResetOrder();
 		
-		help = s.Split("\r"[0]);
-	    s = help.join("");
+		parts = s.Split("\r"[0]);
+	    s = parts.join("");
 		
 		if(s.Length > 0)
 			if(s.Substring(0, 1) == "\"")
@@ -892,11 +892,11 @@ public partial class Interpreter : MonoBehaviour{
 	public void SetMusic1Pitch(string para)
 	{
 	
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		music1.pitch = parseFloat(para);
 	
@@ -904,11 +904,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void BlockMovement(string para)
 	{	
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		if(para == "true")
 			(((PlayerMovement)MGS.Player.GetComponent(typeof(PlayerMovement))).dontMove) = true;
@@ -918,11 +918,11 @@ public partial class Interpreter : MonoBehaviour{
     
     public void SetMoveObj(string para)
 	{	
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -941,11 +941,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetPlayer(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		MGS.SetPlayer(para);
 	}
@@ -971,11 +971,11 @@ public partial class Interpreter : MonoBehaviour{
 		if(!doubleClickAnimationBlock)
 		{
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Data.interpreterWork = false;
 		
@@ -1003,11 +1003,11 @@ public partial class Interpreter : MonoBehaviour{
 	public void WaitForSwipe(string para)
 	{
 			
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 
 		Array p = para.Split(","[0]);
 		
@@ -1043,11 +1043,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void GetCurrentScene(string para)
 	{	
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		
 		Set(para + "," + Data.currentSceneIndex);
@@ -1056,11 +1056,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetPCInfos(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 		
@@ -1070,11 +1070,11 @@ public partial class Interpreter : MonoBehaviour{
     
 	public void SetSafeMGArray(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
         
         
         MG_Safe safescript = (MG_Safe)GameObject.Find("CloseUp").GetComponent(typeof(MG_Safe));
@@ -1092,11 +1092,11 @@ public partial class Interpreter : MonoBehaviour{
     
     public void SetSiriusMGArray(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
         
         
         MG_Sirius siriusScript = (MG_Sirius)GameObject.Find("CloseUp").GetComponent(typeof(MG_Sirius));
@@ -1117,11 +1117,11 @@ public partial class Interpreter : MonoBehaviour{
     
     public void SetCoinMGArray(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
         
         
         MG_Coin coinScript = (MG_Coin)GameObject.Find("CloseUp").GetComponent(typeof(MG_Coin));
@@ -1144,11 +1144,11 @@ public partial class Interpreter : MonoBehaviour{
     
  	public void ActivateWalkMesh(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		
 		
@@ -1158,11 +1158,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void DeactivateWalkMesh(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		
 		NavMeshAgent a = (NavMeshAgent)MGS.Player.GetComponent(typeof(NavMeshAgent));
@@ -1171,11 +1171,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SwitchPlayer(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -1218,11 +1218,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetLight(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 	
@@ -1245,11 +1245,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetFlag(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 	
@@ -1325,22 +1325,22 @@ public partial class Interpreter : MonoBehaviour{
 	public void SetSwitchButton(string para)
 	{
 
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
-		help = para.Split(","[0]);
+		parts = para.Split(","[0]);
 		
 		
-		if(help[0] as string == "none")
+		if(parts[0] as string == "none")
 			Data.activeSwitchButton = -1;
 		else
-			Data.activeSwitchButton = parseInt(help[0] as string);
+			Data.activeSwitchButton = parseInt(parts[0] as string);
 		
 				
-		if(help.length == 1 || help[1] as string == "now")
+		if(parts.length == 1 || parts[1] as string == "now")
 			PanelInventory.SetSwitchButton();
 		
 	}
@@ -1348,11 +1348,11 @@ public partial class Interpreter : MonoBehaviour{
 	public void BlockPlayerInput(string para)
 	{
 			
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		if(para == "true")
 			MGS.BlockPlayerInput(true);
@@ -1365,11 +1365,11 @@ public partial class Interpreter : MonoBehaviour{
 	{
 		GameObject go = null;
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 		
@@ -1393,11 +1393,11 @@ public partial class Interpreter : MonoBehaviour{
 	{
 		GameObject go = null;
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 		
@@ -1434,11 +1434,11 @@ public partial class Interpreter : MonoBehaviour{
 	{
 		GameObject go = null;
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 		
@@ -1456,11 +1456,11 @@ public partial class Interpreter : MonoBehaviour{
 	{
 		GameObject go = null;
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	
 		Array p = para.Split(","[0]);
 		
@@ -1486,11 +1486,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void GetSubtitles(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		print("Parameter: " + para);
 		
@@ -1536,11 +1536,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void PlayVideo(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	 
 		Array p = para.Split(","[0]);
 		
@@ -1595,22 +1595,22 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void PlayTextureVideo(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	 
 		((MobileMovieTexture)GameObject.Find(para).GetComponent(typeof(MobileMovieTexture))).Play();
 	}
 	
 	public void StopTextureVideo(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	 
 		((MobileMovieTexture)GameObject.Find(para).GetComponent(typeof(MobileMovieTexture))).SetToSecond(2);
 	}
@@ -1631,11 +1631,11 @@ public partial class Interpreter : MonoBehaviour{
 	{
 		
 
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	 
 		
 		if(para == "quick")
@@ -1663,8 +1663,8 @@ public partial class Interpreter : MonoBehaviour{
 	public void CheckDialogOptions(string para)
 	{
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 	 
 		Array p = para.Split(","[0]);
 		int i;
@@ -1699,8 +1699,8 @@ public partial class Interpreter : MonoBehaviour{
 			public void SetGameHelp(string para)
 			{
 				
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 				
 			}
 			
@@ -1711,11 +1711,11 @@ public partial class Interpreter : MonoBehaviour{
 			
 			public void InitHelpPages(string para)
 			{
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	 
 		Array p = para.Split(","[0]);
 		
@@ -1724,11 +1724,11 @@ public partial class Interpreter : MonoBehaviour{
 			
 			public void AddDiary(string para)
 			{
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	 
 		Array p = para.Split(","[0]);
 		
@@ -1774,11 +1774,11 @@ public partial class Interpreter : MonoBehaviour{
 			public void InsertInDiary(string para)
 			{
 				print("Interpreter Insert");
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 				
 		Array p = para.Split(","[0]);
 		
@@ -1792,11 +1792,11 @@ public partial class Interpreter : MonoBehaviour{
 			public void SetWalkthrough(string para)
 			{
 				print("Interpreter Insert");
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 				
 		Array p = para.Split(","[0]);
 		
@@ -1811,11 +1811,11 @@ public partial class Interpreter : MonoBehaviour{
 			
 			public void OpenDiary(string para)
 			{
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 				
                 orderThatBlocksInv = true;
                 
@@ -1866,8 +1866,8 @@ public partial class Interpreter : MonoBehaviour{
 			
 			public void ClearDiary(string para)
 			{
-				help = para.Split(")"[0]);
-		para = help.join("");
+				parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		print("Interpreter: CleanDiary - " + para);
 
@@ -1898,11 +1898,11 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			GameObject go = null;
 		
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -1949,11 +1949,11 @@ public partial class Interpreter : MonoBehaviour{
 			
 			GameObject go = null;
 		
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -1979,11 +1979,11 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void InvVisible(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 		
 			if(para == "true")
@@ -1996,11 +1996,11 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void ScrollInv(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 		
 			
@@ -2016,11 +2016,11 @@ public partial class Interpreter : MonoBehaviour{
 			{
 			GameObject go = null;
 		
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -2055,11 +2055,11 @@ public partial class Interpreter : MonoBehaviour{
 			{
 				GameObject go = null;
 		
-				help = para.Split(")"[0]);
-				para = help.join("");
+				parts = para.Split(")"[0]);
+				para = parts.join("");
 		
-				help = para.Split(" "[0]);
-				para = help.join("");
+				parts = para.Split(" "[0]);
+				para = parts.join("");
 	 
 			
 				Array p = para.Split(","[0]);
@@ -2166,11 +2166,11 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			GameObject go = null;
 			
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -2194,11 +2194,11 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			GameObject go = null;
 		
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -2236,8 +2236,8 @@ public partial class Interpreter : MonoBehaviour{
 		}
 		public void Blend(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		 
 			Array p = para.Split(","[0]);
 			
@@ -2272,11 +2272,11 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			GameObject go = null;
 			
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -2352,11 +2352,11 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			GameObject go = null;
 			
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -2411,11 +2411,11 @@ public partial class Interpreter : MonoBehaviour{
 			GameObject go = null;
 			Array p = null;
 			
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			p = para.Split(","[0]);
 			
@@ -2435,11 +2435,11 @@ public partial class Interpreter : MonoBehaviour{
 			GameObject go = null;
 			Array p = null;
 			
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			p = para.Split(","[0]);
 			
@@ -2456,11 +2456,11 @@ public partial class Interpreter : MonoBehaviour{
 		{
 			GameObject go = null;
 			
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 			
@@ -2472,11 +2472,11 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void SetCharacterTransform(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
-			help = para.Split(" "[0]);
-			para = help.join("");
+			parts = para.Split(" "[0]);
+			para = parts.join("");
 	 
 			Array p = para.Split(","[0]);
 	 
@@ -2528,8 +2528,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void PlaySound(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			Array p = para.Split(","[0]);
 			
@@ -2563,8 +2563,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void PlayMusic1(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			Array p = para.Split(","[0]);
 			
@@ -2637,8 +2637,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void PlayMusic2(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			Array p = para.Split(","[0]);
 			
@@ -2711,8 +2711,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void PlayAtmo1(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			string[] p = para.Split(","[0]);
 			
@@ -2733,8 +2733,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void PlayAtmo2(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			string[] p = para.Split(","[0]);
 			
@@ -2755,8 +2755,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void StopAtmo(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			
 			if(para.Trim() == "1")
@@ -2778,8 +2778,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void StopMusic(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 		
 			if(para == "1")
 				music1.Stop();
@@ -2790,11 +2790,11 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void SetProgress(string para)
 		{
-			help = para.Split(")"[0]);
-		para = help.join("");
+			parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -2847,8 +2847,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void ShowAppStore(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 			
 			if(para != "")
 				CData.ShowAppStore(para);
@@ -2856,8 +2856,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void ShowGooglePlay(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 			
 			if(para != "")
 				CData.ShowGooglePlay(para);
@@ -2865,8 +2865,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void RandomFct(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 			
 			Array p = para.Split(","[0]);
 			
@@ -2881,8 +2881,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void ObjView(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 			
 			go = GameObject.Find("PanelObjView");
 			
@@ -2910,8 +2910,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void SetCam(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 			
 			Data.curCamSave = Data.curCam;
 			Data.camMoveSave = Data.camMove;
@@ -2930,8 +2930,8 @@ public partial class Interpreter : MonoBehaviour{
 		
 		public void SetCamMove(string para)
 		{
-			help = para.Split(")"[0]);
-			para = help.join("");
+			parts = para.Split(")"[0]);
+			para = parts.join("");
 			
 			if(para == "scenerot")
 			{
@@ -3033,8 +3033,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void Set(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -3131,13 +3131,13 @@ public partial class Interpreter : MonoBehaviour{
 		
 		
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
-		help = para.Split(","[0]);
+		parts = para.Split(","[0]);
 		
         inLoadScene = true;
         orderThatBlocksInv = true;
@@ -3168,8 +3168,8 @@ public partial class Interpreter : MonoBehaviour{
 		print("stack = " + Data.aObj[Data.stackIndex, (int)ObjColumns.values]);
 		
 		
-		if(help.length > 1)
-			if(help[1] as string == "false")
+		if(parts.length > 1)
+			if(parts[1] as string == "false")
 				Data.setPlayerPosition = true;
 
 
@@ -3200,13 +3200,13 @@ public partial class Interpreter : MonoBehaviour{
 		
 		Loading loadingScript = (Loading)GameObject.Find("Loading").GetComponent(typeof(Loading));
 		
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
-		help = para.Split(","[0]);
+		parts = para.Split(","[0]);
 		
 		aOrder.Clear();
 		
@@ -3255,8 +3255,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void NewObj(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		PanelInventory.SubObj(index);
 		PanelInventory.SubObj(indUnder);
@@ -3273,8 +3273,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SubInv(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		int subVar = parseInt(para);
 		
@@ -3289,26 +3289,26 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void AddInv(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
-		help = para.Split(","[0]);
+		parts = para.Split(","[0]);
 		
-		if(help.length == 1)
+		if(parts.length == 1)
 		{
-			int addVar = parseInt(help[0] as string);
+			int addVar = parseInt(parts[0] as string);
 			
 			PanelInventory.AddObj(addVar);
 		}
 		else
 		{
-			int addVar = parseInt(help[0] as string);
+			int addVar = parseInt(parts[0] as string);
 			
 		
-			if((help[1] as string) == "false")
+			if((parts[1] as string) == "false")
 			{
 				if(addVar > -1)
 					PanelInventory.AddObj(addVar, false);
@@ -3316,7 +3316,7 @@ public partial class Interpreter : MonoBehaviour{
 			else
 			{
 				if(addVar > -1)
-					PanelInventory.AddObj(addVar, parseInt(help[1] as string));
+					PanelInventory.AddObj(addVar, parseInt(parts[1] as string));
 			}
 		}
 		PanelInventory.SetInv();
@@ -3325,17 +3325,17 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SwitchInv(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
-		help = para.Split(","[0]);
+		parts = para.Split(","[0]);
 		
 		
-		PanelInventory.SubObj(parseInt(help[0] as string));
-		PanelInventory.AddObj(parseInt(help[0] as string), parseInt(help[1] as string),  false);
+		PanelInventory.SubObj(parseInt(parts[0] as string));
+		PanelInventory.AddObj(parseInt(parts[0] as string), parseInt(parts[1] as string),  false);
 		PanelInventory.SetInv();
 		
 	
@@ -3343,11 +3343,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void ClearInv(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		if(para == "")
 			PanelInventory.ClearInvReal();
@@ -3370,8 +3370,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetTooltip(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -3563,7 +3563,7 @@ public partial class Interpreter : MonoBehaviour{
 	{
 		Data.interpreterWork = false;
 		
-		help = para.Split(new char[]{'|'});
+		parts = para.Split(new char[]{'|'});
 		
 		string[] cSpeak;
 		
@@ -3572,13 +3572,13 @@ public partial class Interpreter : MonoBehaviour{
 		if(Int32.TryParse(para, out textIndex))
 		{
 			para = Data.aText[textIndex];
-			help = para.Split(new char[]{'|'});
+			parts = para.Split(new char[]{'|'});
 		}
 		
 		
 		
 
-		cSpeak = (help[0] as string).Split(" "[0]);
+		cSpeak = (parts[0] as string).Split(" "[0]);
 
 		string strMerker = "";
 		string txtDisplay = "";
@@ -3636,18 +3636,18 @@ public partial class Interpreter : MonoBehaviour{
 		
 		Debug.Log("Versuch zu sprechen");
 		
-		if(help.length > 1)
+		if(parts.length > 1)
 		{
 			Debug.Log("Temp > 1");
-			string speakerName = (help[1] as string).Split("/"[0])[0];
+			string speakerName = (parts[1] as string).Split("/"[0])[0];
 
 			Hashtable speakers = ((SpeakerColors)GameObject.Find("Main").GetComponent(typeof(SpeakerColors))).tempSpeakerTable;
 			
-			if(help.length > 2)
+			if(parts.length > 2)
 			{
 				Debug.Log("Temp > 2");
 				if(Data.subtitles)
-				if(((string)help[2]).Contains("~"))
+				if(((string)parts[2]).Contains("~"))
 					MGS.SetPanelText(txtDisplayEnd, "");
 				else
 					MGS.SetPanelText(txtDisplayEnd, speakers.ContainsKey(speakerName) ? ((Character)speakers[speakerName]).displayName : "");
@@ -3655,8 +3655,8 @@ public partial class Interpreter : MonoBehaviour{
 				MGS.dialogSystem.GetComponent<DialogSystem>().Hide();
 				
 				
-				Debug.Log(help[2]);
-				if(help[2] as string == "s")
+				Debug.Log(parts[2]);
+				if(parts[2] as string == "s")
 				{
 					Debug.Log("Temp2 == s");
 					Debug.Log(speakerName + " spricht!");
@@ -3706,11 +3706,11 @@ public partial class Interpreter : MonoBehaviour{
 			
 			if(!LocalizationManager.locaManager.GetContentViaBundle("speech"))
 			{
-				aClip = Resources.Load("Localization/" + LocalizationManager.locaManager.GetContentPath("speech") + "/speech/" + help[1]) as AudioClip;
+				aClip = Resources.Load("Localization/" + LocalizationManager.locaManager.GetContentPath("speech") + "/speech/" + parts[1]) as AudioClip;
 			}
 			else
 			{
-				aClip = LocalizationManager.locaManager.GetAssetBundle("speech").Load(help[1] as string) as AudioClip;
+				aClip = LocalizationManager.locaManager.GetAssetBundle("speech").Load(parts[1] as string) as AudioClip;
 			}
 			
 			if(aClip != null)
@@ -3724,18 +3724,18 @@ public partial class Interpreter : MonoBehaviour{
 			{
 				
 				
-				Debug.Log(help[1] + " nicht gefunden!");
+				Debug.Log(parts[1] + " nicht gefunden!");
 				
 				
-				timer2 = TextTime(help[0] as string);
+				timer2 = TextTime(parts[0] as string);
 
-				Debug.Log("timer2: " + TextTime(help[0] as string));
+				Debug.Log("timer2: " + TextTime(parts[0] as string));
 			}
 		}else
 		{
-			timer2 = TextTime(help[0] as string);
+			timer2 = TextTime(parts[0] as string);
 
-			Debug.Log("timer2: " + TextTime(help[0] as string));
+			Debug.Log("timer2: " + TextTime(parts[0] as string));
 		}
 	}
 	
@@ -3821,8 +3821,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void startTimer(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		Array h = para.Split(","[0]);
 		
@@ -3852,8 +3852,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void StopTimer(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		
 		Array h = para.Split(","[0]);
@@ -3887,19 +3887,19 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetFx(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 	}
 	
 	public void SetJump(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		aOrder.Clear();
 		SetEndif();
@@ -3911,11 +3911,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetValue(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		int valueObjIndex = parseInt(para);
 		
@@ -3930,11 +3930,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void Upsight(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -3947,8 +3947,8 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void Pin(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
 		Array p = para.Split(","[0]);
 		
@@ -3970,11 +3970,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetPuzzle(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Puzzle p = (Puzzle)GameObject.Find("SceneInfos").GetComponent(typeof(Puzzle));
 		
@@ -3984,11 +3984,11 @@ public partial class Interpreter : MonoBehaviour{
 	
 	public void SetLock(string para)
 	{
-		help = para.Split(")"[0]);
-		para = help.join("");
+		parts = para.Split(")"[0]);
+		para = parts.join("");
 		
-		help = para.Split(" "[0]);
-		para = help.join("");
+		parts = para.Split(" "[0]);
+		para = parts.join("");
 		
 		Lock l = (Lock)GameObject.Find("SceneInfos").GetComponent(typeof(Lock));
 		
