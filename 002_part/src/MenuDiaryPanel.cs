@@ -96,7 +96,7 @@ public virtual void ReloadHeadlines ()
 		if(index != -1)
 		{
 			int i = 0;
-			string[] idArray = ((string)Data.aObj[index, 13]).Split('#');
+			string[] idArray = Data.aObj[index, 13].Split('#');
 			
 			
 			for(int j = 0; j < idArray.Length; j++)
@@ -370,8 +370,8 @@ public virtual void CalculatePages (int diary)
 				{
 					int lines;
 					
-					if(((string)Data.aObj[diarys[diary, i], 4]).Trim() != string.Empty)
-						lines = int.Parse((string)Data.aObj[diarys[diary, i], 4]);
+					if(Data.aObj[diarys[diary, i], 4].Trim() != string.Empty)
+						lines = int.Parse(Data.aObj[diarys[diary, i], 4]);
 					else
 						lines = 60;
 					
@@ -439,9 +439,9 @@ public virtual void SetPage (int diary)
 			{
 				
 				// Bild, falls vorhanden
-				if((string)Data.aObj[diarys[diary, i], 7] != string.Empty)
+				if(Data.aObj[diarys[diary, i], 7] != string.Empty)
 				{
-					picture = Resources.Load("DiaryPictures/" + (string)Data.aObj[diarys[diary, i], 7]) as Texture2D;
+					picture = Resources.Load("DiaryPictures/" + Data.aObj[diarys[diary, i], 7]) as Texture2D;
 			
 					pictures[k].guiTexture.texture = picture;
 					
@@ -457,7 +457,7 @@ public virtual void SetPage (int diary)
 					pictures[k].guiTexture.pixelInset = inset;
 					
 					Vector3 depthPosition = pictures[k].transform.localPosition;
-					depthPosition.z = 2 + float.Parse((string)Data.aObj[diarys[diary, i], 5]) / 4f;
+					depthPosition.z = 2 + float.Parse(Data.aObj[diarys[diary, i], 5]) / 4f;
 					pictures[k].transform.localPosition = depthPosition;
 					
 				}
@@ -482,10 +482,10 @@ public virtual void SetPage (int diary)
 					
 				textID = -1;
 				textToShow = string.Empty;
-				if(int.TryParse((string)Data.aObj[diarys[diary, i], 13], out textID))
+				if(int.TryParse(Data.aObj[diarys[diary, i], 13], out textID))
 					textToShow = Data.aText[textID];
 				else
-					textToShow = (string)Data.aObj[diarys[diary, i], 13];
+					textToShow = Data.aObj[diarys[diary, i], 13];
 				
 				
 			
@@ -501,7 +501,7 @@ public virtual void SetPage (int diary)
 				// jedes Wort einteilen
 				for(int j = 0; j < words.Length; j++)
 				{
-					newText += (string)words[j] + " ";
+					newText += words[j] + " ";
 					texts[k].guiText.text = newText;
 					
 					
@@ -512,7 +512,7 @@ public virtual void SetPage (int diary)
 					{
 						logText += logWord + "\n";
 						
-						newText = (string)words[j] + " ";
+						newText = words[j] + " ";
 					}
 					
 					logWord = newText;
@@ -525,10 +525,10 @@ public virtual void SetPage (int diary)
 				// lange Schriftart sollte 20% größer sein als die normale Schriftart vom Text
 				int parseText = (int)(20f * Data.scaleFactor);
 				
-				if(int.TryParse((string)Data.aObj[diarys[diary, i], 11], out textID))
+				if(int.TryParse(Data.aObj[diarys[diary, i], 11], out textID))
 					textToShow = Data.aText[textID];
 				else
-					textToShow = (string)Data.aObj[diarys[diary, i], 11];
+					textToShow = Data.aObj[diarys[diary, i], 11];
 				
 				
 				texts[k].guiText.text = "<color=black><b><size=" + (int)(30f * Data.scaleFactor) + ">" + textToShow + "</size></b><size=" + parseText + ">\n" + logText + "</size></color>";
