@@ -523,7 +523,7 @@ public virtual void SetPage (int diary)
 				// Text, welche eine längere Schriftart haben
 				
 				// lange Schriftart sollte 20% größer sein als die normale Schriftart vom Text
-				int parseText = (int)(20f * Data.scaleFactor);
+				int textSize = (int)(20f * Data.scaleFactor);
 				
 				if(int.TryParse(Data.aObj[diarys[diary, i], 11], out textID))
 					textToShow = Data.aText[textID];
@@ -531,7 +531,7 @@ public virtual void SetPage (int diary)
 					textToShow = Data.aObj[diarys[diary, i], 11];
 				
 				
-				texts[k].guiText.text = "<color=black><b><size=" + (int)(30f * Data.scaleFactor) + ">" + textToShow + "</size></b><size=" + parseText + ">\n" + logText + "</size></color>";
+				texts[k].guiText.text = "<color=black><b><size=" + (int)(30f * Data.scaleFactor) + ">" + textToShow + "</size></b><size=" + textSize + ">\n" + logText + "</size></color>";
 				
 				
 				Vector3 textPosition = texts[k].transform.localPosition;
@@ -653,26 +653,26 @@ public virtual void Load (string values)
 			// Speicher für zwei Tagebücher
 			diarys = new int[diaryCount, maxEntrys];
 			
-			string[] seperator = values.Split('?');
+			string[] separator = values.Split('?');
 			
-			string[] diarySeperator = seperator[0].Split('#');
+			string[] diarySeparator = separator[0].Split('#');
 			
-			for(int i = 0; i < diarySeperator.Length; i++)
+			for(int i = 0; i < diarySeparator.Length; i++)
 			{
 				EntryCounts[i] = 0;
-				string[] entrySeperator = diarySeperator[i].Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
+				string[] entrySeparator = diarySeparator[i].Split(new char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 				
-				for(int j = 0; j < entrySeperator.Length; j++)
+				for(int j = 0; j < entrySeparator.Length; j++)
 				{
 					EntryCounts[i]++;		// Einarbeit zuvor
-					diarys[i,j] = int.Parse(entrySeperator[j]);
+					diarys[i,j] = int.Parse(entrySeparator[j]);
 				}
 			}
 			
-			string[] pageSeperator = seperator[1].Split(',');
-			for(int j = 0; j < pageSeperator.Length; j++)
+			string[] pageSeparator = separator[1].Split(',');
+			for(int j = 0; j < pageSeparator.Length; j++)
 			{
-				Pointers[j] = int.Parse(pageSeperator[j]);
+				Pointers[j] = int.Parse(pageSeparator[j]);
 			}	
 			
 			
