@@ -192,7 +192,7 @@ public class Inventory : MonoBehaviour
 		}else {
 			if(aIconsTable.ContainsKey(Data.curIconOnMouse.ToString()))
 			{
-				iconOnMouse.guiTexture.texture = (aIconsTable[Data.curIconOnMouse.ToString()] as Texture2D);
+				iconOnMouse.guiTexture.texture = aIconsTable[Data.curIconOnMouse.ToString()];
 			}
 		}
 
@@ -228,14 +228,14 @@ public class Inventory : MonoBehaviour
 			bool found = false;
 
 
-			if (  (invEntryArray[1] as string) == "diary" ){
+			if (  invEntryArray[1] == "diary" ){
 				iconAddIcon.guiTexture.texture = diaryFeedbackIcon;
                 found = true;
-            }else if( (invEntryArray[1] as string) == "help" ) {
+            }else if( invEntryArray[1] == "help" ) {
                 iconAddIcon.guiTexture.texture = helpFeedbackIcon; 
                 found = true;
-			 	} else if (aIconsTable.ContainsKey(((invEntryArray[1] as string )))) {
-				iconAddIcon.guiTexture.texture = (aIconsTable[((invEntryArray[1] as string))] as Texture2D);
+			 	} else if (aIconsTable.ContainsKey(invEntryArray[1])) {
+				iconAddIcon.guiTexture.texture = aIconsTable[invEntryArray[1]];
 			 	found = true;
 			 	} 
 			
