@@ -297,17 +297,17 @@ public class Inventory : MonoBehaviour
 		if(aIconsTable.ContainsKey(index.ToString()))
 		{
 			
-			aIconsTable[index.ToString()] = (Resources.Load("Inventory/" + Data.aObj[index,2]) as Texture2D);
+			aIconsTable[index.ToString()] = (Resources.Load("Inventory/" + Data.aObj[index,(int)ObjColumns.inv_icon]) as Texture2D);
 		}
 		else
 		{
 			
-			aIconsTable.Add(index.ToString(), (Resources.Load("Inventory/" + Data.aObj[index,2]) as Texture2D));
+			aIconsTable.Add(index.ToString(), (Resources.Load("Inventory/" + Data.aObj[index,(int)ObjColumns.inv_icon]) as Texture2D));
 		}
 		
 		aInv.Push ( index  );	// adding object to list
 		aInvOwner.Push( owner );
-		Data.aObj[index,3] = "true";	// is now in the inventory
+		Data.aObj[index,(int)ObjColumns.active] = "true";	// is now in the inventory
 		if(show)
 			aIconAdd.Push ( "+#"+index  );
 		
@@ -342,7 +342,7 @@ public class Inventory : MonoBehaviour
 		
 		aInv.Push( index  );	// adding object to list
 		aInvOwner.Push( player );
-		Data.aObj[index,3] = "true";	// is now in the inventory
+		Data.aObj[index,(int)ObjColumns.active] = "true";	// is now in the inventory
 		
 		aIconAdd.Push ( "+#" + index );
 		
@@ -380,7 +380,7 @@ public class Inventory : MonoBehaviour
 		{
 			aInv.RemoveAt( indexVal );	
 			aInvOwner.RemoveAt( indexVal );	
-			Data.aObj[index,3] = "false";
+			Data.aObj[index,(int)ObjColumns.active] = "false";
 		}
 	}
 	
@@ -529,7 +529,7 @@ public class Inventory : MonoBehaviour
 			go2.transform.localPosition = iconPos;
 			if(! aIconsTable.ContainsKey( aInvTemp[j].ToString() ) )
 			{
-				aIconsTable.Add(aInvTemp[j].ToString(), Resources.Load("Inventory/" + Data.aObj[( (int) aInvTemp[j] ),2]) as Texture2D);
+				aIconsTable.Add(aInvTemp[j].ToString(), Resources.Load("Inventory/" + Data.aObj[( (int) aInvTemp[j] ),(int)ObjColumns.inv_icon]) as Texture2D);
 			}
 			go2.guiTexture.texture = aIconsTable[aInvTemp[j].ToString()] as Texture;
 			go2.name = "!" + aInvTemp[j];
@@ -734,9 +734,9 @@ public class Inventory : MonoBehaviour
 
 				if(aIconsTable.ContainsKey(arr[i]))
 				{
-				aIconsTable[arr[i]] = (Resources.Load("Inventory/" + Data.aObj[int.Parse(arr[i]),2]) as Texture2D);
+				aIconsTable[arr[i]] = (Resources.Load("Inventory/" + Data.aObj[int.Parse(arr[i]),(int)ObjColumns.inv_icon]) as Texture2D);
 				}else
-					aIconsTable.Add(arr[i],( Resources.Load("Inventory/" + Data.aObj[int.Parse(arr[i]),2]) as Texture2D));
+					aIconsTable.Add(arr[i],( Resources.Load("Inventory/" + Data.aObj[int.Parse(arr[i]),(int)ObjColumns.inv_icon]) as Texture2D));
 				}
 			
 			arr = owner.Split(new char[] { ','});
