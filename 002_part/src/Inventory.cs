@@ -513,27 +513,27 @@ public class Inventory : MonoBehaviour
 			go.transform.localPosition = slotPos;
 			go.name = "!slot";
 			
-			GameObject go2 = (GameObject) Instantiate ( preIconInv, new Vector3 (0, 0, 1.2f ), Quaternion.identity );
+			GameObject icon = (GameObject) Instantiate ( preIconInv, new Vector3 (0, 0, 1.2f ), Quaternion.identity );
 			float offsetY = ( preSlotInv.guiTexture.pixelInset.width - preIconInv.guiTexture.pixelInset.width ) / 2; 
-			Rect iconRect = go2.guiTexture.pixelInset;
+			Rect iconRect = icon.guiTexture.pixelInset;
 			iconRect.y = offsetY;
-			go2.guiTexture.pixelInset = iconRect;
-			float offsetX2 =  freeSpaceLeft + xOffset + ( (go.guiTexture.pixelInset.width)/2 ) - ( (go2.guiTexture.pixelInset.width)/2 );
+			icon.guiTexture.pixelInset = iconRect;
+			float offsetX2 =  freeSpaceLeft + xOffset + ( (go.guiTexture.pixelInset.width)/2 ) - ( (icon.guiTexture.pixelInset.width)/2 );
 			
-			iconRect = go2.guiTexture.pixelInset;
+			iconRect = icon.guiTexture.pixelInset;
 			iconRect.x = offsetX2;
-			go2.guiTexture.pixelInset = iconRect;
-			go2.transform.parent = gameObject.transform;
-			Vector3 iconPos = go2.transform.localPosition;
+			icon.guiTexture.pixelInset = iconRect;
+			icon.transform.parent = gameObject.transform;
+			Vector3 iconPos = icon.transform.localPosition;
 			iconPos.x = 0;
-			go2.transform.localPosition = iconPos;
+			icon.transform.localPosition = iconPos;
 			if(! aIconsTable.ContainsKey( aInvTemp[j].ToString() ) )
 			{
 				aIconsTable.Add(aInvTemp[j].ToString(), Resources.Load("Inventory/" + Data.aObj[( (int) aInvTemp[j] ),(int)ObjColumns.inv_icon]) as Texture2D);
 			}
-			go2.guiTexture.texture = aIconsTable[aInvTemp[j].ToString()] as Texture;
-			go2.name = "!" + aInvTemp[j];
-			aInventory.Push ( go2 );
+			icon.guiTexture.texture = aIconsTable[aInvTemp[j].ToString()] as Texture;
+			icon.name = "!" + aInvTemp[j];
+			aInventory.Push ( icon );
 			
 			xOffset += ( invIconOffset ) * Data.scaleFactor;
 		}
