@@ -191,7 +191,7 @@ public class PlayerMovement : MonoBehaviour {
 				{
 					tmp = null;
 					
-					string[] arr11 = Data.aObj[interactObjectIndex,7].Split(' ');
+					string[] arr11 = Data.aObj[interactObjectIndex,(int)ObjColumns.actionAni].Split(' ');
 					tmp = string.Join(string.Empty, arr11);
 					string[] arr12 = tmp.Split(',');
 					string[] arr13 = arr12[0].Split(' ');
@@ -225,7 +225,7 @@ public class PlayerMovement : MonoBehaviour {
 					else
 					{
 						phase = 0;
-						SetAction(13);
+						SetAction((int)ObjColumns.interact);
 					}
 				}
 				else if( phase == 5)
@@ -233,7 +233,7 @@ public class PlayerMovement : MonoBehaviour {
 					timer1 -= Time.deltaTime;
 					if(timer1 <= 0)
 					{
-						SetAction(13);
+						SetAction((int)ObjColumns.interact);
 						phase = 6;
 					}
 						
@@ -331,7 +331,7 @@ public class PlayerMovement : MonoBehaviour {
 						MGS.blockInput = false;
 					}
 					else
-						SetAction(11);
+						SetAction((int)ObjColumns.look);
 
 					phase = 0;
 					
@@ -351,7 +351,7 @@ public class PlayerMovement : MonoBehaviour {
 						navAgent.enabled = true;
 						
 						phase = 0;
-						SetAction(11);
+						SetAction((int)ObjColumns.look);
 					}
 					else if(dirVector != Vector3.zero)
 					{
@@ -418,7 +418,7 @@ public class PlayerMovement : MonoBehaviour {
 					if(Vector3.Angle(dirVector, transform.forward)< 1)
 					{
 						//Drehung beim ziehen im ursprung
-						SetAction(13);
+						SetAction((int)ObjColumns.interact);
 						
 						phase = 4;
 					}
@@ -513,7 +513,7 @@ public class PlayerMovement : MonoBehaviour {
 						navAgent.enabled = true;
 						
 						phase = 0;
-						SetAction(13);
+						SetAction((int)ObjColumns.interact);
 					}
 					else if(dirVector != Vector3.zero)
 					{
@@ -589,7 +589,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(13);
+			SetAction((int)ObjColumns.interact);
 		}
 	}
 	
@@ -622,7 +622,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(13);
+			SetAction((int)ObjColumns.interact);
 		}
 	}
 	
@@ -650,7 +650,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(13);
+			SetAction((int)ObjColumns.interact);
 		}
 	}
 	
@@ -683,7 +683,7 @@ public class PlayerMovement : MonoBehaviour {
 		}
 		else
 		{
-			SetAction(11);
+			SetAction((int)ObjColumns.look);
 		}
 	}
 	
@@ -751,11 +751,11 @@ public class PlayerMovement : MonoBehaviour {
 		{
 			if(look)
 			{
-				SetAction(11);
+				SetAction((int)ObjColumns.look);
 			}
 			else
 			{
-				SetAction(13);
+				SetAction((int)ObjColumns.interact);
 			}
 		}
 	}
