@@ -61,7 +61,7 @@ public class PlayerMovement : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		string tmp;
+		string aniName;
 		
 		if(mode == 1) // Aktion nur Bewegen
 		{
@@ -189,30 +189,30 @@ public class PlayerMovement : MonoBehaviour {
 				
 				else if( phase == 4)
 				{
-					tmp = null;
+					aniName = null;
 					
-					string[] arr11 = Data.aObj[interactObjectIndex,(int)ObjColumns.actionAni].Split(' ');
-					tmp = string.Join(string.Empty, arr11);
-					string[] arr12 = tmp.Split(',');
-					string[] arr13 = arr12[0].Split(' ');
-					arr12[0] = string.Join(string.Empty, arr13);
+					string[] aniWords = Data.aObj[interactObjectIndex,(int)ObjColumns.actionAni].Split(' ');
+					aniName = string.Join(string.Empty, aniWords);
+					string[] aniArgs = aniName.Split(',');
+					string[] nameWords = aniArgs[0].Split(' ');
+					aniArgs[0] = string.Join(string.Empty, nameWords);
 					
 					
-					if(arr12[0] == string.Empty)
-						tmp = "Interact_m_01";
+					if(aniArgs[0] == string.Empty)
+						aniName = "Interact_m_01";
 					else
-						tmp = arr12[0];
+						aniName = aniArgs[0];
 					
-					if(tmp != "NoAni")
+					if(aniName != "NoAni")
 					{
-						navAgent.animation.CrossFade(tmp);
-						((SetCharacterAnimations) navAgent.GetComponent(typeof(SetCharacterAnimations))).SetPlayingAnimation(tmp);
+						navAgent.animation.CrossFade(aniName);
+						((SetCharacterAnimations) navAgent.GetComponent(typeof(SetCharacterAnimations))).SetPlayingAnimation(aniName);
 						
-						AnimationClip clip = navAgent.animation[tmp].clip;
-						if(arr12.Length > 1 && arr12[1] != string.Empty)
+						AnimationClip clip = navAgent.animation[aniName].clip;
+						if(aniArgs.Length > 1 && aniArgs[1] != string.Empty)
 						{
-							timer1 = clip.length * (UnityBuiltins.parseFloat(arr12[1]) / 100);
-							timer2 = clip.length * ((100 - UnityBuiltins.parseFloat(arr12[1])) / 100);
+							timer1 = clip.length * (UnityBuiltins.parseFloat(aniArgs[1]) / 100);
+							timer2 = clip.length * ((100 - UnityBuiltins.parseFloat(aniArgs[1])) / 100);
 						}
 						else
 						{
@@ -760,9 +760,9 @@ public class PlayerMovement : MonoBehaviour {
 		}
 	}
 	
-	public virtual void SetAction(int para)
+	public virtual void SetAction(int col)
 	{
-		((Interpreter) GameObject.Find ("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(Data.actionSave, para);
+		((Interpreter) GameObject.Find ("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(Data.actionSave, col);
 	}
 	
 	public virtual void SetTurnAni()
@@ -773,28 +773,28 @@ public class PlayerMovement : MonoBehaviour {
 		dirVector.y = 0;
 		
 		float xzAngle = Vector3.Angle(dirVector, transform.forward);
-		Vector3 cros = Vector3.Cross(dirVector, transform.forward);
-		float dotca = Vector3.Dot(cros, transform.up);
+		Vector3 cross = Vector3.Cross(dirVector, transform.forward);
+		float dot = Vector3.Dot(cross, transform.up);
 		
 		if(xzAngle < 45)
-			if(dotca > 0)
+			if(dot > 0)
 				navAgent.animation.CrossFade("Turn_NW");
 			else
 				navAgent.animation.CrossFade("Turn_NO");
 		
 		else if(xzAngle < 90)
-			if(dotca > 0)
+			if(dot > 0)
 				navAgent.animation.CrossFade("Turn_W");
 			else
 				navAgent.animation.CrossFade("Turn_O");
 		
 		else if(xzAngle < 135)
-			if(dotca > 0)
+			if(dot > 0)
 				navAgent.animation.CrossFade("Turn_SW");
 			else
 				navAgent.animation.CrossFade("Turn_SO");
 		else
-			if(dotca < 0)
+			if(dot < 0)
 				navAgent.animation.CrossFade("Turn_S1");
 			else
 				navAgent.animation.CrossFade("Turn_S2");
@@ -831,7 +831,7 @@ public class PlayerMovement : MonoBehaviour {
 				
 		float dist = Vector3.Distance(target, navAgent.transform.position);
 		dist = Mathf.Max(1, Mathf.FloorToInt(dist / 10));
-		Vector3 vec3 = navAgent.transform.position;
+		Vector3 agentStart = navAgent.transform.position;
 
 		for(int j = 0; j <  (dist); j++)
 		{
@@ -863,6 +863,6 @@ public class PlayerMovement : MonoBehaviour {
 			target = target - Vector3.ClampMagnitude(dir, 10);  
 		}
 		
-		return vec3;
+		return agentStart;
 	}
 }
