@@ -149,7 +149,7 @@ public class MainGameScript : MonoBehaviour {
 			return;
 		}
 		if (row < 0 || inDialogState && System.Array.IndexOf(dialogSystem.GetComponent<DialogSystem>().options, go) < 0) return;
-		Flags flag = Data.aObj[row, 8] == null || Data.aObj[row, 8].Trim() == "" ? Flags.Everything : (Flags)int.Parse(Data.aObj[row, 8]);
+		Flags flag = Data.aObj[row, (int)ObjColumns.flag] == null || Data.aObj[row, (int)ObjColumns.flag].Trim() == "" ? Flags.Everything : (Flags)int.Parse(Data.aObj[row, (int)ObjColumns.flag]);
 		if (flag == Flags.Nothing || flag == Flags.OnlyTooltip) return;
 		if (look && flag == Flags.NoLookat || !look && flag == Flags.NoInteraction) return;
 		Interact(row, go, look);
@@ -160,22 +160,22 @@ public class MainGameScript : MonoBehaviour {
 		interactableObject = go;
 		Data.actionSave = row;
 		cursorState = look ? cursorStates.look : cursorStates.interact;
-		int col = look ? 11 : 13;
-		WalkFlags walk = Data.aObj[row, 9] == null || Data.aObj[row, 9].Trim() == "" ? WalkFlags.Walk : (WalkFlags)int.Parse(Data.aObj[row, 9]);
+		int col = look ? (int)ObjColumns.look : (int)ObjColumns.interact;
+		WalkFlags walk = Data.aObj[row, (int)ObjColumns.flag2] == null || Data.aObj[row, (int)ObjColumns.flag2].Trim() == "" ? WalkFlags.Walk : (WalkFlags)int.Parse(Data.aObj[row, (int)ObjColumns.flag2]);
 		bool walks = walk == WalkFlags.Walk || walk == WalkFlags.NoLook && !look || walk == WalkFlags.NoInteract && look;
 		if (Player == null || sceneIsCloseUp || Data.menu || inDialogState) {
 			interpreter.SetAction(row, col);
 			return;
 		}
 		PlayerMovement pm = (PlayerMovement)Player.GetComponent(typeof(PlayerMovement));
-		GameObject walkTo = GameObject.Find(Data.aObj[row, 4] ?? "") ?? go;
-		GameObject lookAt = GameObject.Find(Data.aObj[row, 5] ?? "") ?? go;
+		GameObject walkTo = GameObject.Find(Data.aObj[row, (int)ObjColumns.waypoint] ?? "") ?? go;
+		GameObject lookAt = GameObject.Find(Data.aObj[row, (int)ObjColumns.lookat_point] ?? "") ?? go;
 		BlockPlayerInput(true);
 		if (look) {
 			if (walks) pm.LookObj(walkTo, lookAt); else pm.LookTurn(lookAt, true);
 		} else if (!walks) {
 			pm.ActionObjWithoutWalk(lookAt);
-		} else if (Data.aObj[row, 7] != null && Data.aObj[row, 7].Trim() != "") {
+		} else if (Data.aObj[row, (int)ObjColumns.actionAni] != null && Data.aObj[row, (int)ObjColumns.actionAni].Trim() != "") {
 			pm.ActionObj(walkTo, lookAt, row);
 		} else {
 			pm.ActionObjWithoutAni(walkTo, lookAt);
@@ -199,14 +199,14 @@ public class MainGameScript : MonoBehaviour {
 		if (kombi < 0 && target >= 0 && target != item) kombi = KombiRow(target, item);
 		Data.curIconOnMouse = -1;
 		Data.curIndexOnMouse = -1;
-		if (kombi >= 0) interpreter.SetAction(item, target, kombi, 13);
+		if (kombi >= 0) interpreter.SetAction(item, target, kombi, (int)ObjColumns.interact);
 	}
 
 	// Die Kombinationszeilen (Typ 20/21) folgen ihrem Objekt, Partner in Spalte 12; erlaubt, solange Spalte 3 leer ist (setFlag)
 	public virtual int KombiRow(int obj, int partner) {
 		for (int x = obj + 1; x < Data.aObj.GetLength(0); x++) {
-			if (Data.aObj[x, 0] != "20" && Data.aObj[x, 0] != "21") return -1;
-			if (Data.aObj[x, 12] == partner.ToString()) return (Data.aObj[x, 3] ?? "") == "" ? x : -1;
+			if (Data.aObj[x, (int)ObjColumns.type] != "20" && Data.aObj[x, (int)ObjColumns.type] != "21") return -1;
+			if (Data.aObj[x, (int)ObjColumns.kombi] == partner.ToString()) return (Data.aObj[x, 3] ?? "") == "" ? x : -1;
 		}
 		return -1;
 	}
@@ -231,7 +231,7 @@ public class MainGameScript : MonoBehaviour {
 		int objLength = UnityScript.Lang.Extensions.get_length(Data.aObj) / 16;
 		for (int i = Data.timersArray + 1; i < objLength; i++) {
 			if (Data.aObj[i, 1] == name) {
-				interpreter.SetAction(i, 13);
+				interpreter.SetAction(i, (int)ObjColumns.interact);
 				return;
 			}
 		}
@@ -416,8 +416,8 @@ public class MainGameScript : MonoBehaviour {
 	// die Optionen: Zeilen vom Typ 6 nach der Dialogzeile mit Spalte 3 "true", bis zur Zeile vom Typ 7
 	public virtual void ResetDialog() {
 		System.Collections.Generic.List<int> options = new System.Collections.Generic.List<int>();
-		for (int i = dialogRow + 1; i < Data.aObj.GetLength(0) && Data.aObj[i, 0] != "7"; i++)
-			if (Data.aObj[i, 0] == "6" && Data.aObj[i, 3] == "true") options.Add(i);
+		for (int i = dialogRow + 1; i < Data.aObj.GetLength(0) && Data.aObj[i, (int)ObjColumns.type] != "7"; i++)
+			if (Data.aObj[i, (int)ObjColumns.type] == "6" && Data.aObj[i, (int)ObjColumns.active] == "true") options.Add(i);
 		dialogSystem.GetComponent<DialogSystem>().Show(options.ToArray());
 	}
 
