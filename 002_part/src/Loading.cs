@@ -191,8 +191,8 @@ public class Loading: MonoBehaviour {
 		
 		if (Data.setPlayerPosition) {
 			if (! MGS.sceneIsCloseUp) {
-				(this.MGS.Player as GameObject).transform.localEulerAngles = ((this.MGS.PlayerPositions[MGS.currentPlayerIndex]) as Transform).localEulerAngles;
-				(this.MGS.Player as GameObject).transform.localPosition = ((this.MGS.PlayerPositions[MGS.currentPlayerIndex]) as Transform).localPosition;
+				this.MGS.Player.transform.localEulerAngles = this.MGS.PlayerPositions[MGS.currentPlayerIndex].localEulerAngles;
+				this.MGS.Player.transform.localPosition = this.MGS.PlayerPositions[MGS.currentPlayerIndex].localPosition;
 				this.MGS.ScrollJumpToPlayer();
 				(GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter)) as Interpreter).Set(this.MGS.Player.name + ",false");
 			}
@@ -211,9 +211,9 @@ public class Loading: MonoBehaviour {
 			}
 
 			if (_splitArray.Length == 5) {
-				float _x = System.Convert.ToSingle(_splitArray[1] as string);
-				float _y = System.Convert.ToSingle(_splitArray[2] as string);
-				float _z = System.Convert.ToSingle(_splitArray[3] as string);
+				float _x = System.Convert.ToSingle(_splitArray[1]);
+				float _y = System.Convert.ToSingle(_splitArray[2]);
+				float _z = System.Convert.ToSingle(_splitArray[3]);
 
 				this.MGS.SetPlayerPosition2(_x, _y, _z);
 			}
@@ -287,7 +287,7 @@ public class Loading: MonoBehaviour {
 	
 	public virtual void startGame() {
 
-		GameObject planeIntro =  (GameObject) GameObject.Find("PlaneIntro");
+		GameObject planeIntro = GameObject.Find("PlaneIntro");
 		GameObject.Destroy(planeIntro);
 		this.renderer.enabled = false;
 	}
@@ -332,7 +332,7 @@ public class Loading: MonoBehaviour {
 							16});
 		
 		for (int i = 1; i<UnityScript.Lang.Extensions.get_length(dataArray); i++) {
-			UnityScript.Lang.Array tabFelder = (UnityScript.Lang.Array)(dataArray[i] as string).Split("\t"[0]);
+			UnityScript.Lang.Array tabFelder = (UnityScript.Lang.Array)dataArray[i].Split("\t"[0]);
 			for (int j = 0; j<tabFelder.length; j++) Data.aObj[i - 1, j] = tabFelder[j] as string;
 		}
 	}
@@ -362,7 +362,7 @@ public class Loading: MonoBehaviour {
 						UnityScript.Lang.Extensions.get_length(dataArray),
 						16});
 			for (int i = 1; i<UnityScript.Lang.Extensions.get_length(dataArray); i++) {
-				UnityScript.Lang.Array _temp3 = (UnityScript.Lang.Array)(dataArray[i] as string).Split("\t"[0]);
+				UnityScript.Lang.Array _temp3 = (UnityScript.Lang.Array)dataArray[i].Split("\t"[0]);
 				for (int j = 0; j < _temp3.length; j++) _newData[i - 1, j] = _temp3[j] as string;
 				if (i > Data.aObj.GetLength(0)) continue;
 				Data.aObj[i - 1, 11] = _newData[i - 1, 11];
