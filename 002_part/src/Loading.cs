@@ -92,7 +92,7 @@ public class Loading: MonoBehaviour {
 		LocalizationManager.ClearObjects();
 	    string[] _splitArray = para.Split(","[0]);
 		Data.currentSceneIndex = System.Convert.ToInt32(_splitArray[0]);
-		if (Data.aObj[Data.currentSceneIndex,1] != "Game") Data.aObj[this.currentSceneIndex, 3] = _splitArray[0];
+		if (Data.aObj[Data.currentSceneIndex,1] != "Game") Data.aObj[this.currentSceneIndex, (int)ObjColumns.values] = _splitArray[0];
 		
 		Data.sync = false;
 		
@@ -130,7 +130,7 @@ public class Loading: MonoBehaviour {
 		for (int i = objectStart; i<this.objLength - 2; i++) {
 		    int objNumber = System.Convert.ToInt32(Data.aDirectory[i]);
 			this.go = GameObject.Find(Data.aObj[objNumber,1]);
-			if (!(objNumber == System.Convert.ToInt32(_splitArray[0])) ? System.Convert.ToInt32(Data.aObj[objNumber,0]) == 0 : false) {
+			if (!(objNumber == System.Convert.ToInt32(_splitArray[0])) ? System.Convert.ToInt32(Data.aObj[objNumber,(int)ObjColumns.type]) == (int)ObjTypes.Scene : false) {
 				objNumber = this.objLength + 1;
 				break;
 			}
@@ -138,28 +138,28 @@ public class Loading: MonoBehaviour {
 				Data.aSceneObj.Push(this.go);
 				Data.aSceneIndex.Push(objNumber);
 				
-				if (Data.aObj[objNumber, 3] == "true") {
+				if (Data.aObj[objNumber, (int)ObjColumns.active] == "true") {
 		            this.go.gameObject.collider.enabled = true;
 		            this.go.gameObject.renderer.enabled = true;
-		        } else if (Data.aObj[objNumber, 3] == "false") {
+		        } else if (Data.aObj[objNumber, (int)ObjColumns.active] == "false") {
 		            this.go.gameObject.collider.enabled = false;
 		            this.go.gameObject.renderer.enabled = false;
 		        }
-		        else if (Data.aObj[objNumber, 3] == "show") {
+		        else if (Data.aObj[objNumber, (int)ObjColumns.active] == "show") {
 		            this.go.gameObject.collider.enabled = false;
 		            this.go.gameObject.renderer.enabled = true;
 		        }
-		        else if (Data.aObj[objNumber, 3] == "hide") {
+		        else if (Data.aObj[objNumber, (int)ObjColumns.active] == "hide") {
 		            this.go.gameObject.collider.enabled = true;
 		            this.go.gameObject.renderer.enabled = false;
 		        }
 				
-				if (Data.aObj[objNumber, 10] != string.Empty && System.Convert.ToInt32(Data.aObj[objNumber, 10]) == 1 && !double.TryParse(Data.aObj[objNumber, 2], out this.check)) this.inventory.addInvIcon(objNumber, Data.aObj[objNumber, 2]);
+				if (Data.aObj[objNumber, 10] != string.Empty && System.Convert.ToInt32(Data.aObj[objNumber, 10]) == 1 && !double.TryParse(Data.aObj[objNumber, (int)ObjColumns.inv_icon], out this.check)) this.inventory.addInvIcon(objNumber, Data.aObj[objNumber, (int)ObjColumns.inv_icon]);
 		        color.ChangeName(this.go.gameObject.name, objNumber);
 		        this.go.gameObject.name = objNumber.ToString();
 		        if ((bool)this.go.GetComponent(typeof(GUIText))) ((GUIText)this.go.GetComponent(typeof(GUIText))).text = Data.aText[objNumber];
 		    }
-			if (System.Convert.ToInt32(Data.aObj[objNumber, 0]) == 0 && Data.aObj[objNumber, 2] == UnityEngine.Application.loadedLevelName) {
+			if (System.Convert.ToInt32(Data.aObj[objNumber, (int)ObjColumns.type]) == (int)ObjTypes.Scene && Data.aObj[objNumber, 2] == UnityEngine.Application.loadedLevelName) {
 				this.startOrder = objNumber;
 				Data.camCount = System.Convert.ToInt32(Data.aObj[objNumber, 7]);
 				print("camCount = " + Data.camCount);
@@ -238,7 +238,7 @@ public class Loading: MonoBehaviour {
 		newInterpreter.orderThatBlocksInv = false;
 		newInterpreter.playerAnimation = false;
 		newInterpreter.startNewCutscene = true;
-		newInterpreter.SetAction(System.Convert.ToInt32(_splitArray[0]), 13);
+		newInterpreter.SetAction(System.Convert.ToInt32(_splitArray[0]), (int)ObjColumns.interact);
 		if (Data.menu) {
 			this.inventory.hideInventory();
 			CData.interfaceManager.Hide(InterfaceManager.HideStage.Everything, true);
@@ -365,8 +365,8 @@ public class Loading: MonoBehaviour {
 				UnityScript.Lang.Array _temp3 = (UnityScript.Lang.Array)dataArray[i].Split("\t"[0]);
 				for (int j = 0; j < _temp3.length; j++) _newData[i - 1, j] = _temp3[j] as string;
 				if (i > Data.aObj.GetLength(0)) continue;
-				Data.aObj[i - 1, 11] = _newData[i - 1, 11];
-				Data.aObj[i - 1, 13] = _newData[i - 1, 13];
+				Data.aObj[i - 1, (int)ObjColumns.look] = _newData[i - 1, (int)ObjColumns.look];
+				Data.aObj[i - 1, (int)ObjColumns.interact] = _newData[i - 1, (int)ObjColumns.interact];
 			}
 			System.Array.Copy(_newData, Data.aObjBackUp, Mathf.Min(UnityScript.Lang.Extensions.get_length(_newData), UnityScript.Lang.Extensions.get_length(Data.aObjBackUp)));
 		}
@@ -379,7 +379,7 @@ public class Loading: MonoBehaviour {
         if (Data.aObj[od, 1] == "Stack") Data.stackIndex = od;
         this.go = GameObject.Find(Data.aObj[od, 1]);
         
-        if (System.Convert.ToInt32(Data.aObj[od, 0]) == 0) {
+        if (System.Convert.ToInt32(Data.aObj[od, (int)ObjColumns.type]) == (int)ObjTypes.Scene) {
             od = this.objLength + 1;
             break;
         }
@@ -389,20 +389,20 @@ public class Loading: MonoBehaviour {
             this.go.gameObject.name = od.ToString();
             Data.aSceneObj.Push(this.go);
             Data.aSceneIndex.Push(od);
-            if (this.go.layer != 15) {
-                if (Data.aObj[od, 3] == "true") {
+            if (this.go.layer != (int)Layers.Objects3D) {
+                if (Data.aObj[od, (int)ObjColumns.active] == "true") {
                     this.go.gameObject.collider.enabled = true;
                     this.go.gameObject.renderer.enabled = true;
                 }
-                else if (Data.aObj[od, 3] == "false") {
+                else if (Data.aObj[od, (int)ObjColumns.active] == "false") {
                     this.go.gameObject.collider.enabled = false;
                     this.go.gameObject.renderer.enabled = false;
                 }
-                else if (Data.aObj[od, 3] == "show") {
+                else if (Data.aObj[od, (int)ObjColumns.active] == "show") {
                     this.go.gameObject.collider.enabled = false;
                     this.go.gameObject.renderer.enabled = true;
                 }
-                else if (Data.aObj[od, 3] == "hide") {
+                else if (Data.aObj[od, (int)ObjColumns.active] == "hide") {
                     this.go.gameObject.collider.enabled = true;
                     this.go.gameObject.renderer.enabled = false;
                 }
