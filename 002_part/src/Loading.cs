@@ -29,7 +29,7 @@ public class Loading: MonoBehaviour {
 		
 		Data.Load();
 		
-		bool _cloth_AndBed_found = false;
+		bool _game_found = false;
 		bool _global_found = false;
 		bool _menu_found = false;
 		int objLength = UnityScript.Lang.Extensions.get_length(Data.aObj) / 16;
@@ -43,12 +43,12 @@ public class Loading: MonoBehaviour {
 				if (_global_found && _menu_found) {
 					break;
 				}
-				_cloth_AndBed_found = true;
+				_game_found = true;
 			}
 				
 			if (Data.aObj[i,1] == "global") {
 				this.globalSceneIndex = i;
-				if (_cloth_AndBed_found && _menu_found) {
+				if (_game_found && _menu_found) {
 					break;
 				}
 				_global_found = true;				
@@ -307,8 +307,8 @@ public class Loading: MonoBehaviour {
 			}
 			myReader.Close();
 			dataArray = new string[dataList.Count];
-			for (int tabFelder = 0; tabFelder < dataList.Count; tabFelder++) {
-				dataArray[tabFelder] = dataList[tabFelder] as string;
+			for (int line = 0; line < dataList.Count; line++) {
+				dataArray[line] = dataList[line] as string;
 			}
 			print("Update geladen");
 		}
@@ -351,19 +351,19 @@ public class Loading: MonoBehaviour {
 			}
 			myReader.Close();
 			dataArray = new string[dataList.Count];
-			int tabFelder = default(int);
-			for (tabFelder = 0; tabFelder < dataList.Count; tabFelder++) {
-				dataArray[tabFelder] = dataList[tabFelder] as string;
+			int line = default(int);
+			for (line = 0; line < dataList.Count; line++) {
+				dataArray[line] = dataList[line] as string;
 			}
-			string[] _temp2 = dataArray[0].Split(","[0]);
-			string[] _copyArray = new string[UnityScript.Lang.Extensions.get_length(_temp2)];
-			for (int i = 0;i < UnityScript.Lang.Extensions.get_length(_temp2); i++) _copyArray[i] = _temp2[i];
+			string[] _directory = dataArray[0].Split(","[0]);
+			string[] _copyArray = new string[UnityScript.Lang.Extensions.get_length(_directory)];
+			for (int i = 0;i < UnityScript.Lang.Extensions.get_length(_directory); i++) _copyArray[i] = _directory[i];
 			string[,] _newData = (string[,])System.Array.CreateInstance(typeof(string), new int[]{
 						UnityScript.Lang.Extensions.get_length(dataArray),
 						16});
 			for (int i = 1; i<UnityScript.Lang.Extensions.get_length(dataArray); i++) {
-				UnityScript.Lang.Array _temp3 = (UnityScript.Lang.Array)dataArray[i].Split("\t"[0]);
-				for (int j = 0; j < _temp3.length; j++) _newData[i - 1, j] = _temp3[j] as string;
+				UnityScript.Lang.Array _fields = (UnityScript.Lang.Array)dataArray[i].Split("\t"[0]);
+				for (int j = 0; j < _fields.length; j++) _newData[i - 1, j] = _fields[j] as string;
 				if (i > Data.aObj.GetLength(0)) continue;
 				Data.aObj[i - 1, (int)ObjColumns.look] = _newData[i - 1, (int)ObjColumns.look];
 				Data.aObj[i - 1, (int)ObjColumns.interact] = _newData[i - 1, (int)ObjColumns.interact];
