@@ -287,8 +287,7 @@ public class Loading: MonoBehaviour {
 	
 	public virtual void startGame() {
 
-		GameObject planeIntro = GameObject.Find("PlaneIntro");
-		GameObject.Destroy(planeIntro);
+		GameObject.Destroy(GameObject.Find("PlaneIntro"));
 		this.renderer.enabled = false;
 	}
 

@@ -19,8 +19,6 @@ public class UpdateScreenPlay : MonoBehaviour {
 	
 	public virtual void OnMouseUp() 
 	{
-		Loading _loading = ((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading)));
-		
-		_loading.LoadData();	
+		((Loading)GameObject.Find("Loading").GetComponent(typeof(Loading))).LoadData();
 	}
 }
