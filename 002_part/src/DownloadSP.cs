@@ -27,12 +27,12 @@ public class DownloadSP : MonoBehaviour {
 	}
 	
 	public virtual void DownloadFile () {
-        UnicodeEncoding pad = new UnicodeEncoding();
+        UnicodeEncoding encoding = new UnicodeEncoding();
 
-        string fileContents = pad.GetString(w.bytes);
+        string fileContents = encoding.GetString(w.bytes);
         var basePath = Application.persistentDataPath + "/";
         if(!Directory.Exists(basePath)) Directory.CreateDirectory(basePath);
-		File.WriteAllText(basePath + fileName + ".txt", fileContents, pad);
+		File.WriteAllText(basePath + fileName + ".txt", fileContents, encoding);
         if(updateScreenplay)
             UpdateScreenplay();
 	}
