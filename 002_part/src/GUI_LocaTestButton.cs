@@ -34,8 +34,8 @@ public class GUI_LocaTestButton: MonoBehaviour
     }
     public virtual void  Start()
     {
-        if (((Plane_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(Plane_Button_Feedback)))))
-            this.highlighting = ((Plane_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(Plane_Button_Feedback))));
+        if (((Plane_Button_Feedback)(this.gameObject.GetComponent(typeof(Plane_Button_Feedback)))))
+            this.highlighting = ((Plane_Button_Feedback)(this.gameObject.GetComponent(typeof(Plane_Button_Feedback))));
         if (this.downloadButton != null)
         {
             this.downloadButton.locaButton = this;

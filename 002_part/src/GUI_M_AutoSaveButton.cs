@@ -16,9 +16,9 @@ public class GUI_M_AutoSaveButton: MonoBehaviour
     public virtual void  Start()
     {
 
-        if (((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback)))))
-            this.highlighting = ((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback))));
-        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
+        if (((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback)))))
+            this.highlighting = ((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback))));
+        this.MGS = ((MainGameScript)(GameObject.Find("Main").GetComponent(typeof(MainGameScript))));
         if ((Data.autoSave == null) || (Data.autoSave == string.Empty)) this.gameObject.SetActive(false);
         
     }

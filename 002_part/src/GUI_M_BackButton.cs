@@ -16,9 +16,9 @@ public class GUI_M_BackButton: MonoBehaviour
     }
     public virtual void  Start()
     {
-        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
-        if (((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback)))))
-            this.highlighting = ((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback))));
+        this.MGS = ((MainGameScript)(GameObject.Find("Main").GetComponent(typeof(MainGameScript))));
+        if (((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback)))))
+            this.highlighting = ((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback))));
     }
     
     public virtual void  Update()
@@ -94,10 +94,10 @@ public class GUI_M_BackButton: MonoBehaviour
                 Data.clickRecognized = true;
                 if (!LocalizationManager.chosenNotReadyLanguage)
                 {
-                    ((CinemaPanel)((GameObject)GameObject.Find("PanelCinema")).GetComponent(typeof(CinemaPanel))).Hide();
-                    ((CreditsPanel)((GameObject)GameObject.Find("PanelCredits")).GetComponent(typeof(CreditsPanel))).Hide();
-                    ((MenuOptionsPanel)((GameObject)GameObject.Find("PanelMOptions")).GetComponent(typeof(MenuOptionsPanel))).Hide();
-                    ((MenuLoadSavePanel)((GameObject)GameObject.Find("PanelMLoadSave")).GetComponent(typeof(MenuLoadSavePanel))).Hide();
+                    ((CinemaPanel)GameObject.Find("PanelCinema").GetComponent(typeof(CinemaPanel))).Hide();
+                    ((CreditsPanel)GameObject.Find("PanelCredits").GetComponent(typeof(CreditsPanel))).Hide();
+                    ((MenuOptionsPanel)GameObject.Find("PanelMOptions").GetComponent(typeof(MenuOptionsPanel))).Hide();
+                    ((MenuLoadSavePanel)GameObject.Find("PanelMLoadSave").GetComponent(typeof(MenuLoadSavePanel))).Hide();
                     this.buttons.SetActive(true);
                     this.gameObject.SetActive(false);
                     Data.SaveGameProperties();

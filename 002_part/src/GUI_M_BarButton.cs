@@ -16,9 +16,9 @@ public class GUI_M_BarButton: MonoBehaviour
     }
     public virtual void  Start()
     {
-        if (((Plane_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(Plane_Button_Feedback)))))
-            this.highlighting = ((Plane_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(Plane_Button_Feedback))));
-        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
+        if (((Plane_Button_Feedback)(this.gameObject.GetComponent(typeof(Plane_Button_Feedback)))))
+            this.highlighting = ((Plane_Button_Feedback)(this.gameObject.GetComponent(typeof(Plane_Button_Feedback))));
+        this.MGS = ((MainGameScript)(GameObject.Find("Main").GetComponent(typeof(MainGameScript))));
     }
     
     public virtual void  Update()

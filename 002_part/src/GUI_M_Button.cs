@@ -14,8 +14,8 @@ public class GUI_M_Button: MonoBehaviour
     }
     public virtual void  Start()
     {
-        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
-        this.highlighting = ((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback))));
+        this.MGS = ((MainGameScript)(GameObject.Find("Main").GetComponent(typeof(MainGameScript))));
+        this.highlighting = ((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback))));
     }
     
     public virtual void  OnMouseUp()
@@ -40,7 +40,7 @@ public class GUI_M_Button: MonoBehaviour
                     Data.closeUpButton.gameObject.SetActive(true);
                 return;
             }
-            ((MenuOptionsPanel)((GameObject)GameObject.Find("PanelMOptions")).GetComponent(typeof(MenuOptionsPanel))).Show();
+            ((MenuOptionsPanel)GameObject.Find("PanelMOptions").GetComponent(typeof(MenuOptionsPanel))).Show();
             this.buttons.SetActive(false);
             this.backButton.SetActive(true);
         }

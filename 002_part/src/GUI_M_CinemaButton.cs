@@ -16,9 +16,9 @@ public class GUI_M_CinemaButton : MonoBehaviour
     }
     public virtual void  Start()
     {
-        if (((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback)))))
-            this.highlighting = ((GUI_Button_Feedback)(((GameObject)(this).gameObject).GetComponent(typeof(GUI_Button_Feedback))));
-        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
+        if (((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback)))))
+            this.highlighting = ((GUI_Button_Feedback)(this.gameObject.GetComponent(typeof(GUI_Button_Feedback))));
+        this.MGS = ((MainGameScript)(GameObject.Find("Main").GetComponent(typeof(MainGameScript))));
     }
     
     public virtual void  Update()
@@ -93,7 +93,7 @@ public class GUI_M_CinemaButton : MonoBehaviour
                 if ((this.highlighting.clickSound))
                     this.MGS.interpreter.PlaySound(this.highlighting.clickSound);
             }
-            ((CinemaPanel)((GameObject)GameObject.Find("PanelCinema")).GetComponent(typeof(CinemaPanel))).Show();
+            ((CinemaPanel)GameObject.Find("PanelCinema").GetComponent(typeof(CinemaPanel))).Show();
             this.buttons.SetActive(false);
             this.backButton.SetActive(true);
             this.over = false;

@@ -13,7 +13,7 @@ public class GUI_M_CreditsButton : MonoBehaviour
     }
     public virtual void  Start()
     {
-        this.MGS = ((MainGameScript)(((GameObject)GameObject.Find("Main")).GetComponent(typeof(MainGameScript))));
+        this.MGS = ((MainGameScript)(GameObject.Find("Main").GetComponent(typeof(MainGameScript))));
     }
     
     public virtual void  Update()
@@ -82,7 +82,7 @@ public class GUI_M_CreditsButton : MonoBehaviour
        
         if ((this.over) || ((this.gameObject.guiTexture.HitTest(touch.position)) ||(this.gameObject.guiTexture.HitTest(Input.mousePosition))))
         {
-            ((CreditsPanel)((GameObject)GameObject.Find("PanelCredits")).GetComponent(typeof(CreditsPanel))).Show();
+            ((CreditsPanel)GameObject.Find("PanelCredits").GetComponent(typeof(CreditsPanel))).Show();
             this.buttons.SetActive(false);
             this.backButton.SetActive(true);
             this.over = false;
