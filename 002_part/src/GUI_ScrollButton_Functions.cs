@@ -34,7 +34,7 @@ public class GUI_ScrollButton_Functions : MonoBehaviour
         else
             sName = name;
 
-        for (int i = 0; i < UnityScript.Lang.Extensions.get_length((Array)Data.aObj) / 16; i = i + 1)
+        for (int i = 0; i < UnityScript.Lang.Extensions.get_length(Data.aObj) / 16; i = i + 1)
             if (Data.aObj[i, 1] == sName)
                 sName = i.ToString();
 
