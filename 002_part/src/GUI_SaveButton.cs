@@ -105,9 +105,9 @@ public class GUI_SaveButton : MonoBehaviour
                 if (saveLocationRequester.activeSelf == true)
                     saveLocationRequester.SetActive(false);
 
-                GameObject helper = GameObject.Find("Btn_ChooseSaveSlot");
-                if(helper != null)
-                    helper.SetActive(false);
+                GameObject chooseSlotButton = GameObject.Find("Btn_ChooseSaveSlot");
+                if(chooseSlotButton != null)
+                    chooseSlotButton.SetActive(false);
 
                 requester.SetActive(true);
                 ((SaveRequest)requester.GetComponent(typeof(SaveRequest))).Request(((SaveSlotFunctions)gameObject.transform.parent.gameObject.GetComponent(typeof(SaveSlotFunctions))).slot, 1);
