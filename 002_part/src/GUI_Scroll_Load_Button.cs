@@ -87,9 +87,9 @@ public class GUI_Scroll_Load_Button : MonoBehaviour
         }
     }
 
-    public void setPanel(GameObject obj)
+    public void setPanel(GameObject panel)
     {
-        loadSavePanel = (MenuLoadSavePanel)obj.GetComponent(typeof(MenuLoadSavePanel));
+        loadSavePanel = (MenuLoadSavePanel)panel.GetComponent(typeof(MenuLoadSavePanel));
     }
 
     public void Main()
