@@ -24,17 +24,15 @@ public class GUI_ScaleText : MonoBehaviour
 
             if (refernceToObjInX)
             {
-                float instance = referenceObjPos.x;
                 Vector3 position = gameObject.transform.position;
-                position.x = instance;
+                position.x = referenceObjPos.x;
                 gameObject.transform.position = position;
             }
 
             if (refernceToObjInY)
             {
-                float instance = referenceObjPos.y;
                 Vector3 position = gameObject.transform.position;
-                position.y = instance;
+                position.y = referenceObjPos.y;
                 gameObject.transform.position = position;
             }
         }
