@@ -67,8 +67,8 @@ public class AugenAni : MonoBehaviour
 		
 		for(int i = 0;i<this.aAugen.Length;i++)
 		{
-			this.aPos[i,0] = (this.aAugen[i] as GameObject).transform.localPosition;
-			this.aPos[i,1] = (this.aAugen[i] as GameObject).transform.localPosition;
+			this.aPos[i,0] = this.aAugen[i].transform.localPosition;
+			this.aPos[i,1] = this.aAugen[i].transform.localPosition;
 			
 			this.aPos[i,0].x -= this.aPara[i,0];
 			this.aPos[i,1].x += this.aPara[i,0];
@@ -83,10 +83,10 @@ public class AugenAni : MonoBehaviour
 			for(int i = 0;i<this.aAugen.Length;i++)
 			{
 				float f = (Mathf.Sin(this.fTimer* this.aPara[i,2] - (float) Math.PI/2) + 1)/2;
-				(this.aAugen[i] as GameObject).transform.localPosition = Vector3.Lerp(this.aPos[i,0],this.aPos[i,1],f);
+				this.aAugen[i].transform.localPosition = Vector3.Lerp(this.aPos[i,0],this.aPos[i,1],f);
 				if (this.aPara[i,3] <= 0) {
 		               this.aAugen[i].transform.renderer.enabled = true;
-		               int ja = (int)UnityEngine.Mathf.RoundToInt(UnityEngine.Random.Range(0, this.zufall));
+		               int ja = UnityEngine.Mathf.RoundToInt(UnityEngine.Random.Range(0, this.zufall));
 		               if (ja == 1) {
 		                    this.aPara[i,3] = this.augenZu;
 		                    this.aAugen[i].transform.renderer.enabled = false;
@@ -109,7 +109,7 @@ public class AugenAni : MonoBehaviour
 	{
 		for(int i = 0;i<this.aAugen.Length;i++)
 		{
-			GameObject.Destroy(this.aAugen[i] as GameObject);
+			GameObject.Destroy(this.aAugen[i]);
 		}
 	}
 }
