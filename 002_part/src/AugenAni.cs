@@ -95,7 +95,7 @@ public class AugenAni : MonoBehaviour
 		               this.aPara[i,3] -= 1;
 		          }
 			}
-			if(Data.aObj[UnityBuiltins.parseInt(this.name),3] == "false")
+			if(Data.aObj[UnityBuiltins.parseInt(this.name),(int)ObjColumns.active] == "false")
 			{
 				aktiv = false;
 				this.EyesOff();
