@@ -21,11 +21,11 @@ public class HandleHideMask : MonoBehaviour
 		{
 			if(!(Vector3.Distance(reference3DObject.transform.position,MGS.Cam3D.transform.position) >= Vector3.Distance(MGS.Player.transform.position, MGS.Cam3D.transform.position)))
 			{
-				this.gameObject.layer = 13;
+				this.gameObject.layer = (int)Layers.Vordergrund;
 			}
 			else
 			{
-				this.gameObject.layer = 9;
+				this.gameObject.layer = (int)Layers.Scene2D;
 			}
 		}	
 	}
