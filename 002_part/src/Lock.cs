@@ -40,8 +40,8 @@ public class Lock : MonoBehaviour {
 		varIndexIst = int.Parse(paras[0]);
 		varIndexSoll = int.Parse(paras[1]);
 		varIndexGewinn = int.Parse(paras[2]);
-		anzRaeder = Lesen(Data.aObj[varIndexIst, 3], parameterIst);
-		Lesen(Data.aObj[varIndexSoll, 3], parameterSoll);
+		anzRaeder = Lesen(Data.aObj[varIndexIst, (int)ObjColumns.values], parameterIst);
+		Lesen(Data.aObj[varIndexSoll, (int)ObjColumns.values], parameterSoll);
 		fertig = false;
 		SetRaeder();
 	}
@@ -70,7 +70,7 @@ public class Lock : MonoBehaviour {
 		string para = "";
 		for (int i = 0; i < anzRaeder; i++)
 			para += parameterIst[i, 0] + "," + parameterIst[i, 1] + "#";
-		Data.aObj[varIndexIst, 3] = para;
+		Data.aObj[varIndexIst, (int)ObjColumns.values] = para;
 	}
 
 	public virtual void Gewinn() {
@@ -79,6 +79,6 @@ public class Lock : MonoBehaviour {
 				return;
 		}
 		fertig = true;
-		((Interpreter)GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(varIndexGewinn, 13);
+		((Interpreter)GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(varIndexGewinn, (int)ObjColumns.interact);
 	}
 }

@@ -33,11 +33,11 @@ using UnityEngine;
 	public void  SetPuzzle ( string para  ){
 		var paras = para.Split(","[0]) ;
 		varIndexIst = int.Parse(paras[0]) ;
-		string paraIst = Data.aObj[varIndexIst, 3] ;
+		string paraIst = Data.aObj[varIndexIst, (int)ObjColumns.values] ;
 		varIndexSoll = int.Parse(paras[1]) ;
-		string paraSoll = Data.aObj[varIndexSoll, 3] ;
+		string paraSoll = Data.aObj[varIndexSoll, (int)ObjColumns.values] ;
 		varIndexOffset = int.Parse(paras[2]) ;
-		string paraOffset = Data.aObj[varIndexOffset, 3] ;
+		string paraOffset = Data.aObj[varIndexOffset, (int)ObjColumns.values] ;
 		varIndexGewinn = int.Parse(paras[3]) ;
 		
 		var anzTilesPara = new string[] {} ;
@@ -130,7 +130,7 @@ using UnityEngine;
 			}
 			para += parameterIst[i, 0] + "," + parameterIst[i, 1] + "," + parameterIst[i, 2] + "," + parameterIst[i, 3] + "," + parameterIst[i, 4] + "#" ;
 		}
-		Data.aObj[varIndexIst, 3] = para ;
+		Data.aObj[varIndexIst, (int)ObjColumns.values] = para ;
 		Gewinn() ;
 	}
 	
@@ -145,7 +145,7 @@ using UnityEngine;
 			fertig = true ;
 			print("gewinn = " + varIndexIst + " - " + varIndexSoll + " - " + varIndexGewinn) ;
 			print("richtig!") ;
-			((Interpreter) GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(varIndexGewinn, 13) ;
+			((Interpreter) GameObject.Find("PanelInventory").GetComponent(typeof(Interpreter))).SetAction(varIndexGewinn, (int)ObjColumns.interact) ;
 		}
 	}
 }
