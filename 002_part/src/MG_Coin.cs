@@ -33,7 +33,7 @@ public class MG_Coin : MonoBehaviour {
 				}
 			}
 		}
-		string[] rawValues = Data.aObj[CoinArrayIndex, 3].Split('.');
+		string[] rawValues = Data.aObj[CoinArrayIndex, (int)ObjColumns.values].Split('.');
 		myArray = new int[Zeilen, Spalten];
 		if (goArray == null)
 			goArray = new GameObject[Zeilen, Spalten];
@@ -74,6 +74,6 @@ public class MG_Coin : MonoBehaviour {
 				str += myArray[z, s] + ".";
 			}
 		}
-		Data.aObj[CoinArrayIndex, 3] = str.Substring(0, str.Length - 1);
+		Data.aObj[CoinArrayIndex, (int)ObjColumns.values] = str.Substring(0, str.Length - 1);
 	}
 }

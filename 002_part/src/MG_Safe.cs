@@ -27,7 +27,7 @@ public class MG_Safe : MonoBehaviour {
 				break;
 			}
 		}
-		string[] rawValues = Data.aObj[SafeArrayIndex, 3].Split('.');
+		string[] rawValues = Data.aObj[SafeArrayIndex, (int)ObjColumns.values].Split('.');
 		myArray = new int[Zeilen, Spalten];
 		if (goArray == null)
 			goArray = new GameObject[Zeilen, Spalten];
@@ -68,6 +68,6 @@ public class MG_Safe : MonoBehaviour {
 				str += myArray[z, s] + ".";
 			}
 		}
-		Data.aObj[SafeArrayIndex, 3] = str.Substring(0, str.Length - 1);
+		Data.aObj[SafeArrayIndex, (int)ObjColumns.values] = str.Substring(0, str.Length - 1);
 	}
 }

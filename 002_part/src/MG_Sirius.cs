@@ -44,7 +44,7 @@ public class MG_Sirius : MonoBehaviour {
 	
 	public virtual void Load(string para) {
 		SiriusArrayIndex = int.Parse(para);
-		string[] rawValues = Data.aObj[SiriusArrayIndex, 3].Split('.');
+		string[] rawValues = Data.aObj[SiriusArrayIndex, (int)ObjColumns.values].Split('.');
 		myArray = (int[,])System.Array.CreateInstance(typeof(int), new int[]{Zeilen, Spalten});
 		int z = 0;
 		int s = 0;
@@ -91,7 +91,7 @@ public class MG_Sirius : MonoBehaviour {
 				z++;
 			};
 		};
-		Data.aObj[SiriusArrayIndex, 3] = str.Substring(0, str.Length - 1);
+		Data.aObj[SiriusArrayIndex, (int)ObjColumns.values] = str.Substring(0, str.Length - 1);
 	}
 	
 	public virtual void ReportStartClick(int spalte, int zeile) {
@@ -111,7 +111,7 @@ public class MG_Sirius : MonoBehaviour {
 	
 	public virtual void CheckForEnd() {
 		if(myArray[0, 0] == 1 && myArray[1, 0] == 1 && myArray[2, 1] == 1 && myArray[2, 3] == 1 && myArray[3, 2] == 1 && myArray[4, 2] == 1 && myArray[5, 2] == 1 && myArray[6, 1] == 1 && myArray[6, 3] == 1 && myArray[7, 0] == 1 && myArray[7, 4] == 1) {
-			Data.aObj[SiriusArrayIndex, 3] = "solved";
+			Data.aObj[SiriusArrayIndex, (int)ObjColumns.values] = "solved";
 		};
 	}
 	
@@ -127,6 +127,6 @@ public class MG_Sirius : MonoBehaviour {
 				z++;
 			};
 		};
-		Data.aObj[SiriusArrayIndex, 3] = str.Substring(0, str.Length - 1);
+		Data.aObj[SiriusArrayIndex, (int)ObjColumns.values] = str.Substring(0, str.Length - 1);
 	}
 }
