@@ -156,7 +156,7 @@ public class LargeInventory : MonoBehaviour
 			var tmp_2 = tempGO.guiTexture.pixelInset; tmp_2 = tempGO.guiTexture.pixelInset; tmp_2.y = tempGO.guiTexture.pixelInset.height / -2; tempGO.guiTexture.pixelInset = tmp_2; tmp_2 = tempGO.guiTexture.pixelInset; tmp_2.x = tempGO.guiTexture.pixelInset.width / -2; tempGO.guiTexture.pixelInset = tmp_2; tempGO.transform.parent = panel.transform;
 			if (!inventoryData.aIconsTable.ContainsKey(p[i_2].ToString()))
 			{
-				inventoryData.aIconsTable.Add(p[i_2].ToString(), Resources.Load("Inventory/" + Data.aObj[RuntimeServices.UnboxInt32(p[i_2]), 2]) as Texture2D);
+				inventoryData.aIconsTable.Add(p[i_2].ToString(), Resources.Load("Inventory/" + Data.aObj[RuntimeServices.UnboxInt32(p[i_2]), (int)ObjColumns.inv_icon]) as Texture2D);
 			}
 			
 			tempGO.guiTexture.texture = inventoryData.aIconsTable[p[i_2].ToString()] as Texture;
