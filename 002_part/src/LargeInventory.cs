@@ -123,44 +123,44 @@ public class LargeInventory : MonoBehaviour
 		tempPos.y = 0;
 		gameObject.transform.position = tempPos;
 		inventoryData.aInventory = new UnityScript.Lang.Array();
-		var p = new UnityScript.Lang.Array();
+		var playerItems = new UnityScript.Lang.Array();
 		
 		for (i_2 = 0; i_2 < inventoryData.aInv.length; i_2++)
 		{
 			if (RuntimeServices.EqualityOperator(inventoryData.aInvOwner[i_2], Data.MGS.currentPlayerIndex))
 			{
-				p.Add(inventoryData.aInv[i_2]);
+				playerItems.Add(inventoryData.aInv[i_2]);
 			}
 		}
 		
-		var tiley = 0;
+		var tileX = 0;
 		int y = 0;
-		for (i_2 = 0; i_2 < p.Count; i_2++)
+		for (i_2 = 0; i_2 < playerItems.Count; i_2++)
 		{
 			if (i_2 == ((y + 1) * xMax))
 			{
 				y++;
-				tiley = 0;
+				tileX = 0;
 			}
 			else
 			{
-				tiley = i_2 - (y * xMax);
+				tileX = i_2 - (y * xMax);
 			}
 			
-			Vector3 iconPos = new Vector3(safeFrameOffset + startPosition.x + (tiley * xOffset), startPosition.y - (y * yOffset), 1.1f);
+			Vector3 iconPos = new Vector3(safeFrameOffset + startPosition.x + (tileX * xOffset), startPosition.y - (y * yOffset), 1.1f);
 			go = (GameObject)Instantiate(preSlotInv, iconPos, Quaternion.identity);
 			var tmp = go.guiTexture.pixelInset; tmp = go.guiTexture.pixelInset; tmp.y = go.guiTexture.pixelInset.height / -2; go.guiTexture.pixelInset = tmp; tmp = go.guiTexture.pixelInset; tmp.x = go.guiTexture.pixelInset.width / -2; go.guiTexture.pixelInset = tmp; go.transform.parent = panel.transform;
 			go.name = "!slot";
-			iconPos = new Vector3(safeFrameOffset + startPosition.x + (tiley * xOffset), startPosition.y - (y * yOffset), 1.2f);
+			iconPos = new Vector3(safeFrameOffset + startPosition.x + (tileX * xOffset), startPosition.y - (y * yOffset), 1.2f);
 			var tempGO = (GameObject)Instantiate(preIconInv, iconPos, Quaternion.identity);
 			var tmp_2 = tempGO.guiTexture.pixelInset; tmp_2 = tempGO.guiTexture.pixelInset; tmp_2.y = tempGO.guiTexture.pixelInset.height / -2; tempGO.guiTexture.pixelInset = tmp_2; tmp_2 = tempGO.guiTexture.pixelInset; tmp_2.x = tempGO.guiTexture.pixelInset.width / -2; tempGO.guiTexture.pixelInset = tmp_2; tempGO.transform.parent = panel.transform;
-			if (!inventoryData.aIconsTable.ContainsKey(p[i_2].ToString()))
+			if (!inventoryData.aIconsTable.ContainsKey(playerItems[i_2].ToString()))
 			{
-				inventoryData.aIconsTable.Add(p[i_2].ToString(), Resources.Load("Inventory/" + Data.aObj[RuntimeServices.UnboxInt32(p[i_2]), (int)ObjColumns.inv_icon]) as Texture2D);
+				inventoryData.aIconsTable.Add(playerItems[i_2].ToString(), Resources.Load("Inventory/" + Data.aObj[RuntimeServices.UnboxInt32(playerItems[i_2]), (int)ObjColumns.inv_icon]) as Texture2D);
 			}
 			
-			tempGO.guiTexture.texture = inventoryData.aIconsTable[p[i_2].ToString()] as Texture;
-			tempGO.name = "!" + p[i_2];
+			tempGO.guiTexture.texture = inventoryData.aIconsTable[playerItems[i_2].ToString()] as Texture;
+			tempGO.name = "!" + playerItems[i_2];
 			((GUI_Inventar_Functions)tempGO.GetComponent(typeof(GUI_Inventar_Functions))).holdTime = invCloseHoldTime;
 			inventoryData.aInventory.Push(tempGO);
 		}
