@@ -46,16 +46,15 @@ public class LargeInventory : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		var nothing1 = true;
 		if (!Data.MGS.TabletTouchControl || (Input.GetMouseButton(0) && Data.curIndexOnMouse != -1) || (Input.GetMouseButtonUp(0) && Data.curIndexOnMouse == -1))
 		{
-			if (panelScript.over == nothing1 && !Data.MGS.blockInput)
+			if (panelScript.over == true && !Data.MGS.blockInput)
 			{
 				Data.MGS.hideInventory();
 			}
 		}
 		
-		if (panelInScript.over == nothing1)
+		if (panelInScript.over == true)
 		{
 			Data.MGS.HideFeedback();
 		}

@@ -25,7 +25,6 @@ public class LoadMainMenu: MonoBehaviour {
 	}
 	
 	public virtual void Start() {
-	    bool _b = true;
 		((GUI_ScaleAndPosition_Advanced)this.cinemaButton.GetComponent(typeof(GUI_ScaleAndPosition_Advanced))).AdjustGUI();
 		this.cinemaButton.SetActive(false);
 
@@ -70,7 +69,7 @@ public class LoadMainMenu: MonoBehaviour {
 		if (this.MGS.currentPlayerIndex != 0) this.MGS.currentPlayerIndex = 0;
 		if (this.MGS.interfacePanel.activeSelf) this.MGS.InterfaceShow(false);
 		if (!Data.menu) Data.menu = true;
-		if (this.inventory.state != _b) this.inventory.state = true;
+		if (this.inventory.state != true) this.inventory.state = true;
 	}
 	
 	public virtual void Update() {
