@@ -30,9 +30,9 @@ public class MG_Sirius : MonoBehaviour {
 			};
 		};
 		;
-		for(int i_1 = Data.currentSceneIndex; i_1 < Data.aObj.GetLength(0); i_1++) {
-			if(Data.aObj[i_1, 1] == ObjOffA3Name) {
-				ObjOffIndex = i_1;
+		for(int i = Data.currentSceneIndex; i < Data.aObj.GetLength(0); i++) {
+			if(Data.aObj[i, 1] == ObjOffA3Name) {
+				ObjOffIndex = i;
 				break;
 			};
 		};;
