@@ -78,10 +78,10 @@ public class MoveObj2 : MonoBehaviour
 	{
 	 	string[] arr = para.Split(',');
 	 	
-	 	target.x = UnityBuiltins.parseFloat((arr[1] as string));
-	 	target.y = UnityBuiltins.parseFloat((arr[2] as string));
-	 	target.z = UnityBuiltins.parseFloat((arr[3] as string));
-	 	speed = UnityBuiltins.parseFloat((arr[4] as string));
+	 	target.x = UnityBuiltins.parseFloat(arr[1]);
+	 	target.y = UnityBuiltins.parseFloat(arr[2]);
+	 	target.z = UnityBuiltins.parseFloat(arr[3]);
+	 	speed = UnityBuiltins.parseFloat(arr[4]);
 	 	
 	 	print ("Action = "+ para);
 	 	
@@ -98,7 +98,7 @@ public class MoveObj2 : MonoBehaviour
 	 	deceleration = speed * 0.1f;
 	 	
 	 	if (arr.Length == 6){
-	 		if (((arr[5] as string) == "false")){
+	 		if ((arr[5] == "false")){
 	 			print("blockiert bei animation!");
 	 		
 	 			MGS.blockInput = true;
