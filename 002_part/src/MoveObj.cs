@@ -15,8 +15,7 @@ public class MoveObj : MonoBehaviour {
 	public void  Update (){
 		if (active1 && transform.position != target) {
 			transform.position = Vector3.Lerp(transform.position, target, speed * Time.deltaTime) ;
-			float x = Vector3.Distance(target, transform.position) ;
-			if (x == 0) active1 = false ;
+			if (Vector3.Distance(target, transform.position) == 0) active1 = false ;
 		}
 	}
 	
