@@ -18,7 +18,7 @@ public class Plane_Texture_Animation : MonoBehaviour
 			
 		if(this.animationLength == 0)
 		{
-			this.animationLength = UnityBuiltins.parseInt(this.textures.Length/3);
+			this.animationLength = this.textures.Length/3;
 		}
 	
 	
