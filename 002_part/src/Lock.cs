@@ -60,9 +60,9 @@ public class Lock : MonoBehaviour {
 
 	public virtual void SetRaeder() {
 		for (int i = 0; i < anzRaeder; i++) {
-			GameObject obj = GameObject.Find(parameterIst[i, 0].ToString());
-			if (obj != null)
-				obj.transform.localEulerAngles = achse * (parameterIst[i, 1] * 360f / stellungen);
+			GameObject wheel = GameObject.Find(parameterIst[i, 0].ToString());
+			if (wheel != null)
+				wheel.transform.localEulerAngles = achse * (parameterIst[i, 1] * 360f / stellungen);
 		}
 	}
 

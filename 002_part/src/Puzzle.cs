@@ -81,28 +81,28 @@ using UnityEngine;
 	
 	public void  SetTiles (){
 		for (int i = 0; i < anzTiles; i++) {
-			GameObject obj  =  GameObject.Find(parameterIst[i, 0].ToString());
-			if (obj != null) {
-				Vector3 pos = obj.transform.localPosition ;
+			GameObject tile  =  GameObject.Find(parameterIst[i, 0].ToString());
+			if (tile != null) {
+				Vector3 pos = tile.transform.localPosition ;
 				pos.x = parameterIst[i, 1] ;
 				pos.y = parameterIst[i, 2] ;
 				pos.z = parameterIst[i, 3] ;
-				obj.transform.localPosition = pos ;
+				tile.transform.localPosition = pos ;
 				if (parameterIst[i, 4] == 0) {
-					SetEuler(obj, 90, 180, 0) ;
+					SetEuler(tile, 90, 180, 0) ;
 				} else if (parameterIst[i, 4] == 1) {
-					SetEuler(obj, 0, 270, 90) ;
+					SetEuler(tile, 0, 270, 90) ;
 				} else if (parameterIst[i, 4] == 2) {
-					SetEuler(obj, 270, 0, 0) ;
+					SetEuler(tile, 270, 0, 0) ;
 				} else if (parameterIst[i, 4] == 3) {
-					SetEuler(obj, 0, 90, 270) ;
+					SetEuler(tile, 0, 90, 270) ;
 				}
-				obj.AddComponent(typeof(PuzzlePiece)) ;
-				((PuzzlePiece) obj.GetComponent(typeof(PuzzlePiece))).rotation = rotation ;
-				((PuzzlePiece) obj.GetComponent(typeof(PuzzlePiece))).richtung = (int) parameterIst[i, 4] ;
-				((PuzzlePiece) obj.GetComponent(typeof(PuzzlePiece))).xOffset = paramOffset[i, 1] ;
-				((PuzzlePiece) obj.GetComponent(typeof(PuzzlePiece))).yOffset = paramOffset[i, 2] ;
-				((PuzzlePiece) obj.GetComponent(typeof(PuzzlePiece))).scriptPuzzle = this ;
+				tile.AddComponent(typeof(PuzzlePiece)) ;
+				((PuzzlePiece) tile.GetComponent(typeof(PuzzlePiece))).rotation = rotation ;
+				((PuzzlePiece) tile.GetComponent(typeof(PuzzlePiece))).richtung = (int) parameterIst[i, 4] ;
+				((PuzzlePiece) tile.GetComponent(typeof(PuzzlePiece))).xOffset = paramOffset[i, 1] ;
+				((PuzzlePiece) tile.GetComponent(typeof(PuzzlePiece))).yOffset = paramOffset[i, 2] ;
+				((PuzzlePiece) tile.GetComponent(typeof(PuzzlePiece))).scriptPuzzle = this ;
 			}
 		}
 	}
