@@ -1494,7 +1494,7 @@ public partial class Interpreter : MonoBehaviour{
 		
 		print("Parameter: " + para);
 		
- 		string subs = Data.aObj[parseInt(para), (int)ObjColumns.interact];
+ 		string subs = Data.aObj[parseInt(para), 13];
 		
 		print("Subtitles: " + subs);
 		
