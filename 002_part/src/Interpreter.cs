@@ -3787,12 +3787,12 @@ public partial class Interpreter : MonoBehaviour{
 	}
 
 	public void loadSoundOptions(){
-		aSource.volume = Data.soundStrength / (float)(15);
-		music1.volume = Data.musicStrength * musicVolume1 / (float)(15);
-		music2.volume = Data.musicStrength * musicVolume2 / (float)(15);
-		atmo1.volume = Data.musicStrength * atmoVolume1 / (float)(15);
-		atmo2.volume = Data.musicStrength * atmoVolume2 / (float)(15);
-		videoSound.volume = Data.musicStrength / (float)(15);
+		aSource.volume = Data.soundStrength / 15f;
+		music1.volume = Data.musicStrength * musicVolume1 / 15f;
+		music2.volume = Data.musicStrength * musicVolume2 / 15f;
+		atmo1.volume = Data.musicStrength * atmoVolume1 / 15f;
+		atmo2.volume = Data.musicStrength * atmoVolume2 / 15f;
+		videoSound.volume = Data.musicStrength / 15f;
 	}
 
 
