@@ -48,13 +48,13 @@ public class LargeInventory : MonoBehaviour
 	{
 		if (!Data.MGS.TabletTouchControl || (Input.GetMouseButton(0) && Data.curIndexOnMouse != -1) || (Input.GetMouseButtonUp(0) && Data.curIndexOnMouse == -1))
 		{
-			if (panelScript.over == true && !Data.MGS.blockInput)
+			if (panelScript.over && !Data.MGS.blockInput)
 			{
 				Data.MGS.hideInventory();
 			}
 		}
 		
-		if (panelInScript.over == true)
+		if (panelInScript.over)
 		{
 			Data.MGS.HideFeedback();
 		}

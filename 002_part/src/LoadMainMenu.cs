@@ -69,7 +69,7 @@ public class LoadMainMenu: MonoBehaviour {
 		if (this.MGS.currentPlayerIndex != 0) this.MGS.currentPlayerIndex = 0;
 		if (this.MGS.interfacePanel.activeSelf) this.MGS.InterfaceShow(false);
 		if (!Data.menu) Data.menu = true;
-		if (this.inventory.state != true) this.inventory.state = true;
+		if (!this.inventory.state) this.inventory.state = true;
 	}
 	
 	public virtual void Update() {
