@@ -5,7 +5,7 @@ public class NativeFunctions : MonoBehaviour
 {
     #region Events
     public delegate void AlertResponse(string id);
-    public event AlertResponse OnAlertReponse;
+    public event AlertResponse OnAlertResponse;
 
     public delegate void PluginResponse(string data);
     public event PluginResponse OnPluginResponse;
@@ -27,7 +27,7 @@ public class NativeFunctions : MonoBehaviour
 
     public void ClearAlertResponse()
     {
-        OnAlertReponse = null;
+        OnAlertResponse = null;
     }
 
     #region PublicMethods
@@ -64,7 +64,7 @@ public class NativeFunctions : MonoBehaviour
     public void InternAlertResponse(string id)
     {
         Debug.Log("ReceiveAlertResponse: " + id);
-        OnAlertReponse(id);
+        OnAlertResponse(id);
     }
 
     public void InternPluginResponse(string data)

@@ -65,7 +65,7 @@ public static class NativeFunctionsManager
         Debug.Log("ActiveNative " + (activeNative != null));
         if(activeNative == null) return;
         activeNative.ClearAlertResponse();
-        activeNative.OnAlertReponse += responseFct;
+        activeNative.OnAlertResponse += responseFct;
         activeNative.ShowAlert(title, message, buttons);
     }
 
